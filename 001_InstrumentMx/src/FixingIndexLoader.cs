@@ -1,0 +1,12 @@
+namespace InstrumentMx
+{
+    /// <summary>
+    /// Placeholder with no members yet.
+    /// </summary>
+    public class FixingIndexLoader
+    {
+        public FixingIndexLoader()
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using DatabaseLayer;
+
+namespace InsuranceHedge
+{
+    public class Insr_greekPosition
+    {
+        public Insr_greekPosition()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace InsuranceHedge
+{
+    public class LongTermExtrapolation
+    {
+        public LongTermExtrapolation()
+        {
+
+        }
+    }
+}

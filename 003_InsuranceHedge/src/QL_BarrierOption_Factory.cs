@@ -1,0 +1,12 @@
+using DatabaseLayer;
+
+namespace InsuranceHedge
+{
+    public class QL_BarrierOption_Factory
+    {
+        public QL_BarrierOption_Factory()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace InsuranceHedge
+{
+    /// <summary>
+    /// Declares no members.
+    /// </summary>
+    public class XmlMasterBook
+    {
+    }
+}

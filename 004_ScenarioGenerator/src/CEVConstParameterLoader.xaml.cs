@@ -1,0 +1,25 @@
+using System.Windows;
+using System.Windows.Controls;
+using MahApps.Metro.Controls.Dialogs;
+using MahApps.Metro.Controls;
+using InsuranceHedge;
+using XenCommon.Global;
+
+
+namespace ScenarioGenerator
+{
+    /// <summary>
+    /// Interaction logic for CEVConstParameterLoader.xaml
+    /// </summary>
+    public partial class CEVConstParameterLoader : System.Windows.Controls.UserControl
+    {
+        /// <summary>
+        /// Holds the parameter picked in this loader. Nothing in this control assigns it.
+        /// </summary>
+        public CEVConstViewModel.Parameter SelectedParameter_ { get; set; }
+        public CEVConstParameterLoader()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using InstrumentMx.Window;
+using System.Windows.Input;
+namespace ScenarioGenerator
+{
+    /// <summary>
+    /// Removes a shock from the selected scenario's shock section and logs it.
+    /// </summary>
+    public class DeleteShockCommand : ICommand
+    {
+        #region ICommand members
+        public DeleteShockCommand(ScenarioGeneratorViewModel vm)
+        {
+            CommandOwner_ = vm;
+        }
+
+
+        public ScenarioGeneratorViewModel CommandOwner_ { get; set; }
+
+        public bool CanExecute(object parameter) //Handles ICommand.CanExecute 
+        {
+            // CanExecute also accepts ProcessShock, but Execute casts only to VariableShock, so
+            // for a ProcessShock vs is null.
+            if (parameter is VariableShock || parameter is ProcessShock)
+                return true;
+
+            return false;
+        }
+
+
+        public event System.EventHandler CanExecuteChanged
+        {
+            add { CommandManager.RequerySuggested += value; }
+            remove { CommandManager.RequerySuggested -= value; }
+        }
+
+        public void Execute(object parameter)  //Handles ICommand.Execute
+        {
+            ScenarioInfo scenarioinfo = CommandOwner_.SelectedScenarioInfo_;
+            VariableShock vs = parameter as VariableShock;
+            scenarioinfo.shocksSection().remove_shock(vs);
+            MainWindow.OutputViewModel_.addOutput(vs.Name_ + " shock is removed.");
+        }
+        #endregion //ICommand members
+    }
+}

@@ -1,0 +1,7 @@
+namespace ScenarioGenerator
+{
+    public class EWMovingAvgHistCalculation
+    {
+    	public double Labmda_ {get;set;}
+    }
+}

@@ -1,0 +1,8 @@
+using System.Windows.Controls;
+
+namespace ScenarioGenerator
+{
+    public class EqOptionCalculation : AdditionalCalculationItem
+    {
+    }
+}

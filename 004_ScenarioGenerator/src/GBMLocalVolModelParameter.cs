@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
+using Newtonsoft.Json.Linq;
+using System.Windows.Controls;
+using DataFeeder;
+
+using XenCommon;
+
+namespace ScenarioGenerator
+{
+    /// <summary>
+    /// Holds a start value, rate and dividend term curves and a sigma surface. The curve and
+    /// surface objects are created once and refilled in place by load_json.
+    /// </summary>
+    public class GBMLocalVolModelParameter : ModelParameter
+    {        
+        public GBMLocalVolModelParameter()
+            : base()
+        {
+            DataDir_ = new DirectoryInfo(SystemVariable.UserDataPath_ + @"\parameter\gbmlocalvol");
+            RefDateList_ = new ObservableCollection<DateTime>();
+            RfCurve_ = new YieldTsCurve() { Name_ = "Rf" };
+            DivCurve_ = new YieldTsCurve() { Name_ = "Div" };
+            VolSurface_ = new VolTsSurface() { Name_ = "Sigma" };
+        }  
+
+        public ObservableCollection<DateTime> RefDateList_ { get; set; }
+        public double X0_ { get; set; }
+        public YieldTsCurve RfCurve_ { get; set; }
+        public YieldTsCurve DivCurve_ { get; set; }
+        public VolTsSurface VolSurface_ { get; set; }        
+
+        public override void load_parameter_from_file(FileInfo file)
+        {
+            ThisFile_ = file;
+
+            StreamReader sr = new StreamReader(file.FullName);
+            JObject json = JObject.Parse(sr.ReadToEnd());
+
+            Name_ = (string)json["name"];
+
+            // Only reference dates are read here. The raw "data" object is kept in JsonData_ and
+            // its values are not parsed in this method.
+            JsonData_ = (JObject)json["data"];
+
+            // Cleared so that loading a file again replaces the dates instead of adding to them.
+            RefDateList_.Clear();
+            foreach (KeyValuePair<string, JToken> pair in JsonData_)
+            {
+                RefDateList_.Add(Convert.ToDateTime(pair.Key));
+            }
+        }
+
+        public override Control view()
+        {
+            GBMLocalVolModelParameterView view = new GBMLocalVolModelParameterView();
+            view.read_parameter(this);
+            return view;
+        }
+
+        public override void load_json(JObject json)
+        {
+            // Parts are replaced in order: x0, rf curve, div curve, then surface. A missing or
+            // malformed section throws midway and leaves the earlier parts already updated.
+            X0_ = (double)json["x0"];
+
+            JArray rfjson = (JArray)json["rf_curve"]["values"];
+            RfCurve_.YieldTsCurveData_.Clear();
+
+            foreach (JToken pair in rfjson)
+            {
+                RfCurve_.YieldTsCurveData_.Add(new YieldTsCurveData() { Tenor_ = (string)pair["tenor"], Rate_ = (double)pair["value"] });
+            }
+
+            JArray divjson = (JArray)json["div_curve"]["values"];
+            DivCurve_.YieldTsCurveData_.Clear();
+
+            foreach (JToken pair in divjson)
+            {
+                DivCurve_.YieldTsCurveData_.Add(new YieldTsCurveData() { Tenor_ = (string)pair["tenor"], Rate_ = (double)pair["value"] });
+            }
+
+            VolSurface_.load_from_json((JObject)json["sigma_surface"]);
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using Newtonsoft.Json.Linq;
+
+namespace ScenarioGenerator
+{
+    /// <summary>
+    /// Writes nothing: build_contents returns an empty string, and the view is the empty one.
+    /// </summary>
+    public class RandomZ3Calculation : Calculation
+    {
+        public RandomZ3Calculation()
+        {
+            // Sets dp and SectionName_, but Name_ stays unset until editor_build reads NAME.
+            dp = "RandomZ3";
+            SectionName_ = "RandomZ3";
+            Calc_Type_ = CalcType.RandomZ3;
+        }
+
+        public override string build_contents(BuildError buildError)
+        {
+            return "";
+        }
+
+        public override System.Windows.Controls.Control view()
+        {
+            var view = new UnknownCalculationView();
+            return view;
+        }
+
+        public override void editor_build()
+        {
+            Name_ = KeyMap_["NAME"].Value_;
+            // The parse ignores case; an unknown name throws ArgumentException.
+            Calc_Type_ = (CalcType)System.Enum.Parse(calc_Type_.GetType(), KeyMap_["CALC_TYPE"].Value_, true);
+        }
+
+        public override void load_from_json(JObject json)
+        {
+
+        }
+
+        public override System.Windows.Controls.Control new_view()
+        {
+            var view = new UnknownCalculationView();
+            return view;
+        }
+
+        public override CurrencyOutputArgument new_currency_output_arg()
+        {
+            throw new System.NotImplementedException();
+        }
+    }
+}

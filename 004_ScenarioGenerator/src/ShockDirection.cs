@@ -1,0 +1,11 @@
+namespace ScenarioGenerator
+{
+    /// <summary>
+    /// Sign of a shock applied to a process.
+    /// </summary>
+    public enum ShockDirection
+    {
+        Up,
+        Down
+    }
+}

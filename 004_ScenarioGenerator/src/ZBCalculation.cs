@@ -1,0 +1,6 @@
+namespace ScenarioGenerator
+{
+    public class ZBCalculation
+    {
+    }
+}

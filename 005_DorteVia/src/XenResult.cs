@@ -1,0 +1,13 @@
+namespace DorteVia
+{
+    /// <summary>
+    /// Has no members beyond an empty constructor.
+    /// </summary>
+    public class XenResult
+    {
+        public XenResult()
+        {
+
+        }
+    }
+}

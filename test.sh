@@ -13,5 +13,16 @@ if [ ${#need[@]} -gt 0 ]; then
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null
 fi
 
+# PostgreSQL for the DatabaseLayer: the role and database of its default connection setting.
+command -v pg_ctlcluster >/dev/null 2>&1 || {
+  apt-get update -qq
+  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq postgresql >/dev/null
+}
+pg_lsclusters -h | grep -q online || pg_ctlcluster 15 main start
+su postgres -c "psql -qtAc \"select 1 from pg_roles where rolname='xen'\"" | grep -q 1 \
+  || su postgres -c "psql -qc \"create role xen login password 'xen'\""
+su postgres -c "psql -qtAc \"select 1 from pg_database where datname='xen'\"" | grep -q 1 \
+  || su postgres -c "createdb -O xen xen"
+
 dotnet build ScenarioGenerator.All.sln -nologo -v q
 dotnet test tests/Tests.csproj --no-build -nologo -v q

@@ -78,11 +78,14 @@ namespace InstrumentMx
         public void InstrumentSave(Instrument instrument)
         {
             var path = GetPath(instrument.InstType_);
+            // Created here too, so a save before the first listing of its type has a folder.
+            if (!path.Exists)
+            { path.Create(); }
             string exporto = JsonConvert.SerializeObject(instrument.build_json(), Newtonsoft.Json.Formatting.Indented, SystemSettings.JsonSerializerSettings_);
 
             // The file name is the instrument name plus ".mast", so saving two instruments with
             // the same name and type overwrites the first.
-            System.IO.File.WriteAllText(path.FullName + "\\" + instrument.Name_ + ".mast", exporto);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(path.FullName, instrument.Name_ + ".mast"), exporto);
         }
 
         public JObject InstrumentLoadJObject(InstrumentTypeEum instType, string inst_name)
@@ -95,7 +98,7 @@ namespace InstrumentMx
         {
             var path = GetPath(instType);
             // Reads the same name-plus-".mast" path that InstrumentSave writes.
-            string v = System.IO.File.ReadAllText(path.FullName + "\\" + inst_name + ".mast");
+            string v = System.IO.File.ReadAllText(System.IO.Path.Combine(path.FullName, inst_name + ".mast"));
             return v;
         }
     }

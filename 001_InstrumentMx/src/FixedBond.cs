@@ -40,17 +40,19 @@ namespace InstrumentMx
         }
 
         /// <summary>
-        /// Copies only header fields; the fixed leg and its coupons are not copied, and other
-        /// instrument types are ignored.
+        /// Copies the header fields and the fixed leg with its coupons; other instrument types are
+        /// ignored.
         /// </summary>
         public override void Copy(Instrument inst)
         {
             FixedBond fb = inst as FixedBond;
             if (fb == null) { return; }
+            this.Name_ = fb.Name_;
             this.Notional_ = fb.Notional_;
             this.Currency_ = fb.Currency_;
             this.EffectiveDate_ = fb.EffectiveDate_;
             this.MaturityDate_ = fb.MaturityDate_;
+            this.FixedLeg_.Copy(fb.FixedLeg_);
         }
 
         public override InstrumentTemplateBulder get_template_builder()
@@ -123,6 +125,8 @@ namespace InstrumentMx
                 // Termination is reference date plus Maturity_, for example "3Y" from 2020-01-15
                 // gives 2023-01-15.
                 var terminationDate = (DateTime)calendar.advance((Date)referenceDate, maturity_period);
+                _Instrument.EffectiveDate_ = effectiveDate;
+                _Instrument.MaturityDate_ = terminationDate;
 
                 Schedule schedule = new Schedule((Date)effectiveDate,
                     (Date)terminationDate,
@@ -136,9 +140,9 @@ namespace InstrumentMx
                 var schedulelist = schedule.dates();
                 var last_date = effectiveDate;
 
-                // Coupons are appended to the existing leg list, so rebuilding the same instrument
-                // adds a second set.
+                // The list is cleared so rebuilding the same instrument does not add a second set.
                 FixedLeg l = _Instrument.FixedLeg_;
+                l.CashFlowList_.Clear();
                 l.Notional_ = _Instrument.Notional_;
                 l.Currency_ = _Instrument.Currency_;
                 l.FixedRate_ = 0.03;

@@ -67,5 +67,16 @@ namespace InstrumentMx
             BusinessDayConvention_ = BusinessDayConvention.ModifiedFollowing;
             CashFlowList_ = new ObservableCollection<CashFlow>();
         }
+
+        public void Copy(FixedLeg source)
+        {
+            Notional_ = source.Notional_;
+            Currency_ = source.Currency_;
+            FixedRate_ = source.FixedRate_;
+            Daycounter_ = source.Daycounter_;
+            Frequency_ = source.Frequency_;
+            BusinessDayConvention_ = source.BusinessDayConvention_;
+            copy_cashflows(source);
+        }
     }
 }

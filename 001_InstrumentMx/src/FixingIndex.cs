@@ -24,9 +24,16 @@ namespace InstrumentMx
             T instance = f.ToObject<T>();
             return instance;
         }
+        /// <summary>
+        /// An entry with a family name is an interest rate index; any other is an equity index.
+        /// </summary>
         public static FixingIndex GetFromJObject(JObject json)
         {
-            FixingIndex instance = json.ToObject<FixingIndex>();
+            FixingIndex instance;
+            if (json["family_name"] != null)
+            { instance = json.ToObject<IrFixingIndex>(); }
+            else
+            { instance = json.ToObject<EquityFixingIndex>(); }
             return instance;
         }
         public abstract void Copy(FixingIndex source);

@@ -26,10 +26,20 @@ namespace InstrumentMx
         public string Daycounter_ { get; set; }
 
         /// <summary>
-        /// Copies no fields, so calling it leaves this index unchanged.
+        /// Copies every field of a rate index source; any other source is ignored.
         /// </summary>
         public override void Copy(FixingIndex source)
         {
+            var src = source as IrFixingIndex;
+            if (src == null) return;
+
+            Name_ = src.Name_;
+            FamilyName_ = src.FamilyName_;
+            Tenor_ = src.Tenor_;
+            SettlementDays_ = src.SettlementDays_;
+            Currency_ = src.Currency_;
+            Convension_ = src.Convension_;
+            Daycounter_ = src.Daycounter_;
         }
     }
 

@@ -38,20 +38,32 @@ namespace InstrumentMx
         {
             // A missing leg_type gives null here, which matches neither branch below.
             string type_str = (string)json["leg_type"];
-            if (type_str == "vanilla_floating")
+            if (type_str == "VanillaFloating")
             {
                 // ToObject fills CashFlowList_ from the JSON "coupons" array through the
                 // JsonProperty name.
                 VanillaFloatingLeg rst = json.ToObject<VanillaFloatingLeg>();
                 return rst;
             }
-            if (type_str == "fixed")
+            if (type_str == "Fixed")
             {
                 FixedLeg rst = json.ToObject<FixedLeg>();
                 return rst;
             }
             // An unknown or missing leg type yields an empty FixedLeg rather than an error.
             return new FixedLeg();
+        }
+
+        /// <summary>
+        /// Refills this leg's list in place, so a view showing the list sees the new coupons.
+        /// </summary>
+        protected void copy_cashflows(Leg source)
+        {
+            this.CashFlowList_.Clear();
+            foreach (var cf in source.CashFlowList_)
+            {
+                this.CashFlowList_.Add(cf);
+            }
         }
 
         private ObservableCollection<CashFlow> cashFlowList_;

@@ -63,6 +63,7 @@ namespace InstrumentMx
             // A source of another instrument type is ignored without error.
             if (src == null) return;
 
+            Name_ = src.Name_;
             Currency_ = src.Currency_;
             ContractNum_ = src.ContractNum_;
             Multiplier_ = src.Multiplier_;
@@ -102,11 +103,12 @@ namespace InstrumentMx
                 thisInst.ContractNum_ = 1;
                 thisInst.Currency_ = CurrencyEnum.KRW;
                 thisInst.EffectiveDate_ = referenceDate;
-                // PayoffDate_ is not set here and keeps the value from the constructor.
                 thisInst.MaturityDate_ = calendar.advance(referenceDate, maturity_tenor);
+                // Paid at maturity.
+                thisInst.PayoffDate_ = thisInst.MaturityDate_;
                 thisInst.Multiplier_ = Multiplier_;
-                // Always Call regardless of CallPutType_ on the template.
-                thisInst.OptionType_ = OptionTypeEnum.Call;
+                thisInst.EquityFixingIndex_ = new EquityFixingIndex() { Name_ = UnderlyingIndexName_ };
+                thisInst.OptionType_ = CallPutType_;
             }
             public override Instrument new_build_instrument(DateTime referenceDate)
             {

@@ -34,17 +34,19 @@ namespace InstrumentMx
         }
 
         /// <summary>
-        /// Copies only header fields; the floating leg is not copied, and other instrument types
+        /// Copies the header fields and the floating leg with its coupons; other instrument types
         /// are ignored.
         /// </summary>
         public override void Copy(Instrument inst)
         {
             VanillaFloatingBond fb = inst as VanillaFloatingBond;
             if (fb == null) { return; }
+            this.Name_ = fb.Name_;
             this.Notional_ = fb.Notional_;
             this.Currency_ = fb.Currency_;
             this.EffectiveDate_ = fb.EffectiveDate_;
             this.MaturityDate_ = fb.MaturityDate_;
+            this.FloatingLeg_.Copy(fb.FloatingLeg_);
         }
 
         public override InstrumentTemplateBulder get_template_builder()
@@ -99,6 +101,8 @@ namespace InstrumentMx
 
                 var effectiveDate = referenceDate;
                 var terminationDate = (DateTime)calendar.advance((Date)referenceDate, maturity_period);
+                _Instrument.EffectiveDate_ = effectiveDate;
+                _Instrument.MaturityDate_ = terminationDate;
 
                 Schedule schedule = new Schedule((Date)effectiveDate,
                     (Date)terminationDate,
@@ -112,7 +116,9 @@ namespace InstrumentMx
                 var schedulelist = schedule.dates();
                 var last_date = effectiveDate;
 
+                // The list is cleared so rebuilding the same instrument does not add a second set.
                 VanillaFloatingLeg l = _Instrument.FloatingLeg_;
+                l.CashFlowList_.Clear();
                 l.Notional_ = _Instrument.Notional_;
                 l.Currency_ = _Instrument.Currency_;
                 // Starts with a fresh default index; a real one is chosen later, for example by
@@ -121,10 +127,11 @@ namespace InstrumentMx
                 l.Gearing_ = 1;
                 l.Spread_ = 0;
                 l.Daycounter_ = daycounter_;
-                // Every schedule date gets a coupon, so the first covers reference date to
-                // reference date; the fixed bond skips it.
                 foreach (var date in schedulelist)
                 {
+                    // The first schedule date equals the reference date and opens no period, so it
+                    // is skipped.
+                    if ((DateTime)date <= referenceDate) { continue; }
                     var fc = new VanillaFloatingCoupon();
                     fc.CalculationStartDate_ = last_date;
                     fc.CalculationEndDate_ = (DateTime)date;

@@ -2,6 +2,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
+using ScenarioGenerator;
 
 namespace InstrumentMx
 {
@@ -43,9 +44,12 @@ namespace InstrumentMx
         /// The wrapper command below forwards to this object, so replacing it after first use still
         /// takes effect because the lambdas read the property each time.
         /// </summary>
+        [JsonIgnore]
         public FixingIndexLoadCommand FixingIndexLoadCommand_ { get; set; }
+        [JsonIgnore]
         public RelayCommand _fixingIndexLoadCommand;
 
+        [JsonIgnore]
         public ICommand FixingIndexLoadCommand
         {
             get
@@ -74,6 +78,17 @@ namespace InstrumentMx
             CashFlowList_ = new ObservableCollection<CashFlow>();
             IrFixingIndex_ = new IrFixingIndex();
             FixingIndexLoadCommand_ = new FixingIndexLoadCommand();
+        }
+
+        public void Copy(VanillaFloatingLeg source)
+        {
+            Notional_ = source.Notional_;
+            Currency_ = source.Currency_;
+            IrFixingIndex_.Copy(source.IrFixingIndex_);
+            Gearing_ = source.Gearing_;
+            Spread_ = source.Spread_;
+            Daycounter_ = source.Daycounter_;
+            copy_cashflows(source);
         }
     }
 }

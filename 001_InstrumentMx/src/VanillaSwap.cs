@@ -94,17 +94,23 @@ namespace InstrumentMx
         {
         }
         /// <summary>
-        /// Copies only the header fields; legs, side and tenors are left as they were.
+        /// Copies the header fields, side, tenors and both legs with their coupons.
         /// </summary>
         public override void Copy(Instrument inst)
         {
             var src = inst as VanillaSwap;
             if (src == null) return;
 
+            Name_ = src.Name_;
             Notional_ = src.Notional_;
             Currency_ = src.Currency_;
             EffectiveDate_ = src.EffectiveDate_;
             MaturityDate_ = src.MaturityDate_;
+            MaturityTenor_ = src.MaturityTenor_;
+            CouponTenor_ = src.CouponTenor_;
+            Side_ = src.Side_;
+            FixedLeg_.Copy(src.FixedLeg_);
+            VanillaFloatingLeg_.Copy(src.VanillaFloatingLeg_);
         }
 
         public override InstrumentTemplateBulder get_template_builder() { return new VanillaSwapTemplateBulder(); }
@@ -147,6 +153,10 @@ namespace InstrumentMx
                 Period couponTenor_ = new Period(CouponTenor_);
                 DateTime start_date_ = referenceDate;
                 DateTime end_date_ = calendar_.advance(referenceDate, maturity_tenor_);
+                thisInst.EffectiveDate_ = start_date_;
+                thisInst.MaturityDate_ = end_date_;
+                thisInst.MaturityTenor_ = Maturity_;
+                thisInst.CouponTenor_ = CouponTenor_;
 
                 // The schedule runs from the reference date to maturity in coupon-tenor steps,
                 // e.g. "2Y" with "3M" gives 9 dates including the start.
@@ -170,10 +180,11 @@ namespace InstrumentMx
                 vanillaFloatingLeg.Spread_ = 0;
                 vanillaFloatingLeg.Daycounter_ = Daycounter_;
 
-                // The schedule's first date is the start date itself, so the first coupon has
-                // equal start and end dates.
                 foreach (var payOffDate in dateList)
                 {
+                    // The schedule's first date is the start date itself and opens no period, so
+                    // it is skipped.
+                    if ((DateTime)payOffDate <= start_date_) { continue; }
                     var fixedCoupon = new FixedLeg.FixedCoupon();
                     fixedCoupon.CalculationStartDate_ = prevPayOffDate;
                     fixedCoupon.CalculationEndDate_ = payOffDate;

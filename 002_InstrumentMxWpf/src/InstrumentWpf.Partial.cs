@@ -17,25 +17,32 @@ namespace InstrumentMxWpf
         }
 
         /// <summary>
-        /// Only FIXED_BOND and VANILLA_EQUITY_INDEX_OPTION get a real view; any other InstType_
-        /// gets NotImplementedView. Each cast throws if InstType_ disagrees with the concrete
-        /// class.
+        /// Each instrument type with a view gets it; any other InstType_ gets NotImplementedView.
+        /// Each cast throws if InstType_ disagrees with the concrete class.
         /// </summary>
         public static Control view(Instrument instrument)
         {
             Control view = new NotImplementedView();
 
-            if(instrument.InstType_ == InstrumentTypeEum.FIXED_BOND)
+            if(instrument.InstType_ == InstrumentTypeEum.FixedBond)
             {
                 var fixedBondView = new FixedBondView();
                 fixedBondView.setViewModel((FixedBond)instrument);
                 view = fixedBondView;
             }
-            else if(instrument.InstType_ == InstrumentTypeEum.VANILLA_EQUITY_INDEX_OPTION)
+            else if(instrument.InstType_ == InstrumentTypeEum.VanillaEqIndexOption)
             {
                 var vanillaEqIndexOptionView = new VanillaEqIndexOptionView();
                 vanillaEqIndexOptionView.setViewModel((VanillaEqIndexOption)instrument);
                 view = vanillaEqIndexOptionView;
+            }
+            else if(instrument.InstType_ == InstrumentTypeEum.VanillaSwap)
+            {
+                view = InstrumentWpf.view<VanillaSwap, VanillaSwapView>((VanillaSwap)instrument);
+            }
+            else if(instrument.InstType_ == InstrumentTypeEum.VanillaFloatingBond)
+            {
+                view = InstrumentWpf.view<VanillaFloatingBond, VanillaFloatingBondView>((VanillaFloatingBond)instrument);
             }
             
             return view;

@@ -56,7 +56,7 @@ namespace InstrumentMxWpf
         }
 
         /// <summary>
-        /// Reuses the shared SystemSettings.Loader_ with type NONE. On OK the selection is copied
+        /// Reuses the shared SystemSettings.Loader_ with type VanillaSwap. On OK the selection is copied
         /// into ViewModel_, whose reference stays the same, so DataContext needs no reset.
         /// </summary>
         private void LoadButton_Click(object sender, RoutedEventArgs e)
@@ -67,7 +67,7 @@ namespace InstrumentMxWpf
 
             WindowPositionHelper.center_position(SystemSettings.MainWindow_, window);
 
-            SystemSettings.Loader_.load_type(InstrumentTypeEum.NONE);
+            SystemSettings.Loader_.load_type(InstrumentTypeEum.VanillaSwap);
             window.Content = SystemSettings.Loader_.view();
 
             var result = window.ShowDialog();

@@ -104,7 +104,7 @@ namespace ScenarioGenerator
                 selectedCalc.load_userdata_calculation();
                 userdataCalculationListView_.ItemsSource = selectedCalc.CalculationUserDataList_;
 
-                var ctlTemplateBlder = selectedCalc.Instrument_.template_builder;
+                var ctlTemplateBlder = selectedCalc.Instrument_.get_template_builder();
                 ctlTemplateBlder.load_type();
                 templateCalculationListView_.ItemsSource = ctlTemplateBlder.InstTemplateList_;
                 ViewModel_.InitBuildType_ = CalculationAddViewModel._InitBuildType.None;

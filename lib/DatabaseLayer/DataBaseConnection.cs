@@ -16,24 +16,46 @@ namespace DatabaseLayer
         public static string ConnectionString_ =
             Environment.GetEnvironmentVariable("XEN_DB_CONNECTION") ?? DefaultConnectionString;
 
-        public static DbConnection SqlConnection_ = new NpgsqlConnection(ConnectionString_);
+        public static DbConnection SqlConnection_ = new_connection(ConnectionString_);
+
+        // The schema is applied whenever the connection opens, also when a caller opens
+        // SqlConnection_ itself instead of calling Connect().
+        static string connectionStringInUse_;
+
+        static DbConnection new_connection(string connectionString)
+        {
+            connectionStringInUse_ = connectionString;
+            NpgsqlConnection c = new NpgsqlConnection(connectionString);
+            c.StateChange += (sender, e) =>
+            {
+                if (e.CurrentState == System.Data.ConnectionState.Open && e.OriginalState != System.Data.ConnectionState.Open)
+                    apply_schema((DbConnection)sender);
+            };
+            return c;
+        }
 
         /// <summary>Opens the connection (if closed) and applies the schema that ships with this library.</summary>
         public static void Connect()
         {
-            if (SqlConnection_.ConnectionString != ConnectionString_)
+            // (compared with the string it was made from: Npgsql hides the password once open)
+            if (connectionStringInUse_ != ConnectionString_)
             {
                 SqlConnection_.Dispose();
-                SqlConnection_ = new NpgsqlConnection(ConnectionString_);
+                SqlConnection_ = new_connection(ConnectionString_);
             }
             if (SqlConnection_.State != System.Data.ConnectionState.Open)
                 SqlConnection_.Open();
+            else
+                apply_schema(SqlConnection_);
+        }
 
+        static void apply_schema(DbConnection connection)
+        {
             string schema;
             using (Stream s = typeof(DataBaseConnection).Assembly.GetManifestResourceStream("DatabaseLayer.schema.sql"))
             using (StreamReader r = new StreamReader(s))
                 schema = r.ReadToEnd();
-            using (DbCommand cmd = SqlConnection_.CreateCommand())
+            using (DbCommand cmd = connection.CreateCommand())
             {
                 cmd.CommandText = schema;
                 cmd.ExecuteNonQuery();

@@ -1,0 +1,28 @@
+using System;
+using System.Data;
+using System.Linq;
+
+namespace DatabaseLayer
+{
+    /// <summary>Table MAST_FTP_DEPOSITELOAN.</summary>
+    public class clsMAST_FTP_DEPOSITELOAN_TB : clsTB_Base<clsMAST_FTP_DEPOSITELOAN_TB>
+    {
+        public string INSTRUMENT_ID { get { return Get<string>(); } set { Set(value); } }
+        public int INSTRUMENT_TYP { get { return Get<int>(); } set { Set(value); } }
+        public double NOTIONAL { get { return Get<double>(); } set { Set(value); } }
+        public double QUANTITY { get { return Get<double>(); } set { Set(value); } }
+        public string CURR { get { return Get<string>(); } set { Set(value); } }
+        public int DEPOSITELOAN_TYP { get { return Get<int>(); } set { Set(value); } }
+        public string INDEX_CD { get { return Get<string>(); } set { Set(value); } }
+        public double INDEX_RATE { get { return Get<double>(); } set { Set(value); } }
+        public double SPREAD { get { return Get<double>(); } set { Set(value); } }
+        public string EFFECTIVE_DT { get { return Get<string>(); } set { Set(value); } }
+        public string MATURITY_DT { get { return Get<string>(); } set { Set(value); } }
+
+        /// <summary>Deletes the row of INSTRUMENT_ID.</summary>
+        public int DeleteID()
+        {
+            return execute("DELETE FROM " + TableName_ + " WHERE INSTRUMENT_ID = @p0", INSTRUMENT_ID);
+        }
+    }
+}

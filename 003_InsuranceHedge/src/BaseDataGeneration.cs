@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DatabaseLayer;
-using MarketData.MarketDataManager;
 using System.Data;
-using FP_Analytics;
 using System.Windows;
 using System.IO;
 

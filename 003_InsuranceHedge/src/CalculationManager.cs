@@ -40,7 +40,7 @@ namespace InsuranceHedge
             foreach (DataRow dr in dt1.Select())
             {
                 clsMAST_FP_INSTRUMENT_TB mast = clsMAST_FP_INSTRUMENT_TB.Create(dr);
-                Financial_instrument fi = Financial_instrument.CreateInstrument(mast, useDbCommon: true);
+                Financial_instrument fi = Financial_instrument.CreateInstrument(mast, detailLoad: true);
                 instruments.Add(fi);
             }
             foreach (Financial_instrument fi in instruments)
@@ -60,7 +60,7 @@ namespace InsuranceHedge
             foreach (DataRow dr in dt1.Select())
             {
                 clsMAST_FP_INSTRUMENT_TB mast = clsMAST_FP_INSTRUMENT_TB.Create(dr);
-                Financial_instrument fi = Financial_instrument.CreateInstrument(mast, useDbCommon: true);
+                Financial_instrument fi = Financial_instrument.CreateInstrument(mast, detailLoad: true);
                 instruments.Add(fi);
             }
             // One parameter set is loaded once and shared by every instrument in the batch.

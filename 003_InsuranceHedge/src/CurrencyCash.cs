@@ -212,5 +212,32 @@ namespace InsuranceHedge
             result.CALC_DT = calcDateStr;
             result.DeleteDate(instID);
         }
+
+        /// <summary>
+        /// Cash has no detail table: only the master row is booked.
+        /// </summary>
+        public override void bookingMaster(DateTime bookingDate, string book_cd)
+        {
+            fpMasterBaseBooking(bookingDate, book_cd);
+        }
+
+        /// <summary>
+        /// Cash has no stored cash-flow results to load.
+        /// </summary>
+        public override void result_load_db(DateTime calcDate, string instrumentid, clsHITM_FP_GREEKRESULT_TB.CALCULATE_TYP_Type calcType)
+        {
+        }
+
+        public override void setParameter(DateTime refDate)
+        {
+        }
+
+        /// <summary>
+        /// Cash has no detail view; callers that show the view must handle null.
+        /// </summary>
+        public override System.Windows.Controls.Control view(bool isBooked = false)
+        {
+            return null;
+        }
     }
 }

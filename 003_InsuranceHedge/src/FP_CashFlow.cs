@@ -219,7 +219,7 @@ namespace InsuranceHedge
             Date startDate = CalculationStartDate_;
             Date endtDate = CalculationEndDate_;
 
-            CashFlow cf = new FixedRateCoupon(notional, paymentDate, rate, dc, startDate, endtDate, null, null, null);
+            CashFlow cf = new FixedRateCoupon(paymentDate, notional, rate, dc, startDate, endtDate, null, null, null);
 
             return cf;
         }
@@ -329,7 +329,7 @@ namespace InsuranceHedge
 
             // The projected or fixed rate is wrapped as a fixed-rate coupon, so the rate is frozen
             // into the QLNet cash flow when built; a curve change needs a rebuild.
-            CashFlow cf = new FixedRateCoupon(notional, paymentDate, forwardRate, dc, startDate, endtDate, null, null, null);
+            CashFlow cf = new FixedRateCoupon(paymentDate, notional, forwardRate, dc, startDate, endtDate, null, null, null);
 
             return cf;
         }

@@ -105,7 +105,6 @@ namespace InsuranceHedge
         /// </summary>
         public void addYieldCurve(string index_cd)
         {
-            YieldTermStructure myCurve = new YieldTermStructure(); 
             YieldCurve myYieldCurve = new YieldCurve();
 
             clsSET_EVALUATIONCURVE_TB setEvaluationCurveTB = new clsSET_EVALUATIONCURVE_TB();

@@ -1,5 +1,4 @@
 using DatabaseLayer;
-using DataFeeder;
 using QLNet;
 using System;
 

@@ -106,7 +106,7 @@ namespace InsuranceHedge
 			var q = fpCash.SelectOwn();
 			if(q != 1)
 			{
-				new Exception("too many result or empty"+q);
+				throw new Exception("too many result or empty"+q);
 			}
 			return fpCash.INSTRUMENT_ID;
 		}

@@ -7,7 +7,6 @@ using Newtonsoft.Json;
 
 using DatabaseLayer;
 
-using InsuranceHedge.Derivative;
 using System.Windows.Controls;
 using System.IO;
 namespace InsuranceHedge
@@ -51,6 +50,18 @@ namespace InsuranceHedge
 			this.delete_result(calcDate.ToString("yyyyMMdd"),instID);
 		}
 		public abstract void delete_result(string calcDateStr,string instID);
+
+		/// <summary>
+		/// delete_result of the types whose calculate only updates result rows: the date's results
+		/// are cleared and its empty rows built again.
+		/// </summary>
+		protected void reset_result(string calcDateStr,string instID)
+		{
+			var result = new clsHITM_FP_GREEKRESULT_TB();
+			result.CALC_DT = calcDateStr;
+			result.DeleteDate(instID);
+			build_emptyResult(ConvertingTool.ToDateTime(calcDateStr));
+		}
 
 		public void fpMasterBaseBooking(DateTime bookingDate,string book_cd)
 		{

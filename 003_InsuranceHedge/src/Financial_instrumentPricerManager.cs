@@ -1,5 +1,4 @@
 using DatabaseLayer;
-using DataFeeder;
 using Newtonsoft.Json.Linq;
 using System;
 

@@ -102,6 +102,8 @@ namespace InsuranceHedge
 
                 coupon.DAO_.LEG_ID = LegDAO_.INSTRUMENT_ID;
                 coupon.DAO_.LEG_TYP = (int)clsMAST_SWAP_TB.LEG_TYP_Type.Buyer; // reference  Typ buyer , other seller (*not support swaptoin)
+                // Coupons are numbered from 1 in schedule order, as their results are stored.
+                coupon.DAO_.SEQ = FP_CashFlowList_.Count + 1;
                 coupon.DAO_.NOTIONAL = LegDAO_.NOTIONAL;
                 coupon.DAO_.PAY_RECEIVE = payRec;
                 coupon.DAO_.CALC_START_DT = baseStartDate.ToString("yyyyMMdd");

@@ -88,9 +88,36 @@ namespace InsuranceHedge
         }
 
         /// <summary>
+        /// calculate only updates the result row, so the cleared date gets its empty rows back.
+        /// </summary>
+        public override void delete_result(string calcDateStr, string instID)
+        {
+            reset_result(calcDateStr, instID);
+        }
+
+        /// <summary>
+        /// A deposit or loan has no stored cash-flow results to load.
+        /// </summary>
+        public override void result_load_db(DateTime calcDate, string instrumentid, clsHITM_FP_GREEKRESULT_TB.CALCULATE_TYP_Type calcType)
+        {
+        }
+
+        public override void setParameter(DateTime refDate)
+        {
+        }
+
+        /// <summary>
+        /// There is no detail view for this type; callers that show the view must handle null.
+        /// </summary>
+        public override System.Windows.Controls.Control view(bool isBooked = false)
+        {
+            return null;
+        }
+
+        /// <summary>
         /// depositLoanFlag true stores type 1, false stores -1; rate goes into both PRICE and
-        /// INDEX_RATE. The ID counter is the fixed "000001", so every instrument created here gets
-        /// the same ID. BOOKED_DT stays empty until bookingMaster.
+        /// INDEX_RATE. The ID counter is the next free one for the effective month. BOOKED_DT stays
+        /// empty until bookingMaster.
         /// </summary>
         public static Ftp_DepositLoan CreateFixedDepositLoan(long notional,System.DateTime effective, string currency, bool depositLoanFlag, double rate)
         {

@@ -133,5 +133,10 @@ namespace InsuranceHedge
 
             dao.Insert();
         }
+
+        public override void build_instrument()
+        {
+            Financial_instrument_ = load_instrument();
+        }
     }
 }

@@ -1,4 +1,3 @@
-using DataFeederInterface;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using QLNet;
@@ -17,5 +16,18 @@ namespace InsuranceHedge
 		public MarketData MarketData_;
 		public List<DayPositions> PositionList_;
 		public HedgeReportData() {}
+
+		/// <summary>
+		/// Fills the report with the test sources: the fixed greeks, a fixed market value and no
+		/// positions yet.
+		/// </summary>
+		public void readTest(HedgeTest hedgeTest)
+		{
+			Variation_ = 0.0;
+			GreekList_ = new Greek_DAO().select();
+			MarketData_ = new MarketData("KOSPI200");
+			MarketData_.update_live();
+			PositionList_ = new List<DayPositions>();
+		}
 	}
 }

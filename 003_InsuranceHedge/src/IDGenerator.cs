@@ -241,7 +241,14 @@ namespace InsuranceHedge
             else if (instrumentType == Financial_instrument.InstrumentType.DepositLoan)
             {
                 id += "L";
-                id += "000001"; //idstr
+                id += "0";
+                string typeStr = "L";
+                string yearStr = yearConv(effectiveDate.Year);
+                string monthStr = monthConv(effectiveDate.Month);
+                id += yearStr;
+                id += monthStr;
+                string idStr = nextMonthOrder(typeStr, yearStr, monthStr);
+                id += idStr;
             }
             else if (instrumentType == Financial_instrument.InstrumentType.Forward)
             {

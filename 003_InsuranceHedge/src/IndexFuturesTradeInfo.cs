@@ -94,6 +94,11 @@ namespace InsuranceHedge
             }
 
         }
+
+        public override void build_instrument()
+        {
+            Financial_instrument_ = load_instrument();
+        }
        
     }
 

@@ -17,15 +17,14 @@ namespace InsuranceHedge
 		/// </summary>
 		public override void cumulatePosition(Position tradePosition)
 		{
+			// The weighted average uses the held quantity, so it is taken before the quantities are summed.
+			this.DAO_.ACCOUNT_INDEX =(this.DAO_.ACCOUNT_INDEX * this.DAO_.INSTRUMENT_QNT 
+												+ tradePosition.DAO_.ACCOUNT_INDEX * tradePosition.DAO_.INSTRUMENT_QNT )
+												/ (this.DAO_.INSTRUMENT_QNT + tradePosition.DAO_.INSTRUMENT_QNT); 
 			this.DAO_.INSTRUMENT_QNT = this.DAO_.INSTRUMENT_QNT + tradePosition.DAO_.INSTRUMENT_QNT ;
 			this.DAO_.NOTIONAL_AMT = this.DAO_.NOTIONAL_AMT + tradePosition.DAO_.NOTIONAL_AMT ; 
 			this.DAO_.ACCOUNT_AMT = 0;
 			this.DAO_.ACCOUNT_UNIT = 0;
-			// This runs after the quantity has already been summed, so this.INSTRUMENT_QNT here is
-			// the combined quantity.
-			this.DAO_.ACCOUNT_INDEX =(this.DAO_.ACCOUNT_INDEX * this.DAO_.INSTRUMENT_QNT 
-												+ tradePosition.DAO_.ACCOUNT_INDEX * tradePosition.DAO_.INSTRUMENT_QNT )
-												/ (this.DAO_.INSTRUMENT_QNT + tradePosition.DAO_.INSTRUMENT_QNT); 
 			this.DAO_.EVAL_AMT = this.DAO_.EVAL_AMT + tradePosition.DAO_.EVAL_AMT;  
 			// EVAL_PRICE divides the trade's evaluation amount by the combined quantity.
 			this.DAO_.EVAL_PRICE = tradePosition.DAO_.EVAL_AMT / this.DAO_.INSTRUMENT_QNT;  

@@ -5,10 +5,7 @@ using QLNet;
 using DatabaseLayer;
 using System.Windows.Controls;
 using Newtonsoft.Json;
-using InsuranceHedge.Derivative;
 
-using InsuranceHedge.Derivative.Option.MonteCarlo;
-using swaptionPricing;
 
 
 namespace InsuranceHedge
@@ -22,17 +19,16 @@ namespace InsuranceHedge
 		/// </summary>
 		public override void cumulatePosition(Position tradePosition)
 		{
+			// The weighted average uses the held quantity, so it is taken before the quantities are summed.
+			this.DAO_.ACCOUNT_INDEX = (this.DAO_.ACCOUNT_INDEX * this.DAO_.INSTRUMENT_QNT 
+												+ tradePosition.DAO_.ACCOUNT_INDEX * tradePosition.DAO_.INSTRUMENT_QNT )
+												/ (this.DAO_.INSTRUMENT_QNT + tradePosition.DAO_.INSTRUMENT_QNT); 
 			this.DAO_.INSTRUMENT_QNT = this.DAO_.INSTRUMENT_QNT + tradePosition.DAO_.INSTRUMENT_QNT; //힌 거래에서 동시의 매수 매도가 있을 수 있다. - not allowed
 			this.DAO_.NOTIONAL_AMT = this.DAO_.NOTIONAL_AMT + tradePosition.DAO_.NOTIONAL_AMT; 
 			this.DAO_.ACCOUNT_AMT = this.DAO_.ACCOUNT_AMT + tradePosition.DAO_.ACCOUNT_AMT; 
 			// The trade's accounting amount is divided by the combined quantity. For example, 10
 			// held plus 10 traded with ACCOUNT_AMT 400 gives 20.
 			this.DAO_.ACCOUNT_UNIT = tradePosition.DAO_.ACCOUNT_AMT / this.DAO_.INSTRUMENT_QNT;
-			// This runs after the quantity has already been summed, so this.INSTRUMENT_QNT here is
-			// the combined quantity.
-			this.DAO_.ACCOUNT_INDEX = (this.DAO_.ACCOUNT_INDEX * this.DAO_.INSTRUMENT_QNT 
-												+ tradePosition.DAO_.ACCOUNT_INDEX * tradePosition.DAO_.INSTRUMENT_QNT )
-												/ (this.DAO_.INSTRUMENT_QNT + tradePosition.DAO_.INSTRUMENT_QNT); 
 			this.DAO_.EVAL_AMT = this.DAO_.EVAL_AMT + tradePosition.DAO_.EVAL_AMT;  
 			this.DAO_.EVAL_PRICE = tradePosition.DAO_.EVAL_AMT / this.DAO_.INSTRUMENT_QNT;  
 			this.DAO_.EVAL_ACCOUNT_PL =  this.DAO_.EVAL_PRICE - this.DAO_.ACCOUNT_AMT;

@@ -82,6 +82,11 @@ namespace InsuranceHedge
 
             dao.Insert();
         }
+
+        public override void build_instrument()
+        {
+            Financial_instrument_ = load_instrument();
+        }
     }
 
     public class Kospi200OptionTradeInfo : IndexOptionTradeInfo
@@ -130,8 +135,8 @@ namespace InsuranceHedge
             tradeInfo.DAO_.TRADE_QNT = quantity;
             tradeInfo.DAO_.TRADE_NOTIONAL_AMT = Math.Round(Math.Abs(Convert.ToDouble(quantity * strike * index_multiplier_)));
             tradeInfo.DAO_.ACCOUNT_AMT = 0;
-            // Based on ACCOUNT_AMT, which is set to 0 just above, so the fee is always 0 here.
-            tradeInfo.DAO_.TRADE_FEE = Math.Round(Math.Abs(tradeInfo.DAO_.ACCOUNT_AMT * trade_fee_rate_));
+            // Based on the trade notional, as for futures.
+            tradeInfo.DAO_.TRADE_FEE = Math.Round(Math.Abs(tradeInfo.DAO_.TRADE_NOTIONAL_AMT * trade_fee_rate_));
             tradeInfo.DAO_.TRADE_PL = 0;
             tradeInfo.DAO_.TRADE_FEE_PAYMENT_DT = tradeDate.ToString("yyyyMMdd");
             tradeInfo.DAO_.COUNTER_ID = "KRX";

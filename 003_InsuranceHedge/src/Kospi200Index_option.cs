@@ -58,7 +58,7 @@ namespace InsuranceHedge
             lead_kospi200.indexOptionDAO_.QUANTITY = quantity;
             lead_kospi200.indexOptionDAO_.INDEX_MULTIPLIER = db2.INDEX_MULTIPLIER;
             lead_kospi200.indexOptionDAO_.UNDERLYING_INDEX_CD = krxindex.UNDERLYING_CD;
-            lead_kospi200.indexOptionDAO_.OPTION_TYP = 0;
+            lead_kospi200.indexOptionDAO_.OPTION_TYP = db2.OPTION_TYP;
             lead_kospi200.indexOptionDAO_.STRIKE = db2.STRIKE;
             lead_kospi200.indexOptionDAO_.CURR = "KRW";
             lead_kospi200.indexOptionDAO_.EFFECTIVE_DT = tradeDate.ToString("yyyyMMdd");
@@ -114,7 +114,8 @@ namespace InsuranceHedge
             double volatility = 0.30;
             var kospi200Strike = indexOptionDAO_.STRIKE;
             
-            var optionPayoff = new PlainVanillaPayoff(Option.Type.Call, kospi200Strike);
+            // OPTION_TYP holds the exchange type code: 430 is a put, 420 a call.
+            var optionPayoff = new PlainVanillaPayoff(indexOptionDAO_.OPTION_TYP == 430 ? Option.Type.Put : Option.Type.Call, kospi200Strike);
             var optionexercise = new EuropeanExercise(ClosingDate);
 
             

@@ -3,8 +3,6 @@ using QLNet;
 using System;
 using System.Windows.Controls;
 using System.Windows;
-using System.Data.SqlClient;
-using OpenFileDialog = Microsoft.Win32.OpenFileDialog;
 
 namespace InsuranceHedge
 {

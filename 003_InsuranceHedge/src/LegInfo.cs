@@ -87,6 +87,8 @@ namespace InsuranceHedge
                 unit_cashflow.DAO_ = new clsMAST_CF_FIXED_TB();
                 unit_cashflow.DAO_.LEG_ID = this.LegDAO_.INSTRUMENT_ID;
                 unit_cashflow.DAO_.LEG_TYP = 0;
+                // Coupons are numbered from 1 in schedule order, as their results are stored.
+                unit_cashflow.DAO_.SEQ = FP_CashFlowList_.Count + 1;
                 unit_cashflow.DAO_.PAY_RECEIVE = payRec;
                 unit_cashflow.DAO_.NOTIONAL = this.LegDAO_.NOTIONAL;
                 unit_cashflow.DAO_.CALC_START_DT = pivot_start.ToString("yyyyMMdd");

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DatabaseLayer;
-using DataFeeder;
 using QLNet;
 
 namespace InsuranceHedge

@@ -68,5 +68,23 @@ namespace InsuranceHedge
             }
             return greekPositions;
         }
+
+        /// <summary>
+        /// Adds the other position's quantity and its daily, weekly and total P&amp;L into this one.
+        /// </summary>
+        public void merge(PolicyPosition policyPosition)
+        {
+            Quantity_ += policyPosition.Quantity_;
+            DailyPL_ = mergePL(DailyPL_, policyPosition.DailyPL_);
+            WeeklyPL_ = mergePL(WeeklyPL_, policyPosition.WeeklyPL_);
+            TotalPL_ = mergePL(TotalPL_, policyPosition.TotalPL_);
+        }
+
+        private static ProfitLoss mergePL(ProfitLoss mine, ProfitLoss other)
+        {
+            if (mine == null) mine = new ProfitLoss();
+            if (other != null) mine.merge(other);
+            return mine;
+        }
     }
 }

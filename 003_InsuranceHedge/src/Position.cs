@@ -1,7 +1,6 @@
 using System;
 using DatabaseLayer;
 
-using InsuranceHedge.Derivative;
 
 namespace InsuranceHedge
 {

@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using DatabaseLayer;
-using DataFeeder;
 using System.Data;
 
 namespace InsuranceHedge

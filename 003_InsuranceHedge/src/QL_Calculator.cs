@@ -14,16 +14,18 @@ namespace InsuranceHedge
             string calcDateStr = calcDate.ToString("yyyyMMdd");
 
             var instTxt = new clsINST_CALC_TXT_TB();
-            instTxt.Delete();
+            instTxt.DeleteAll();
             instTxt.REF_DT = calcDateStr;
             instTxt.INSTRUMENT_ID = instID;
             instTxt.INST_TXT = inst_str;
+            instTxt.Insert();
 
             var paraTxt = new clsPARA_CALC_TXT_TB();
             paraTxt.DeleteAll();
             paraTxt.REF_DT = calcDateStr;
             paraTxt.INSTRUMENT_ID = instID;
             paraTxt.PARA_TXT = para_str;
+            paraTxt.Insert();
 
             BatchEXE.calcpara.refdate = calcDateStr;
             BatchEXE.calcpara.instid = instID;

@@ -17,5 +17,13 @@ namespace InsuranceHedge
         public void write_str_db(StringBuilder sb)
         {
         }
+
+        /// <summary>
+        /// The payoff has no view of its own; callers that show the view must handle null.
+        /// </summary>
+        public Control view()
+        {
+            return null;
+        }
     }
 }

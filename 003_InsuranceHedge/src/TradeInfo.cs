@@ -82,6 +82,33 @@ namespace InsuranceHedge
             
         }
 
+        /// <summary>
+        /// Trade unit is summed; every other listed field takes the incoming trade's value (the
+        /// rule of the exchange-traded trade records).
+        /// </summary>
+        protected void cumulateTradeDAO(TradeInfo tradeInfo)
+        {
+            this.DAO_.TRADE_UNIT += tradeInfo.DAO_.TRADE_UNIT;
+            this.DAO_.TRADE_INDEX = tradeInfo.DAO_.TRADE_INDEX;
+            this.DAO_.TRADE_INDEXUNIT = tradeInfo.DAO_.TRADE_INDEXUNIT;
+            this.DAO_.TRADE_QNT = tradeInfo.DAO_.TRADE_QNT;
+            this.DAO_.ACCOUNT_AMT = tradeInfo.DAO_.ACCOUNT_AMT;
+            this.DAO_.TRADE_FEE = tradeInfo.DAO_.TRADE_FEE;
+            this.DAO_.TRADE_PL = tradeInfo.DAO_.TRADE_PL;
+            this.DAO_.COUNTER_ID = tradeInfo.DAO_.COUNTER_ID;
+        }
+
+        /// <summary>
+        /// The booked instrument of this trade, built from its master row.
+        /// </summary>
+        protected Financial_instrument load_instrument()
+        {
+            var master = new DatabaseLayer.clsMAST_FP_INSTRUMENT_TB();
+            master.INSTRUMENT_ID = DAO_.INSTRUMENT_ID;
+            if (master.SelectOwn() == 0) throw new Exception("fp master information does not exist : " + DAO_.INSTRUMENT_ID);
+            return Financial_instrument.CreateInstrument(master);
+        }
+
         protected void RaisePropertyChangedEvent(string propertyName)
         {
             // Read the field once so an unsubscribe on another thread between the null check and

@@ -314,5 +314,13 @@ namespace InsuranceHedge
             Financial_instrument_ = VanillaIRS_instrument.CreateTradableCode(AvailableTradeCD_, payRec_,
                notional_, quantity_, tradeDate_, price_, spread_);
         }
+
+        /// <summary>
+        /// Trade unit is summed; every other listed field takes the incoming trade's value.
+        /// </summary>
+        public override void cumulateTradeInfo(TradeInfo tradeInfo)
+        {
+            cumulateTradeDAO(tradeInfo);
+        }
     }
 }

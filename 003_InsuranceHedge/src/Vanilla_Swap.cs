@@ -120,7 +120,7 @@ namespace InsuranceHedge
                     calculateResult.CALC_PRICE = basePrice;
                     calculateResult.CALCULATED_FLAG = 1;
                     calculateResult.CALCULATED_TIME = DateTime.Now.ToString("HHmmss");
-                    calculateResult.CALCULATE_TYP = clsHITM_FP_GREEKRESULT_TB.CALCULATE_TYP_Type.FIXED_ACCRUAL;
+                    calculateResult.CALCULATE_TYP = (int)clsHITM_FP_GREEKRESULT_TB.CALCULATE_TYP_Type.FIXED_ACCRUAL;
                     calculateResult.UpdateDateResult();
 
                     // scenario
@@ -137,7 +137,7 @@ namespace InsuranceHedge
                         calculateResult.CALC_PRICE = scenarioInfo.CalcPrice_;
                         calculateResult.CALCULATED_FLAG = 1;
                         calculateResult.CALCULATED_TIME = DateTime.Now.ToString("HHmmss");
-                        calculateResult.CALCULATE_TYP = clsHITM_FP_GREEKRESULT_TB.CALCULATE_TYP_Type.FIXED_ACCRUAL;
+                        calculateResult.CALCULATE_TYP = (int)clsHITM_FP_GREEKRESULT_TB.CALCULATE_TYP_Type.FIXED_ACCRUAL;
                         calculateResult.UpdateDateResult();
                     }
 
@@ -179,7 +179,8 @@ namespace InsuranceHedge
                 floatingCFs.Add(cfInfo.build_ql_cf(fp_parameter));
             }
             
-            Swap swap = new Swap(fixedCFs, floatingCFs);
+            // QLNet pays the first leg: the fixed leg when paying fixed (PAY_REC -1), else the floating leg.
+            Swap swap = this.SwapDAO_.PAY_REC == -1 ? new Swap(fixedCFs, floatingCFs) : new Swap(floatingCFs, fixedCFs);
             // Both legs are discounted on the one KRW curve taken from fp_parameter, which may
             // depend on the scenario set on it.
             Handle<YieldTermStructure> yc = new Handle<YieldTermStructure>(fp_parameter.getYieldCurve("KRW"));
@@ -334,6 +335,32 @@ namespace InsuranceHedge
         public override void build_emptyResult(DateTime refDate)
         {
             base.build_emptyResult(refDate);
+        }
+
+        /// <summary>
+        /// calculate only updates the result rows, so the cleared date gets its empty rows back.
+        /// </summary>
+        public override void delete_result(string calcDateStr, string instID)
+        {
+            reset_result(calcDateStr, instID);
+        }
+
+        /// <summary>
+        /// Reads the stored cash-flow results of both legs into their coupons.
+        /// </summary>
+        public override void result_load_db(DateTime calcDate, string instrumentid, clsHITM_FP_GREEKRESULT_TB.CALCULATE_TYP_Type calcType)
+        {
+            foreach (var cf in FixedLegInfo_.FP_CashFlowList_.Concat(FloatingLegInfo_.FP_CashFlowList_))
+            {
+                cf.setCalcResult(calcDate, instrumentid, calcType);
+            }
+        }
+
+        /// <summary>
+        /// The curves come with the FP_Parameter given to calculate.
+        /// </summary>
+        public override void setParameter(DateTime refDate)
+        {
         }
 
         /// <summary>

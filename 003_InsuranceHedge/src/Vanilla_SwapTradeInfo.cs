@@ -136,5 +136,18 @@ namespace InsuranceHedge
 
             dao.Insert();
         }
+
+        public override void build_instrument()
+        {
+            Financial_instrument_ = load_instrument();
+        }
+
+        /// <summary>
+        /// Trade unit is summed; every other listed field takes the incoming trade's value.
+        /// </summary>
+        public override void cumulateTradeInfo(TradeInfo tradeInfo)
+        {
+            cumulateTradeDAO(tradeInfo);
+        }
     }
 }

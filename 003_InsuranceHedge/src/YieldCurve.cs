@@ -13,7 +13,7 @@ namespace InsuranceHedge
     /// Holds the market rows of one curve for one reference date. It turns them into a QLNet zero
     /// curve or into parameter text.
     /// </summary>
-    public class YieldCurve : IParaText, ICloneable, IView
+    public class YieldCurve : IParaText, System.ICloneable, IView
     {
         public string Name_;
         public clsHDAT_CURVEDATA_TB  DAO_;
@@ -164,8 +164,8 @@ namespace InsuranceHedge
             // years gives a discount factor of 1/1.03^2 ≈ 0.9426. Dates must be strictly
             // increasing, so two tenors that adjust to the same date cannot both be used.
             InterpolatedZeroCurve<ConvexMonotone> yldCurve =
-                    new InterpolatedZeroCurve<ConvexMonotone>(ReferenceDate_, tenors, rate_values, dayCounter,
-                                                              new ConvexMonotone(), Compounding.Compounded, Frequency.Annual);
+                    new InterpolatedZeroCurve<ConvexMonotone>(tenors, rate_values, dayCounter,
+                                                              new ConvexMonotone(), Compounding.Compounded, Frequency.Annual, ReferenceDate_);
             return yldCurve;
         }
 
@@ -178,8 +178,8 @@ namespace InsuranceHedge
 
             if (scenarioInfo == null)
             {
-                // A null scenario is replaced by a default ScenarioInfo.
-                scenarioInfo = new ScenarioInfo();
+                // A null scenario is replaced by the null scenario (no shift).
+                scenarioInfo = ScenarioInfo.NullScenario();
             }
 
             DayCounter dayCounter = new Actual365Fixed();
@@ -216,8 +216,8 @@ namespace InsuranceHedge
 
 
             InterpolatedZeroCurve<ConvexMonotone> yldCurve =
-                    new InterpolatedZeroCurve<ConvexMonotone>(ReferenceDate_, tenors, rate_values, dayCounter,
-                                                              new ConvexMonotone(), Compounding.Compounded, Frequency.Annual);
+                    new InterpolatedZeroCurve<ConvexMonotone>(tenors, rate_values, dayCounter,
+                                                              new ConvexMonotone(), Compounding.Compounded, Frequency.Annual, ReferenceDate_);
             return yldCurve;
         }
 

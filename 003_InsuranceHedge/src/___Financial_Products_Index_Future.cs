@@ -159,6 +159,8 @@ namespace InsuranceHedge
             double position_index = position.ACCOUNT_INDEX;
 
             clsHITM_FP_GREEKRESULT_TB greekres = new clsHITM_FP_GREEKRESULT_TB();
+            greekres.FP_GREEKRESULT_ID = IDGenerator.getNewGreekResultID(baseDAO_.INSTRUMENT_ID, calcDateStr);
+            greekres.SEQ = 1;
             greekres.CALC_DT = calcDateStr;
             greekres.INSTRUMENT_ID = baseDAO_.INSTRUMENT_ID;
             greekres.UNDERLYING_ID = indexFuturesDAO_.UNDERLYING_INDEX_CD;
@@ -199,6 +201,30 @@ namespace InsuranceHedge
         public override void setParameter(DateTime refDate)
         {
             return ;
+        }
+
+        /// <summary>
+        /// Loads the stored simple flows of the futures leg (LEG_ID is the instrument ID).
+        /// </summary>
+        public override void loadCashflow()
+        {
+            FP_CashFlowList_.Clear();
+
+            clsMAST_CF_SIMPLE_TB cfDB = new clsMAST_CF_SIMPLE_TB();
+            cfDB.LEG_ID = baseDAO_.INSTRUMENT_ID;
+            foreach (System.Data.DataRow dr in cfDB.Select().Select())
+            {
+                FP_SimpleCashFlow cf = new FP_SimpleCashFlow();
+                cf.DAO_ = clsMAST_CF_SIMPLE_TB.Create(dr);
+                FP_CashFlowList_.Add(cf);
+            }
+        }
+
+        /// <summary>
+        /// The futures flow has a fixed zero amount, so there are no cash-flow results to load.
+        /// </summary>
+        public override void result_load_db(DateTime calcDate, string instrumentid, clsHITM_FP_GREEKRESULT_TB.CALCULATE_TYP_Type calcType)
+        {
         }
     }
 
@@ -246,6 +272,24 @@ namespace InsuranceHedge
             greek_result.CALC_DT = calcDateStr;
 
             greek_result.DeleteDate(instID);
+            // calculate only updates the result row, so the cleared date gets its empty rows back.
+            build_emptyResult(ConvertingTool.ToDateTime(calcDateStr));
+        }
+
+        /// <summary>
+        /// An index option has no cash-flow schedule.
+        /// </summary>
+        public override void loadCashflow()
+        {
+            FP_CashFlowList_.Clear();
+        }
+
+        public override void result_load_db(DateTime calcDate, string instrumentid, clsHITM_FP_GREEKRESULT_TB.CALCULATE_TYP_Type calcType)
+        {
+        }
+
+        public override void setParameter(DateTime refDate)
+        {
         }
     }
 

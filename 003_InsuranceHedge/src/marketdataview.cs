@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Threading;
-using DataFeeder.management;
 using DatabaseLayer;
 using InsuranceHedge;
 

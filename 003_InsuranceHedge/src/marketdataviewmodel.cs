@@ -1,4 +1,3 @@
-using InterfaceLayer;
 using DatabaseLayer;
 using System;
 using System.Collections.Generic;
@@ -8,7 +7,7 @@ namespace InsuranceHedge
 {    
     public class MarketDataViewModel
     {
-        public enum Type { Index, Curve, All  }
+        public enum Type { Index, Curve, All, Rate = Index }
 
         public MarketDataViewModel()
         {
@@ -185,14 +184,19 @@ namespace InsuranceHedge
 
         /// <summary>
         /// Returns the later of the newest curve date and the newest index date. This is the date
-        /// shown in the Last Date picker.
+        /// shown in the Last Date picker. An empty table has no date ("" from SelectMaxDateSelect):
+        /// it is left out, and with both empty the result is null.
         /// </summary>
         public DateTime? lastDate()
         {
             DatabaseLayer.clsHDAT_CURVEDATA_TB clsHDAT_CURVEDATA_TB = new DatabaseLayer.clsHDAT_CURVEDATA_TB();
             DatabaseLayer.clsHDAT_MARKETDATA_TB clsHDAT_MARKETDATA_TB = new DatabaseLayer.clsHDAT_MARKETDATA_TB();
-            DateTime yield  = ConvertingTool.ToDateTime(clsHDAT_CURVEDATA_TB.SelectMaxDateSelect());
-            DateTime index  = ConvertingTool.ToDateTime(clsHDAT_MARKETDATA_TB.SelectMaxDateSelect());
+            string yieldStr = clsHDAT_CURVEDATA_TB.SelectMaxDateSelect();
+            string indexStr = clsHDAT_MARKETDATA_TB.SelectMaxDateSelect();
+            DateTime? yield = yieldStr == "" ? (DateTime?)null : ConvertingTool.ToDateTime(yieldStr);
+            DateTime? index = indexStr == "" ? (DateTime?)null : ConvertingTool.ToDateTime(indexStr);
+            if (yield == null) return index;
+            if (index == null) return yield;
             return yield > index ? yield : index;
         }
     }

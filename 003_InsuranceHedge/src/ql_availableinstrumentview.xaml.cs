@@ -14,7 +14,7 @@ namespace InsuranceHedge
         /// which class to create.
         /// </summary>
         public QL_UpOutCall(double barrier, double rebate, QL_EuropeanExercise europeanExercise)
-                : base(clsMAST_FP_INSTRUMENT_TB.FP_MASTER_TYP_Type.FP_MASTER_3100_QL_UPOUTCALL)
+                : base(clsMAST_FP_INSTRUMENT_TB.FP_MASTER_TYP_Type.FP_MASTER_3100_QL_UPOUTCALL, barrier, rebate, europeanExercise.ExerciseDate_)
         {
         }
     }
@@ -22,7 +22,7 @@ namespace InsuranceHedge
     public class QL_UpInCall : QL_BarrierOption
     {
         public QL_UpInCall(double barrier, double rebate, QL_EuropeanExercise europeanExercise)
-                : base(clsMAST_FP_INSTRUMENT_TB.FP_MASTER_TYP_Type.FP_MASTER_3110_QL_UPINCALL)
+                : base(clsMAST_FP_INSTRUMENT_TB.FP_MASTER_TYP_Type.FP_MASTER_3110_QL_UPINCALL, barrier, rebate, europeanExercise.ExerciseDate_)
         {
         }
     }
@@ -30,7 +30,7 @@ namespace InsuranceHedge
     public class QL_DownOutPut : QL_BarrierOption
     {
         public QL_DownOutPut(double barrier, double rebate, QL_EuropeanExercise europeanExercise)
-                : base(clsMAST_FP_INSTRUMENT_TB.FP_MASTER_TYP_Type.FP_MASTER_3120_QL_DOWNOUTPUT)
+                : base(clsMAST_FP_INSTRUMENT_TB.FP_MASTER_TYP_Type.FP_MASTER_3120_QL_DOWNOUTPUT, barrier, rebate, europeanExercise.ExerciseDate_)
         {
         }
     }
@@ -38,7 +38,7 @@ namespace InsuranceHedge
     public class QL_DownInPut : QL_BarrierOption
     {
         public QL_DownInPut(double barrier, double rebate, QL_EuropeanExercise europeanExercise)
-                : base(clsMAST_FP_INSTRUMENT_TB.FP_MASTER_TYP_Type.FP_MASTER_3130_QL_DOWNINPUT)
+                : base(clsMAST_FP_INSTRUMENT_TB.FP_MASTER_TYP_Type.FP_MASTER_3130_QL_DOWNINPUT, barrier, rebate, europeanExercise.ExerciseDate_)
         {
         }
     }

@@ -1,4 +1,3 @@
-using FP_Analytics;
 
 namespace InsuranceHedge.Export
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using System.Text;
 
-using System.Windows.Forms;
 
 
 using System.Net.Mail;

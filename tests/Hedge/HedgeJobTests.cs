@@ -1,0 +1,273 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using DatabaseLayer;
+using InsuranceHedge;
+using Xunit;
+using static Tests.Hedge.HedgeSeed;
+
+namespace Tests.Hedge
+{
+    /// <summary>The jobs of 003 (InsuranceHedge) through its own code on the real database.</summary>
+    [Collection("Database")]
+    public class HedgeJobTests
+    {
+        static readonly DateTime Calc = new DateTime(2025, 9, 9);
+        static readonly DateTime Prev = new DateTime(2025, 9, 8);
+
+        public HedgeJobTests()
+        {
+            ClearAll();
+        }
+
+        static clsHITM_FP_GREEKRESULT_TB Greek(string id, DateTime date)
+        {
+            var g = new clsHITM_FP_GREEKRESULT_TB { CALC_DT = D(date), INSTRUMENT_ID = id, SEQ = 1 };
+            Assert.Equal(1, g.SelectOwn());
+            return g;
+        }
+
+        static clsHITM_FP_POSITION_TB PositionRow(string id, DateTime date)
+        {
+            var p = new clsHITM_FP_POSITION_TB { POSITION_DT = D(date), INSTRUMENT_ID = id };
+            Assert.Equal(1, p.SelectOwn());
+            return p;
+        }
+
+        [Fact]
+        public void J1_picker_lists_the_newest_names_and_loads_their_data()
+        {
+            Market(Prev, "KOSPI200", 300);
+            Market(Calc, "KOSPI200", 310);
+            Market(Calc, "CD91", 0.031);
+            FlatCurve(Prev, "IRSKRW", clsHDAT_CURVEDATA_TB.RATE_TYP_Type.MarketDataAsset, 0.03);
+
+            var vm = new MarketDataViewModel();
+            Assert.Equal(Calc, vm.lastDate());
+            Assert.Equal(2, vm.index_list_load());
+            Assert.Equal(1, vm.curve_list_load());
+
+            var kospi = vm.IndexList_.Single(x => x.Name_ == "KOSPI200");
+            kospi.load_db();
+            Assert.Equal(new[] { 300.0, 310.0 }, kospi.DataList_.Select(x => x.Value_));
+            var curve = vm.YieldCurveList_[0];
+            curve.load_db();
+            Assert.Equal("3M", curve.Tenors_[0]);
+            Assert.Equal(7, curve.DataList_.Single().Values_.Count);
+        }
+
+        [Fact]
+        public void J1_lastDate_skips_an_empty_table()
+        {
+            var vm = new MarketDataViewModel();
+            Assert.Null(vm.lastDate());
+            FlatCurve(Prev, "IRSKRW", clsHDAT_CURVEDATA_TB.RATE_TYP_Type.MarketDataAsset, 0.03);
+            Assert.Equal(Prev, vm.lastDate());
+        }
+
+        [Fact]
+        public void J3_batch_day_writes_positions_greeks_and_pl()
+        {
+            Book("BOOK1", "ANCESTOR");
+            Master("KR41FUT00789", 410, "BOOK1", Prev, "20251211");
+            new clsMAST_INDEXFUTURES_TB { INSTRUMENT_ID = "KR41FUT00789", QUANTITY = 2, INDEX_MULTIPLIER = 250000, UNDERLYING_INDEX_CD = "KOSPI200", CURR = "KRW", MATURITY_DT = "20251211" }.Insert();
+            Position("KR41FUT00789", 410, "BOOK1", Prev, 2, 300, 1000000);
+            Master("KR42OPT00789", 420, "BOOK1", Prev, "20251211");
+            new clsMAST_INDEXOPTION_TB { INSTRUMENT_ID = "KR42OPT00789", QUANTITY = 3, INDEX_MULTIPLIER = 250000, UNDERLYING_INDEX_CD = "KOSPI200", CURR = "KRW", MATURITY_DT = "20251211", OPTION_TYP = 420, STRIKE = 320 }.Insert();
+            Position("KR42OPT00789", 420, "BOOK1", Prev, 3, 0, 0);
+            Market(Calc, "KOSPI200", 310);
+            FlatCurve(Calc, "IRSKRW", clsHDAT_CURVEDATA_TB.RATE_TYP_Type.FORWARD_RATE, 0.03);
+
+            new SystemBatchManager().batch_all_externalPosition(Calc);
+
+            // futures: 2 contracts * (310 - 300) * 250000 marked against the booked index
+            Assert.Equal(5000000, Greek("KR41FUT00789", Calc).CALC_PRICE);
+            var fut = PositionRow("KR41FUT00789", Calc);
+            Assert.Equal(5000000, fut.EVAL_AMT);
+            Assert.Equal(4000000, fut.DAILY_EVAL_PL);
+            var opt = PositionRow("KR42OPT00789", Calc);
+            Assert.True(opt.EVAL_AMT > 0);
+            Assert.Equal(Math.Round(Greek("KR42OPT00789", Calc).CALC_PRICE), opt.EVAL_AMT);
+            // the batch booked the book's KRW cash master
+            Assert.Single(new clsMAST_FP_INSTRUMENT_TB().SelectHasCurrency("KRW", "BOOK1").Rows);
+            var jobs = new clsHDAT_BATCHJOB_RESULT_TB { CALC_DT = D(Calc), STATUS = (int)clsHDAT_BATCHJOB_RESULT_TB.JOB_STATUS.END }.Select();
+            Assert.Equal(new[] { 200, 300, 400, 500 }, jobs.Rows.Cast<DataRow>().Select(r => clsHDAT_BATCHJOB_RESULT_TB.Create(r).BATCH_JOB_ID).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void J4_booked_option_trade_becomes_position_and_fee_cash_row()
+        {
+            Book("BOOK1", "ANCESTOR");
+            CurrencyCash.CurrencyCashBooking("KRW", "BOOK1", Prev);
+            new clsTRADABLE_KRX_INDEXOPTION_TB { INST_KRX_CD = "KR4201000001", INST_NM = "C 202512 320.0", UNDERLYING_CD = "KOSPI200", OPTION_TYP = 420, STRIKE = 320, INDEX_MULTIPLIER = 250000, MATURITY_DT = "20251211" }.Insert();
+
+            var htvm = new HedgeTradingViewModel();
+            htvm.TradingDate_ = Calc;
+            htvm.FinancialMasterManager_ = new FinancialMasterManager();
+            htvm.ProfitLossCalculator_ = new ProfitLossCalculator();
+            htvm.FinanceBook_ = new FinanceBook("BOOK1");
+            var trade = Kospi200OptionTradeInfo.makeKospi200f_tradeInfo(Calc, "KR4201000001", 2, 5.0);
+            trade.DAO_.BUY_SELL = 1;
+            htvm.doTrade(trade);
+            htvm.booking();
+
+            string id = trade.DAO_.INSTRUMENT_ID;
+            var master = new clsMAST_FP_INSTRUMENT_TB { INSTRUMENT_ID = id };
+            Assert.Equal(1, master.SelectOwn());
+            Assert.Equal("BOOK1", master.BOOK_CD);
+            Assert.Equal(420, master.FP_MASTER_TYP);
+            var pos = PositionRow(id, Calc);
+            Assert.Equal(2, pos.INSTRUMENT_QNT);
+            Assert.Equal("BOOK1", pos.BOOK_CD);
+            // fee: 0.15% of the strike notional 2 * 320 * 250000, paid out of the book's KRW cash
+            var cash = new clsHITM_CASH_INSTOCK_TB { BOOK_CD = "BOOK1", INSTRUMENT_ID = id };
+            Assert.Equal(1, cash.SelectOwn());
+            Assert.Equal(-240000, cash.CASHFLOW);
+            Assert.Equal(htvm.FinanceBook_.getCashID("KRW"), cash.CASH_MAST_ID);
+            Assert.Equal(1, new clsHITM_TRADEINFO_TB { TRADE_DT = D(Calc), BOOK_CD = "BOOK1" }.Select().Rows.Count);
+        }
+
+        /// <summary>Discounted coupons of a booked swap on flat annual zero rate z, first fixing f0, signed by PAY_RECEIVE.</summary>
+        static double ExpectedSwapNPV(string instID, double z, double f0)
+        {
+            double npv = 0;
+            Func<string, DateTime> d8 = ConvertingTool.ToDateTime;
+            foreach (DataRow r in new clsMAST_CF_FIXED_TB { LEG_ID = instID }.Select().Rows)
+            {
+                var c = clsMAST_CF_FIXED_TB.Create(r);
+                double yf = (d8(c.CALC_END_DT) - d8(c.CALC_START_DT)).TotalDays / 365.0;
+                double df = Math.Pow(1 + z, -(d8(c.CASHFLOW_DT) - Calc).TotalDays / 365.0);
+                npv += c.PAY_RECEIVE * c.NOTIONAL * c.FIXED_RATE * yf * df;
+            }
+            foreach (DataRow r in new clsMAST_CF_VANILLA_FLOATING_TB { LEG_ID = instID }.Select().Rows)
+            {
+                var c = clsMAST_CF_VANILLA_FLOATING_TB.Create(r);
+                double yf = (d8(c.CALC_END_DT) - d8(c.CALC_START_DT)).TotalDays / 365.0;
+                double df = Math.Pow(1 + z, -(d8(c.CASHFLOW_DT) - Calc).TotalDays / 365.0);
+                double rate = d8(c.FIXING_DT) <= Calc ? f0 : z;
+                npv += c.PAY_RECEIVE * c.NOTIONAL * rate * yf * df;
+            }
+            return npv;
+        }
+
+        static void SwapMarket()
+        {
+            Book("BOOK1", "ANCESTOR");
+            Market(Calc, "CD91", 0.031);
+            FlatCurve(Calc, "KRWIRS", clsHDAT_CURVEDATA_TB.RATE_TYP_Type.EXT_OTC, 0.03);
+            new clsSET_EVALUATIONCURVE_TB { SETTING_ID = "MYSETTING", INDEX_CD = "KRW", CURVE_ID = "KRWIRS" }.Insert();
+            new clsSET_EVALUATIONCURVE_TB { SETTING_ID = "MYSETTING", INDEX_CD = "CD91", CURVE_ID = "KRWIRS" }.Insert();
+            new clsSET_SCENARIO_TB { SCENARIO_CD = "BASE", FP_MASTER_TYP = 9999, CURVE_CD = "KRWIRS", PARALLEL_SHIFT_UNIT = 0.01 }.Insert();
+            new clsTRADABLE_OTC_VANILLA_IRS_TB { INST_CD = "IRS3Y", MATURITY_TENOR = "3Y", LEG_TENOR = "3M", FLOATING_INDEX_CD = "CD91" }.Insert();
+        }
+
+        [Fact]
+        public void J5_index_put_and_vanilla_swap_match_closed_forms()
+        {
+            SwapMarket();
+            Market(Calc, "KOSPI200", 310);
+            FlatCurve(Calc, "IRSKRW", clsHDAT_CURVEDATA_TB.RATE_TYP_Type.FORWARD_RATE, 0.03);
+            new clsTRADABLE_KRX_INDEXOPTION_TB { INST_KRX_CD = "KR4301000001", INST_NM = "P 202512 320.0", UNDERLYING_CD = "KOSPI200", OPTION_TYP = 430, STRIKE = 320, INDEX_MULTIPLIER = 250000, MATURITY_DT = "20251211" }.Insert();
+            var manager = new FinancialMasterManager();
+
+            var put = Kospi200Index_option.CreateKOSPI200_Option(Calc, "KR4301000001", 3, 5.0);
+            manager.addFinancialMaster(put, Calc, "BOOK1");
+            put.calculate(Calc, null);
+            double t = (new DateTime(2025, 12, 11) - Calc).TotalDays / 365.0;
+            double expectedPut = 3 * 250000 * BlackScholes(false, 310, 320, t, Math.Log(1.03), 0.01, 0.30);
+            Assert.Equal(expectedPut, Greek(put.baseDAO_.INSTRUMENT_ID, Calc).CALC_PRICE, expectedPut * 1e-4);
+
+            // receiving fixed
+            var swap = (Vanilla_Swap)Vanilla_SwapTradeInfo.makeVanilla_Swap_tradeInfo(Calc, "IRS3Y", 10000000000L, false, 0.032).Financial_instrument_;
+            manager.addFinancialMaster(swap, Calc, "BOOK1");
+            var parameter = new FP_Parameter { CalcDate_ = Calc };
+            parameter.defaultLoad();
+            QLNet.Settings.setEvaluationDate(Calc);
+            swap.calculate(Calc, parameter);
+            double expectedSwap = ExpectedSwapNPV(swap.baseDAO_.INSTRUMENT_ID, 0.03, 0.031);
+            Assert.True(expectedSwap > 0);
+            var row = new clsHITM_FP_GREEKRESULT_TB { CALC_DT = D(Calc), INSTRUMENT_ID = swap.baseDAO_.INSTRUMENT_ID, UNDERLYING_ID = "CD91" };
+            Assert.Equal(1, row.SelectOwn());
+            Assert.Equal(expectedSwap, row.CALC_PRICE, 1.0);
+            Assert.Equal(12, new clsMAST_CF_FIXED_TB { LEG_ID = swap.baseDAO_.INSTRUMENT_ID }.Select().Rows.Count);
+        }
+
+        [Fact]
+        public void J5_J7_vanilla_irs_priced_by_the_replacement_calculator()
+        {
+            SwapMarket();
+            // paying fixed
+            var irs = (VanillaIRS_instrument)VanillaIRSTradeInfo.makeVanillaIRS_tradeInfo(Calc, "IRS3Y", true, 1, 0.032, 0).Financial_instrument_;
+            new FinancialMasterManager().addFinancialMaster(irs, Calc, "BOOK1");
+            string id = irs.baseDAO_.INSTRUMENT_ID;
+
+            irs.calculate(Calc, null);
+            irs.result_load_db(Calc, id, clsHITM_FP_GREEKRESULT_TB.CALCULATE_TYP_Type.CALC_NORMAL);
+
+            double expected = ExpectedSwapNPV(id, 0.03, 0.031);
+            Assert.True(expected < 0);
+            Assert.Equal(expected, irs.VanillaIRS_instrument_result_.NPV_, 1.0);
+            // paying fixed gains when every curve moves up 1bp
+            Assert.True(irs.VanillaIRS_instrument_result_.Delta_ > 0);
+            // the fixed coupons are the pay leg, each with its stored result
+            Assert.Same(irs.FixedLegInfo_.FP_CashFlowList_, irs.FP_PayCashFlowList_);
+            var first = irs.FP_PayCashFlowList_[0];
+            Assert.Equal(10000000000.0 * 0.032 * first.YearFrac_, first.CashFlowAmount_, 1e-3);
+        }
+
+        [Fact]
+        public void J6_book_tree_create_child_and_move_an_instrument()
+        {
+            var roots = new System.Collections.ObjectModel.ObservableCollection<IBook>();
+            IBook.GetAllBooks(roots);
+            Assert.Equal(new[] { "ROOTBOOK", "CALCBOOK" }, roots.Select(b => b.BookCode_));
+
+            IBook root = IBook.CreateBook("ROOTBOOK");
+            root.addChildBook("CHILD1", Prev, new DateTime(2099, 12, 31));
+            root.addChildBook("CHILD2", Prev, new DateTime(2099, 12, 31));
+            Master("KR41FUT00789", 410, "CHILD1", Prev, "20251211");
+            Position("KR41FUT00789", 410, "CHILD1", Prev, 2, 300, 0);
+
+            var master = new clsMAST_FP_INSTRUMENT_TB { INSTRUMENT_ID = "KR41FUT00789" };
+            master.SelectOwn();
+            IBook.CreateBook("CHILD2").moveInstrumentToThis(master);
+
+            Assert.Equal(new[] { "CHILD1", "CHILD2" }, IBook.CreateBook("ROOTBOOK").ChildBookList_.Select(b => b.BookCode_).OrderBy(x => x));
+            Assert.Equal("CHILD2", PositionRow("KR41FUT00789", Prev).BOOK_CD);
+            var moved = new clsMAST_FP_INSTRUMENT_TB { INSTRUMENT_ID = "KR41FUT00789" };
+            moved.SelectOwn();
+            Assert.Equal("CHILD2", moved.BOOK_CD);
+            // each new book got its KRW cash master
+            Assert.Single(new clsMAST_FP_INSTRUMENT_TB().SelectHasCurrency("KRW", "CHILD2").Rows);
+        }
+
+        static double BarrierNPV(QL_BarrierOption option, string id)
+        {
+            option.INSTRUMENT_ID_ = id;
+            option.PartyRate_ = 1.0;
+            option.Strike_ = 1.0;
+            option.QL_PricingEngine_ = new QL_AnalyticBarrierEngine(new QL_ConstantGBMProcess(1.0, 0.03, 0.3)) { INSTRUMENT_ID_ = id };
+            var inst = new System.Text.StringBuilder("#INSTRUMENT\r\n");
+            option.write_str_db(inst);
+            var engine = new System.Text.StringBuilder("#ENGINE\r\n");
+            option.QL_PricingEngine_.write_str_db(engine);
+            QL_Calculator.ql_calculate(Calc, id, inst.ToString(), engine.ToString());
+            option.read_result(Calc, clsHITM_FP_GREEKRESULT_TB.CALCULATE_TYP_Type.FP_MASTER_3000_NORMAL);
+            return (double)((QL_Instrument.Results)option.QL_PricingEngine_.Results_).AdditionalResults_["NPV"];
+        }
+
+        [Fact]
+        public void J8_barrier_options_priced_by_the_replacement_calculator_keep_in_out_parity()
+        {
+            var exercise = new QL_EuropeanExercise(new DateTime(2026, 9, 9));
+            double upOut = BarrierNPV(new QL_UpOutCall(1.2, 0.0, exercise), "CAL3100TEST1");
+            double upIn = BarrierNPV(new QL_UpInCall(1.2, 0.0, exercise), "CAL3110TEST1");
+
+            double t = (new DateTime(2026, 9, 9) - Calc).TotalDays / 365.0;
+            double vanilla = BlackScholes(true, 1.0, 1.0, t, 0.03, 0.01, 0.3);
+            Assert.True(upOut > 0 && upIn > 0);
+            Assert.Equal(vanilla, upOut + upIn, 1e-5);
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using DatabaseLayer;
+using InsuranceHedge;
+using Xunit;
+using static Tests.Hedge.HedgeSeed;
+
+namespace Tests.Hedge
+{
+    /// <summary>Rules the 003 jobs rest on.</summary>
+    [Collection("Database")]
+    public class HedgeRuleTests
+    {
+        [Fact]
+        public void Futures_position_merge_takes_the_quantity_weighted_index()
+        {
+            var held = new IndexFututuesPosition { DAO_ = new clsHITM_FP_POSITION_TB { INSTRUMENT_QNT = 10, ACCOUNT_INDEX = 100 } };
+            var trade = new IndexFututuesPosition { DAO_ = new clsHITM_FP_POSITION_TB { INSTRUMENT_QNT = 10, ACCOUNT_INDEX = 110 } };
+            held.cumulatePosition(trade);
+            Assert.Equal(20, held.DAO_.INSTRUMENT_QNT);
+            Assert.Equal(105, held.DAO_.ACCOUNT_INDEX, 9);
+        }
+
+        [Fact]
+        public void Each_booked_deposit_gets_its_own_instrument_id()
+        {
+            ClearAll();
+            var first = Ftp_DepositLoan.CreateFixedDepositLoan(1000000, new DateTime(2025, 9, 9), "KRW", true, 0.02);
+            first.bookingMaster(new DateTime(2025, 9, 9), "BOOK1");
+            var second = Ftp_DepositLoan.CreateFixedDepositLoan(2000000, new DateTime(2025, 9, 9), "KRW", false, 0.03);
+            second.bookingMaster(new DateTime(2025, 9, 9), "BOOK1");
+            Assert.NotEqual(first.baseDAO_.INSTRUMENT_ID, second.baseDAO_.INSTRUMENT_ID);
+            Assert.Equal(2, new clsMAST_FTP_DEPOSITELOAN_TB().Select().Rows.Count);
+        }
+
+        [Fact]
+        public void Book_cash_id_throws_when_the_book_has_no_cash_master()
+        {
+            ClearAll();
+            Assert.Throws<Exception>(() => new FinanceBook("NOCASH").getCashID("KRW"));
+        }
+    }
+}

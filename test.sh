@@ -8,6 +8,8 @@ need=()
 command -v mono >/dev/null 2>&1 || need+=(mono-devel)
 command -v mcs >/dev/null 2>&1 || need+=(mono-mcs)
 dpkg -s libcjson-dev >/dev/null 2>&1 || need+=(libcjson-dev)
+command -v gcc >/dev/null 2>&1 || need+=(gcc)
+command -v make >/dev/null 2>&1 || need+=(make)
 if [ ${#need[@]} -gt 0 ]; then
   apt-get update -qq
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null
@@ -23,6 +25,10 @@ su postgres -c "psql -qtAc \"select 1 from pg_roles where rolname='xen'\"" | gre
   || su postgres -c "psql -qc \"create role xen login password 'xen'\""
 su postgres -c "psql -qtAc \"select 1 from pg_database where datname='xen'\"" | grep -q 1 \
   || su postgres -c "createdb -O xen xen"
+
+# The native stand-ins (XenDLL.dll, licensegeneratordll.dll) that 006 copies beside its output.
+make -s -C stubs/XenDLL
+make -s -C stubs/licensegeneratordll
 
 dotnet build ScenarioGenerator.All.sln -nologo -v q
 dotnet test tests/Tests.csproj --no-build -nologo -v q

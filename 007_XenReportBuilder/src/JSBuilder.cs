@@ -1,18 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
 namespace XenReportBuilder
 {
-
-    /// <summary>
-    /// Despite the name this is a class, so subclasses cannot inherit another base.
-    /// </summary>
-    public class ICodeBuild
-    {
-
-    }
 
     public abstract class JavaScriptCodePiece : ICodeBuild
     {
@@ -46,12 +39,13 @@ namespace XenReportBuilder
         }
 
         /// <summary>
-        /// Pieces are concatenated with no separator, so each piece must supply its own trailing
-        /// newline.
+        /// The loaded source comes first, then the pieces, concatenated with no separator, so
+        /// each piece must supply its own trailing newline.
         /// </summary>
         public override string code_generate()
         {
             StringBuilder stringBuilder = new StringBuilder();
+            stringBuilder.Append(Src_);
             foreach(JavaScriptCodePiece piece in CodePieces_)
             {
                 stringBuilder.Append(piece.code_generate());
@@ -60,8 +54,7 @@ namespace XenReportBuilder
         }
 
         /// <summary>
-        /// Clears the pieces and stores the text in Src_, but code_generate never reads Src_, so
-        /// output after this call is empty.
+        /// Clears the pieces and stores the text in Src_, which code_generate writes first.
         /// </summary>
         public void LoadJs(string contents)
         {
@@ -114,8 +107,6 @@ namespace XenReportBuilder
 
         public void add_warning(string message)
         {
-            // The comment ends with no newline, so whatever piece follows lands on the same line
-            // and is commented out too.
             CodePieces_.Add(new JavaScriptComment(message));
         }
 
@@ -163,7 +154,7 @@ namespace XenReportBuilder
 
         public override string code_generate()
         {
-            return "// " + Contents_;
+            return "// " + Contents_ + "\n";
         }
     }
 
@@ -199,10 +190,9 @@ namespace XenReportBuilder
         public List<double> Values_ { get; set; }
         public override string code_generate()
         {
-            // Doubles are formatted with the current culture, so a comma decimal separator would
-            // split values into extra array elements. Example: [1.5, 2] gives "var x = [1.5, 2
-            // ];".
-            return @"var " + Name_ + @" = [" + string.Join(", ", Values_) + " ];\n";
+            // Doubles are written in the invariant culture, so the decimal separator is always a
+            // point. Example: [1.5, 2] gives "var x = [1.5, 2 ];".
+            return @"var " + Name_ + @" = [" + string.Join(", ", Values_.Select(v => v.ToString("R", CultureInfo.InvariantCulture))) + " ];\n";
         }
     }
 }

@@ -3,6 +3,7 @@ using System.IO;
 using XenCommon;
 using HtmlAgilityPack;
 using Newtonsoft.Json;
+using RazorEngine.Templating;
 
 namespace XenReportBuilder
 {
@@ -69,6 +70,7 @@ namespace XenReportBuilder
         public void report_generate(ValidTestArguments argments)
         {
             this.Argments_ = argments;
+            this.RenderData_.Argments = argments;
 
             this.XenResultInfo_ = new XenResultInfo(argments.resultInfo.SetName, argments.resultInfo.ScenName, argments.resultInfo.ResultName);
             XenResultInfo_.load_from_resultinfofile();

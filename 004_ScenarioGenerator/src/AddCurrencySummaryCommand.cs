@@ -1,3 +1,4 @@
+using InstrumentMx;
 using MahApps.Metro.Controls;
 using System;
 using System.Linq;

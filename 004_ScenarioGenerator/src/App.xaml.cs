@@ -192,6 +192,8 @@ namespace ScenarioGenerator
 
                 XenInstallerDLL.ProgramPath.ResetProgramPath();
                 SystemVariable.SetSystemVariableFromInstaller();
+                ScenarioGeneratorViewModel.SettingViewModel_.SettingJsonFilePath_ = SystemVariable.SettingsPath_ + "\\options.json";
+                ScenarioGeneratorViewModel.SettingViewModel_.initialize();
                 install.db_connect();
 
                 //systemvariables refresh

@@ -1,10 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using MahApps.Metro.Controls.Dialogs;
 
-using XenCommon.Global;
-using ScenarioGenerator.Globals;
 
 
 namespace ScenarioGenerator
@@ -14,19 +11,21 @@ namespace ScenarioGenerator
     /// </summary>
     public partial class BK1FModelView : UserControl
     {
-        public BK1FModel ViewModel_ { get; set; }
+        public HullWhite1FactorModel ViewModel_ { get; set; }
 
         public BK1FModelView()
         {
             InitializeComponent();
         }
 
-        public void read_model(BK1FModel model)
+        /// <summary>
+        /// Serves HW1F and BK1F, which derives from it. Every host grid below is cleared before
+        /// its view is added, so calling this again swaps the views in place rather than stacking
+        /// them.
+        /// </summary>
+        public void read_model(HullWhite1FactorModel model)
         {
-            // The cast is a no-op because the parameter is already typed BK1FModel. Every host
-            // grid below is cleared before its view is added, so calling this again swaps the
-            // views in place rather than stacking them.
-            ViewModel_ = model as BK1FModel;
+            ViewModel_ = model;
             mainGrid_.DataContext = ViewModel_;
 
             // info viewable
@@ -73,7 +72,8 @@ namespace ScenarioGenerator
                 // The dialog loads the saved parameter set into this scratch instance. The live
                 // model is only touched if the dialog returns true; cancel or close leaves it
                 // unchanged.
-                BK1FModelParameter tmp_model = new BK1FModelParameter();
+                // The model's own parameter type, so each model lists its own parameter folder.
+                HW1FModelParameter tmp_model = ViewModel_.get_parameter() as HW1FModelParameter;
                 var view = new FileUserDataViewModel(tmp_model);
                 view.file_userdatalist_load();
 

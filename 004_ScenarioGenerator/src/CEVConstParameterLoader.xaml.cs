@@ -1,9 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
-using MahApps.Metro.Controls.Dialogs;
 using MahApps.Metro.Controls;
 using InsuranceHedge;
-using XenCommon.Global;
 
 
 namespace ScenarioGenerator

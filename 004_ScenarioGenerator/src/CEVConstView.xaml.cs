@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using InsuranceHedge;
 using System.Xml.Serialization;
-using MahApps.Metro.Controls.Dialogs;
 using MahApps.Metro.Controls;
 using System.Linq.Expressions;
 using System.Windows.Threading;

@@ -37,6 +37,13 @@ namespace ScenarioGenerator
             Model_Type_ = ModelType.CEV_Const;
             MeasureEnum_ = MeasureEnum.Neutral;
             Image_ = System.Windows.Application.Current.TryFindResource("cev_const_section_icon") as BitmapImage;
+
+            double w = SystemVariable.LabelWidth.LabelWith1_;
+            X0_ = new DefaultValueRef() { Name_ = "X0", LabelName_ = SystemVariable.LabelName.InitialValue_, LabelWidth_ = w };
+            RF_ = new RateValueRef() { Name_ = "RF", LabelName_ = SystemVariable.LabelName.RiskFreeRate_, LabelWidth_ = w };
+            Dividend_ = new RateValueRef() { Name_ = "DIVIDEND", LabelName_ = SystemVariable.LabelName.DividendRate_, LabelWidth_ = w };
+            Sigma_ = new SigmaeValueRef() { Name_ = "SIGMA", LabelName_ = SystemVariable.LabelName.Volatility_, LabelWidth_ = w };
+            Leverage_ = new DefaultValueRef() { Name_ = "LEVERAGE", LabelName_ = SystemVariable.LabelName.Leverage_, LabelWidth_ = w };
         }
 
         public ValueRef X0_
@@ -108,8 +115,7 @@ namespace ScenarioGenerator
 
         /// <summary>
         /// The section's Parent_ must be a ScenarioInfo, or the casts throw InvalidCastException.
-        /// x0_, rf_, dividend_ and sigma_ must already be set, and each gets the variables section
-        /// before its refresh call.
+        /// Each input gets the variables section before its refresh call.
         /// </summary>
         public override void setParent(Section section)
         {
@@ -125,6 +131,8 @@ namespace ScenarioGenerator
             dividend_.refresh_value_variable();
             sigma_.VariablesSection_ = vs;
             sigma_.refresh_value_variable();
+            leverage_.VariablesSection_ = vs;
+            leverage_.refresh_value_variable();
         }
 
         public override Control view()
@@ -144,7 +152,7 @@ namespace ScenarioGenerator
             default_value_build();
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("[PROCESS]");
-            sb.AppendLine("NAME=" + dp + ";");
+            sb.AppendLine("NAME=" + Name_ + ";");
             // The enum name is upper-cased, so ModelType.CEV_Const is written as
             // "MODEL_TYPE=CEV_CONST;".
             sb.AppendLine("MODEL_TYPE=" + model_Type_.ToString().ToUpper() + ";");
@@ -214,6 +222,7 @@ namespace ScenarioGenerator
             RF_.Value_ = defaultParameter.SelectedParameterData_.Rf_;
             Dividend_.Value_ = defaultParameter.SelectedParameterData_.Div_;
             Sigma_.Value_ = defaultParameter.SelectedParameterData_.Sigma_;
+            Leverage_.Value_ = defaultParameter.SelectedParameterData_.Leverage_;
         }
 
         public override void setParameter(CalibrationParameterData parameter)

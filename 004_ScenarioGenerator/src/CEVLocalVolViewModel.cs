@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Text;
 
 using System.Windows.Controls;
@@ -23,7 +24,7 @@ namespace ScenarioGenerator
         /// <summary>
         /// These initial instances are replaced in the constructor through the properties.
         /// </summary>
-        protected VolSurfaceViewModel volSurface_ = new VolSurfaceViewModel();
+        protected VolTsSurface volSurface_ = new VolTsSurface();
 
         protected ValueRef leverage_ = new ValueRef();
 
@@ -32,22 +33,19 @@ namespace ScenarioGenerator
         /// </summary>
         public CEVLocalVolViewModel()
         {
-            BuiltInName_ = "CEV_LOCALVOL";
-            SectionName_ = "CEV_LOCALVOL";
-            ProcessModelName_ = "CEV Local Vol Model";
-            Model_Type_ = ModelType.CEV_LOCALVOL;
+            BuiltInName_ = "CEVLocalVol";
+            SectionName_ = "CEVLocalVol";
+            ProcessModelName_ = "Constant Elasticity Variance Model(LocalVol)";
+            Model_Type_ = ModelType.CEV_LocalVol;
             MeasureEnum_ = MeasureEnum.Neutral;
             // TryFindResource returns null for a missing key, so Image_ can be null if the icon
             // resource is absent.
-            Image_ = System.Windows.Application.Current.TryFindResource("stock_section_icon") as BitmapImage;
+            Image_ = System.Windows.Application.Current.TryFindResource("cev_local_section_icon") as BitmapImage;
 
             X0_ = new ValueRef() { Name_ = "X0", LabelName_ = SystemVariable.LabelName.InitialValue_, LabelWidth_ = SystemVariable.LabelWidth.LabelWith1_ };
             RfCurve_ = new YieldTsCurve() { Name_ = "RF", LabelName_ = SystemVariable.LabelName.RiskFreeRate_, LabelWidth_ = SystemVariable.LabelWidth.LabelWith1_ };
             DivCurve_ = new YieldTsCurve() { Name_ = "DIVIDEND", LabelName_ = SystemVariable.LabelName.DividendRate_, LabelWidth_ = SystemVariable.LabelWidth.LabelWith1_ };
-            VolSurface_ = new VolSurfaceViewModel() { Name_ = "VOLSURFACE"};
-            // Set after the surface is created, because it configures the inner VolSurface_ of
-            // that new instance.
-            VolSurface_.VolSurface_.RelationWith_ = Curve.RelationType.ANY;
+            VolSurface_ = new VolTsSurface() { Name_ = "SIGMA" };
             Leverage_ = new ValueRef() { Name_ = "LEVERAGE", LabelName_ = SystemVariable.LabelName.Leverage_, LabelWidth_ = SystemVariable.LabelWidth.LabelWith1_ };
         }
 
@@ -70,7 +68,7 @@ namespace ScenarioGenerator
             DivCurve_.VariablesSection_ = parentVariable;
             DivCurve_.refresh_curve_variable();
             VolSurface_.VariablesSection_ = parentVariable;
-            VolSurface_.refresh_surface_variable();
+            VolSurface_.refresh_curve_variable();
             Leverage_.VariablesSection_ = parentVariable;
             Leverage_.refresh_value_variable();
         }
@@ -115,7 +113,7 @@ namespace ScenarioGenerator
                 }
             }
         }
-        public VolSurfaceViewModel VolSurface_
+        public VolTsSurface VolSurface_
         {
             get { return volSurface_; }
             set
@@ -164,8 +162,8 @@ namespace ScenarioGenerator
 
             StringBuilder strBuild = new StringBuilder();
             strBuild.AppendLine(@"[PROCESS]");
-            strBuild.AppendLine(@"NAME=" + dp + ";");
-            // Written in upper case, for example ModelType.CEV_LOCALVOL gives "CEV_LOCALVOL".
+            strBuild.AppendLine(@"NAME=" + Name_ + ";");
+            // Written in upper case, for example ModelType.CEV_LocalVol gives "CEV_LOCALVOL".
             // editor_build parses it ignoring case.
             strBuild.AppendLine(@"MODEL_TYPE=" + model_Type_.ToString().ToUpper() + ";");
             strBuild.AppendLine(X0_.build_contents(buildError));
@@ -199,20 +197,24 @@ namespace ScenarioGenerator
             calculation_parsing();
         }
         /// <summary>
-        /// Loads the "LOCALVOLNEW" template text. A SelectOwn result of zero means no row was found
+        /// Loads the "CEVLOCALVOLNEW" template text. A SelectOwn result of zero means no row was found
         /// and throws. read_input has to run before editor_build, because editor_build reads
         /// KeyMap_.
         /// </summary>
         public override void build_new_model()
         {
             DatabaseLayer.clsPROCESS_TEMPLATE_TXT_TB tb = new DatabaseLayer.clsPROCESS_TEMPLATE_TXT_TB();
-            tb.PROCESS_ID = "LOCALVOLNEW";
+            tb.PROCESS_ID = "CEVLOCALVOLNEW";
             if (tb.SelectOwn() == 0)
             {
                 throw new Exception("process is no exist");
             }
             read_input(tb.PROCESS_TXT);
             editor_build();
+        }
+        public void setDriftCurve(List<string> tenor,  InsuranceHedge.MarketDataViewModel.CurveData.ThisData data)
+        {
+
         }
         /// <summary>
         /// Calibration parameter data is not accepted by this model, so this overload always
@@ -223,12 +225,12 @@ namespace ScenarioGenerator
             throw new NotImplementedException();
         }
         /// <summary>
-        /// parameter must be a CEVLocalVolModelParameter. For any other type the as cast yields
-        /// null and the next line throws NullReferenceException.
+        /// A null or differently typed argument falls back to a new CEVLocalVolModelParameter
+        /// instead of throwing.
         /// </summary>
         public override void setParameter(ModelParameter parameter)
         {
-            CEVLocalVolModelParameter cevParam = parameter as CEVLocalVolModelParameter;
+            CEVLocalVolModelParameter cevParam = parameter as CEVLocalVolModelParameter ?? new CEVLocalVolModelParameter();
             X0_.Value_ = cevParam.X0_;
             RfCurve_.setCurveData(cevParam.RfCurve_.YieldTsCurveData_);
             DivCurve_.setCurveData(cevParam.DivCurve_.YieldTsCurveData_);
@@ -237,7 +239,7 @@ namespace ScenarioGenerator
         }
         /// <summary>
         /// Points every input's variable reference, including the surface's, at a variable named
-        /// "None". It then applies the values from the "template_cev_localvol" JSON template.
+        /// "None". It then applies the values from the "template_cevlocalvol" JSON template.
         /// </summary>
         public override void load_json_template()
         {
@@ -245,9 +247,9 @@ namespace ScenarioGenerator
             x0_.Value_Ref_ = new ValueVariable() { Name_ = "None" };
             rfCurve_.YieldTsCurve_Ref_ = new YieldCurveVariable() { Name_ = "None" };
             divCurve_.YieldTsCurve_Ref_ = new YieldCurveVariable() { Name_ = "None" };
-            VolSurface_.VolSurface_Ref_ = new SurfaceVariable() { Name_ = "None" };
+            VolSurface_.VolTsSurface_Ref_ = new VolSurfaceVariable() { Name_ = "None" };
             leverage_.Value_Ref_ = new ValueVariable() { Name_ = "None" };
-            cevParam.load_json_template("template_cev_localvol");
+            cevParam.load_json_template("template_cevlocalvol");
             setParameter(cevParam);
         }
         public override double initial_value()

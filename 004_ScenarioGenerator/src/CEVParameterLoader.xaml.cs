@@ -1,4 +1,3 @@
-using XenCommon.Global;
 using InsuranceHedge;
 using System.Windows.Controls;
 using System.Windows;

@@ -2,7 +2,6 @@ using System;
 
 using System.Windows;
 using System.Windows.Controls;
-using MahApps.Metro.Controls.Dialogs;
 using MahApps.Metro.Controls;
 using InsuranceHedge;
 

@@ -156,7 +156,7 @@ namespace ScenarioGenerator
             default_value_build();
             StringBuilder strBuild = new StringBuilder();
             strBuild.AppendLine(@"[PROCESS]");
-            strBuild.AppendLine(@"NAME=" + dp + ";");
+            strBuild.AppendLine(@"NAME=" + Name_ + ";");
             // Written in upper case, for example ModelType.CEV gives "CEV". editor_build parses it
             // ignoring case, so the round trip holds.
             strBuild.AppendLine(@"MODEL_TYPE=" + model_Type_.ToString().ToUpper() + ";");

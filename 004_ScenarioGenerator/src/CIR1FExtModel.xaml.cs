@@ -314,7 +314,7 @@ namespace ScenarioGenerator
             StringBuilder contents = new StringBuilder();
 
 			contents.AppendLine("[PROCESS]");
-			contents.AppendLine("NAME=" + dp + ";");
+			contents.AppendLine("NAME=" + Name_ + ";");
             contents.AppendLine("MODEL_TYPE=" + Model_Type_.ToString().ToUpper() + ";");
 
 			contents.AppendLine(fittingCurve_.build_contents(buildError));

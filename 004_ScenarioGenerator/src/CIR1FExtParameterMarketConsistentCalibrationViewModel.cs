@@ -21,7 +21,7 @@ namespace ScenarioGenerator
             ParameterData_ = new CIR1FExtCalibrationParameterData();
             CalibrationResultsViewModel_ = new CalibrationResultsViewModel();
             CalibrationResultsViewModel_.CalibrationParameterData_ = new CIR1FExtCalibrationParameterData();
-            CalibrationResultsViewModel_.DataDir_ = new DirectoryInfo(SystemVariable.CaliResultPath_+"\\model\\cir1f\\mc");
+            CalibrationResultsViewModel_.DataDir_ = new DirectoryInfo(SystemVariable.CaliResultPath_+"\\model\\cir1fext\\mc");
 
             CalibrateCommand_ = new CalibrateCommand(this);
         }

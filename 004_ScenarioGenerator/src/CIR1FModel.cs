@@ -239,7 +239,7 @@ namespace ScenarioGenerator
 			StringBuilder contents = new StringBuilder();
 
 			contents.AppendLine("[PROCESS]");
-			contents.AppendLine("NAME=" + dp + ";");
+			contents.AppendLine("NAME=" + Name_ + ";");
 			contents.AppendLine("MODEL_TYPE=" + Model_Type_.ToString().ToUpper() + ";");
 
 			contents.AppendLine(r0_.build_contents(buildError));
@@ -282,9 +282,10 @@ namespace ScenarioGenerator
 			Sigma_.editor_build(KeyMap_);
 			SigmaFix_ = KeyMap_.ContainsKey("PARA_SIGMA_FIX") ? Convert.ToBoolean(KeyMap_["PARA_SIGMA_FIX"].Value_) : false;
 
-			// The calibration settings come from the same key map as the parameters. A build
-			// written without the calibration block leaves them to that view model's own handling.
-			MarketConsistentCalibrationViewModel_.editor_build(KeyMap_);
+			// The calibration settings come from the same key map as the parameters. A text
+			// written without the calibration block keeps the view model's defaults.
+			if (KeyMap_.ContainsKey("CALIBRATION_TOOL"))
+				MarketConsistentCalibrationViewModel_.editor_build(KeyMap_);
 
 			calculation_parsing();
 		}

@@ -20,6 +20,7 @@ namespace ScenarioGenerator
         public void read_parameter(CIR1FExtModelParameter parameter)
         {
             ViewModel_ = parameter;
+            dateDataGrid_.ItemsSource = parameter.RefDateList_;
             
             this.fittingcurveDataGrid_.ItemsSource = ViewModel_.FittingCurve_.YieldTsCurveData_;
             

@@ -49,8 +49,8 @@ namespace ScenarioGenerator
             /// </summary>
             public void base_editor_build(Dictionary<string, InputKeyValue> KeyMap)
             {
-                CONST_MATURITY = KeyMap["CONST_MATURITY"].Value_.ToBool();
-                ROLLOVER = KeyMap["ROLLOVER"].Value_.ToBool();
+                CONST_MATURITY = KeyMap["CONST_MATURITY"].ToBool();
+                ROLLOVER = KeyMap["ROLLOVER"].ToBool();
             }
 
             public System.Windows.Controls.Control view()
@@ -406,7 +406,7 @@ namespace ScenarioGenerator
         {
             var sb = new StringBuilder();
             sb.AppendLine("[CALCULATION]");
-            sb.AppendLine("NAME=" + dp + ";");
+            sb.AppendLine("NAME=" + Name_ + ";");
             sb.AppendLine("CALC_TYPE=" + calc_Type_.ToString().ToUpper() + ";");
             sb.AppendLine("PARA_TYPE=" + ParaType_.ToString().ToUpper() + ";");
             sb.AppendLine("MODEL_CATEGORY=" + ModelCategory_.ToString().ToUpper() + ";");

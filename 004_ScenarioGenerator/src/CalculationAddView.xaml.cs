@@ -69,6 +69,7 @@ namespace ScenarioGenerator
             // data pick.
             addBtn_.IsEnabled = false;
             ViewModel_.InitBuildType_ = CalculationAddViewModel._InitBuildType.None;
+            calculationListView_.ItemsSource = (calculationTypeListView_.SelectedItem as CalculationCategory)?.AssociatedCalculations_;
             calculationListView_.SelectedIndex = 0;
         }
 

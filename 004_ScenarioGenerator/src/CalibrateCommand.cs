@@ -55,7 +55,7 @@ namespace ScenarioGenerator
             // The file name is ScenID, model name and a seconds-resolution timestamp, e.g.
             // "S1_HW_20240101093000"; two runs within the same second produce the same name and
             // the second overwrites the first.
-            string filename_without_extension = CommandOwner_.Model_.ScenID()+"_"+ CommandOwner_.Model_.Name_+ "_"  +  DateTime.Now.ToString("yyyyMMddHHmmss");
+            string filename_without_extension = CommandOwner_.Model_.ScenID()+"_"+ CommandOwner_.Model_.Name_+ "_"  +  dt.ToString("yyyyMMddHHmmss");
             string filename = filename_without_extension + ".clb";
 
             string calibrate_content = CommandOwner_.calibrate_contents(dt, filename_without_extension);
@@ -66,9 +66,10 @@ namespace ScenarioGenerator
                 Directory.CreateDirectory(SystemVariable.CalibrateTempPath_);
             }
             File.WriteAllText(SystemVariable.CalibrateTempPath_ + "\\" + filename, calibrate_content);
-            // Only the bare file name is stored; readers must join it with CalibrateTempPath_
-            // themselves.
+            // Only the bare file name is passed; the engine joins it with CalibrateTempPath_
+            // itself.
             ExecuteExe.calibrate_file_temp.calibrate_filename = filename;
+            ExecuteExe.calibrate_file_temp.execute();
 
         }
 

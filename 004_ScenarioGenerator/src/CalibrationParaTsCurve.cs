@@ -188,6 +188,34 @@ namespace ScenarioGenerator
         {
         }
         #endregion Market
+
+        #region Graph
+        /// <summary>
+        /// The calibrated result values by tenor, tenors as year fractions.
+        /// </summary>
+        public override List<DataPoint> get_graph(double maxYear)
+        {
+            List<DataPoint> points = new List<DataPoint>();
+            foreach (var curveRow in calibrationParaTsCurveData_)
+            {
+                points.Add(new DataPoint(new QLNet.Period(curveRow.Tenor_).ToTimeFrac(), curveRow.ResultValue_));
+            }
+            return points;
+        }
+
+        /// <summary>
+        /// {"tenors", "initialcurve", "resultcurve", "fixed"}, the shape load_from_json reads.
+        /// </summary>
+        public override JObject ToJObject()
+        {
+            JObject json = new JObject();
+            json["tenors"] = new JArray(calibrationParaTsCurveData_.Select(d => d.Tenor_));
+            json["initialcurve"] = new JArray(calibrationParaTsCurveData_.Select(d => d.InitValue_));
+            json["resultcurve"] = new JArray(calibrationParaTsCurveData_.Select(d => d.ResultValue_));
+            json["fixed"] = new JArray(calibrationParaTsCurveData_.Select(d => d.Fix_));
+            return json;
+        }
+        #endregion Graph
     }
 
     /// <summary>

@@ -1,4 +1,3 @@
-using InstrumentMx.Base.Instrument;
 using System.Windows;
 using System.Windows.Controls;
 

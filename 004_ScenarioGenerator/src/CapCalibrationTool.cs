@@ -1,4 +1,3 @@
-using MahApps.Metro.IconPacks;
 using Newtonsoft.Json.Linq;
 using ScenarioGenerator.Scenario.Process.IRCalibrationTools.Gaussian_HW;
 using System;
@@ -62,6 +61,7 @@ namespace ScenarioGenerator
         public CapMarketDataCalibrationViewModel.CapMarketData CapMarketData_ { get; set; }   //수정, Strike, Tenor, Value 기입 변수
         public CapCalibrationTool() : base()
         {
+            CapMarketData_ = new CapMarketDataCalibrationViewModel.CapMarketData();
         }
         
         /// <summary>
@@ -85,8 +85,8 @@ namespace ScenarioGenerator
         }
 
         /// <summary>
-        /// Reads back the keys written by build_contents, except CALIBRATION_TOOL_TYPE. Writes into
-        /// the existing CapMarketData_, so that object must already be set.
+        /// Reads back the keys written by build_contents, except CALIBRATION_TOOL_TYPE, into
+        /// CapMarketData_.
         /// </summary>
         public override void editor_build()
         {

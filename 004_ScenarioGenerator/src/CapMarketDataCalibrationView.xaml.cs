@@ -1,15 +1,11 @@
-using MahApps.Metro.IconPacks;
 using Newtonsoft.Json.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using WPFFolderBrowser;
 using InsuranceHedge;
 using System.Windows.Data;
-using InsuranceHedge.MarketDataViewModel;
 
-using ScenarioGenerator.Scenario.Variable.YieldTsCurveVariable;
 using MahApps.Metro.Controls;
-using ScenarioGenerator.Scenario.Variable.VolSurfaceVariable;
 using ScenarioGenerator.Scenario.Process.IRCalibrationTools.Gaussian_HW;
 
 namespace ScenarioGenerator

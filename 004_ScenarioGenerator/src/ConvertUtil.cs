@@ -41,6 +41,18 @@ namespace ScenarioGenerator
             {
                 return Compounding.Compounded;
              }
+            if (dc2 == "SIMPLE")
+            {
+                return Compounding.Simple;
+            }
+            if (dc2 == "CONTINUOUS")
+            {
+                return Compounding.Continuous;
+            }
+            if (dc2 == "SIMPLETHENCOMPOUNDED")
+            {
+                return Compounding.SimpleThenCompounded;
+            }
 
             return Compounding.Compounded;
         }

@@ -4,8 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text;
 using InstrumentMx;
-using InputDataLibrary;
-using Lanvirel.Process;
 using Newtonsoft.Json.Linq;
 using System.ComponentModel;
 
@@ -220,7 +218,7 @@ namespace ScenarioGenerator
 
             // Names and values are written in the same order, so the i-th name labels the i-th row
             // and column.
-            builder.AppendLine("CORR_LIST=" + InputDataLibrary.InputKeyValue.MakeListStr(corrList_.ToList()) + ";");
+            builder.AppendLine("CORR_LIST=" + InputKeyValue.MakeListStr(corrList_.ToList()) + ";");
             List<List<double>> corr_matrix = new List<List<double>>();
             for (int i = 0; i < Matrix_.Count; i++)
             {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using System.IO;
-using InputDataLibrary;
 using Newtonsoft.Json.Linq;
 using System.Windows.Controls;
 

@@ -1,5 +1,3 @@
-using FastWpfGrid;
-using InputDataLibrary;
 using System;
 using System.Windows;
 using System.Windows.Controls;

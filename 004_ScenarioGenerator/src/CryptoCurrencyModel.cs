@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Media.Imaging;
 using InsuranceHedge;
-using XenCommon.Global;
 using static InsuranceHedge.MarketDataViewModel.CurveData;
 
 namespace ScenarioGenerator

@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
-using DataFeeder;
 
 namespace ScenarioGenerator
 {

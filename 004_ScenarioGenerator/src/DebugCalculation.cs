@@ -32,7 +32,7 @@ namespace ScenarioGenerator
             default_value_build();
             var sb = new System.Text.StringBuilder();
             sb.AppendLine("[CALCULATION]");
-            sb.AppendLine("NAME=" + dp + ";");
+            sb.AppendLine("NAME=" + Name_ + ";");
             sb.AppendLine("CALC_TYPE=" + calc_Type_.ToString().ToUpper() + ";");
             sb.AppendLine("PARA_TYPE=" + ParaType_.ToString().ToUpper() + ";");
             sb.AppendLine("MODEL_CATEGORY=" + ModelCategory_.ToString().ToUpper() + ";");

@@ -1,11 +1,9 @@
-using InstrumentMx.Window;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Input;
-using ViewModelHelper;
 namespace ScenarioGenerator
 {
     /// <summary>

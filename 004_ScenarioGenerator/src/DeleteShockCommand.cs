@@ -1,4 +1,3 @@
-using InstrumentMx.Window;
 using System.Windows.Input;
 namespace ScenarioGenerator
 {
@@ -18,8 +17,7 @@ namespace ScenarioGenerator
 
         public bool CanExecute(object parameter) //Handles ICommand.CanExecute 
         {
-            // CanExecute also accepts ProcessShock, but Execute casts only to VariableShock, so
-            // for a ProcessShock vs is null.
+            // Both shock kinds can be removed.
             if (parameter is VariableShock || parameter is ProcessShock)
                 return true;
 
@@ -36,7 +34,7 @@ namespace ScenarioGenerator
         public void Execute(object parameter)  //Handles ICommand.Execute
         {
             ScenarioInfo scenarioinfo = CommandOwner_.SelectedScenarioInfo_;
-            VariableShock vs = parameter as VariableShock;
+            Shock vs = parameter as Shock;
             scenarioinfo.shocksSection().remove_shock(vs);
             MainWindow.OutputViewModel_.addOutput(vs.Name_ + " shock is removed.");
         }

@@ -1,4 +1,3 @@
-using InstrumentMx.Window;
 using System.Windows.Input;
 namespace ScenarioGenerator
 {

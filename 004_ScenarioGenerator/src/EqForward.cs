@@ -1,5 +1,4 @@
 using InstrumentMx;
-using ManagedWrapper;
 using Newtonsoft.Json.Linq;
 using QLNet;
 using System;
@@ -18,8 +17,9 @@ namespace ScenarioGenerator
         {
             SectionName_ = "EqForward";
             CalculationName_ = "Equity Forward";
-            Calc_Type_ = CalcType.FxForward;
+            Calc_Type_ = CalcType.EqForward;
             ModelCategory_ = ModelCategoryEnum.Equity;
+            InputArgument_ = new EqForwardArgument();
         }
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace ScenarioGenerator
             default_value_build();
             var strBuilder = new StringBuilder();
             strBuilder.AppendLine("[CALCULATION]");
-            strBuilder.AppendLine("NAME=" + dp + ";");
+            strBuilder.AppendLine("NAME=" + Name_ + ";");
             // Enum names are upper-cased, so a Model parameter type is written as PARA_TYPE=MODEL;
             strBuilder.AppendLine("CALC_TYPE=" + calc_Type_.ToString().ToUpper() + ";");
             strBuilder.AppendLine("PARA_TYPE=" + ParaType_.ToString().ToUpper() + ";");
@@ -60,7 +60,7 @@ namespace ScenarioGenerator
 
         public override Control view()
         {
-            var view = new FxForwardView();
+            var view = new EqForwardView();
             view.read_calc(this);
             return view;
         }
@@ -80,7 +80,7 @@ namespace ScenarioGenerator
 
         public override Control new_view()
         {
-            var view = new FxForwardView();
+            var view = new EqForwardView();
             view.read_calc(this);
             return view;
         }

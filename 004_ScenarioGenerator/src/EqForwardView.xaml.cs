@@ -15,5 +15,13 @@ namespace ScenarioGenerator
         {
             InitializeComponent();
         }
+
+        public EqForward ViewModel_ { get; set; }
+
+        public void read_calc(EqForward calc)
+        {
+            ViewModel_ = calc;
+            DataContext = ViewModel_;
+        }
     }
 }

@@ -4,9 +4,7 @@ using System.Collections.ObjectModel;
 using System.IO;
 using Newtonsoft.Json.Linq;
 using System.Windows.Controls;
-using DataFeeder;
 
-using XenCommon;
 
 namespace ScenarioGenerator
 {

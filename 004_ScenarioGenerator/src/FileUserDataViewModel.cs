@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Windows.Controls;
 
-using MxWpfControl;
 namespace ScenarioGenerator
 {
     /// <summary>

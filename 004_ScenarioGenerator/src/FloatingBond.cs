@@ -31,9 +31,10 @@ namespace ScenarioGenerator
 
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("[CALCULATION]");
-            sb.AppendLine("NAME=" + KeyName + ";");
+            sb.AppendLine("NAME=" + Name_ + ";");
             // Written upper-cased. editor_build parses it back with case-insensitive Enum.Parse.
             sb.AppendLine("CALC_TYPE=" + Calc_Type_.ToString().ToUpper() + ";");
+            sb.AppendLine("MODEL_CATEGORY=" + ModelCategory_.ToString().ToUpper() + ";");
             sb.AppendLine("INSTRUMENT_REFNAME=" + Instrument_.Name_.ToUpper() + ";");
 
             // Saving the instrument is a side effect of building. The returned text only carries
@@ -65,11 +66,22 @@ namespace ScenarioGenerator
             // this cast null.
             FloatingBondArgument fixedBondArgument = InputArgument_ as FloatingBondArgument;
             fixedBondArgument.base_editor_build(KeyMap_);
+            fixedBondArgument.editor_build<FloatingBondArgument>(KeyMap_);
         }
 
         public override void load_from_json(JObject json) 
         {
             
+        }
+
+        public override System.Windows.Controls.Control new_view()
+        {
+            return view();
+        }
+
+        public override CurrencyOutputArgument new_currency_output_arg()
+        {
+            throw new NotImplementedException();
         }
 
         /// <summary>

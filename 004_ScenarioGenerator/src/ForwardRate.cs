@@ -20,6 +20,7 @@ namespace ScenarioGenerator
             CalculationName_ = "Forward Rate";
             Calc_Type_ = CalcType.ForwardRate;
             ModelCategory_ = ModelCategoryEnum.InterestRate;
+            InputArgument_ = new ForwardRateArgument();
         }
 
         #endregion
@@ -33,7 +34,7 @@ namespace ScenarioGenerator
 
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("[CALCULATION]");
-            sb.AppendLine("NAME=" + KeyName + ";");
+            sb.AppendLine("NAME=" + Name_ + ";");
             // Enum names are upper-cased. editor_build reads CALC_TYPE and MODEL_CATEGORY back
             // case-insensitively.
             sb.AppendLine("CALC_TYPE=" + this.Calc_Type_.ToString().ToUpper() + ";");
@@ -89,6 +90,16 @@ namespace ScenarioGenerator
        
         }
 
+        public override System.Windows.Controls.Control new_view()
+        {
+            return view();
+        }
+
+        public override CurrencyOutputArgument new_currency_output_arg()
+        {
+            throw new NotImplementedException();
+        }
+
         #endregion
 
         #region CalculationArgument
@@ -105,7 +116,7 @@ namespace ScenarioGenerator
             }
 
             [Section.Input(InputKeyValue._Type.Value, typeof(string))]
-            public DayCounter START_TENOR { get; set; }
+            public string START_TENOR { get; set; }
             [Section.Input(InputKeyValue._Type.Value, typeof(string))]
             public string MATURITY_TENOR { get; set; }
             [Section.Input(InputKeyValue._Type.Value, typeof(QLNet.DayCounter))]

@@ -7,7 +7,6 @@ using InsuranceHedge;
 using InstrumentMx;
 using Newtonsoft.Json;
 using OxyPlot;
-using MahApps.Metro.IconPacks;
 
 using ScenarioGenerator;
 

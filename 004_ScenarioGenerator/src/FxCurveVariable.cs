@@ -1,6 +1,6 @@
 namespace ScenarioGenerator
 {
-    using InsuranceHedge.MarketDataViewModel;
+    using static InsuranceHedge.MarketDataViewModel;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -185,6 +185,7 @@ namespace ScenarioGenerator
                 {
                     new_shock.IsBuiltIn_ = false;
                     new_shock.CustomShockValue_ = KeyMap_[key].parsingValue_list_toDouble();
+                    new_shock.Value_ = KeyMap_[key].ToDouble();
                     ShockDefList_.Add(new_shock);
                 }
 

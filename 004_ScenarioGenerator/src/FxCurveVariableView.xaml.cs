@@ -1,7 +1,7 @@
 namespace ScenarioGenerator
 {
     using InsuranceHedge;
-    using InsuranceHedge.MarketDataViewModel;
+    using static InsuranceHedge.MarketDataViewModel;
     using MahApps.Metro.Controls;
     using System.Windows.Controls;
 
@@ -55,7 +55,7 @@ namespace ScenarioGenerator
             metroWindow.Width = 400;
             metroWindow.Height = 400;
             MarketDataView marketDataView = new MarketDataView();
-            marketDataView.enable = true;
+            marketDataView.set_enable(true);
             marketDataView.enable(InsuranceHedge.MarketDataViewModel.Type.Curve);
             metroWindow.Content = marketDataView;
 

@@ -1,5 +1,4 @@
 using InsuranceHedge;
-using MahApps.Metro.Controls.Dialogs;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using OxyPlot;
@@ -229,9 +228,9 @@ namespace ScenarioGenerator
         {
             StringBuilder str = new StringBuilder();
 
-            // Tenors are parsed through Period and written in Period's own string form, not as
-            // typed. A tenor that cannot be parsed fails here.
-            List<string> tenor = fxTsCurveData_.Select(data => (new Period(data.Tenor_).ToString())).ToList();
+            // Tenors are parsed through Period and written in its short form ("3M"), which reads
+            // back. A tenor that cannot be parsed fails here.
+            List<string> tenor = fxTsCurveData_.Select(data => (new Period(data.Tenor_).ToShortString())).ToList();
             // double.ToString uses the current culture's decimal separator.
             List<string> values = fxTsCurveData_.Select(data => data.Rate_.ToString()).ToList();
             str.AppendLine(InputKeyValue.MakeListStr(Name_ + "_CURVE_TENOR", tenor));

@@ -71,6 +71,9 @@ namespace ScenarioGenerator
             // Swaps in a G2-specific calibration view model that points back at this model. The
             // Vasicek models keep the one they inherit.
             MarketConsistentCalibrationViewModel_ = new G2ExtModelParameterMarketConsistentCalibrationViewModel() { Model_ = this };
+            // As HW1F, the calibration instruments are discounted on the fitting curve.
+            ((G2ExtModelParameterMarketConsistentCalibrationViewModel)MarketConsistentCalibrationViewModel_).CapMarketDataCalibrationViewModel_.DiscountCurve_.YieldTsCurveData_ = fittingCurve_.YieldTsCurveData_;
+            ((G2ExtModelParameterMarketConsistentCalibrationViewModel)MarketConsistentCalibrationViewModel_).SwaptionMarketDataCalibrationViewModel_.DiscountCurve_.YieldTsCurveData_ = fittingCurve_.YieldTsCurveData_;
 
             CalculationViewModel_.AvailableTypes_ = new List<Calculation.CalcType>()
             {
@@ -222,7 +225,7 @@ namespace ScenarioGenerator
             // type, fitting curve, the five parameters, then calculations.
             StringBuilder stringBuilder = new StringBuilder();
             stringBuilder.AppendLine(@"[PROCESS]");
-            stringBuilder.AppendLine(@"NAME=" + dp + ";");
+            stringBuilder.AppendLine(@"NAME=" + Name_ + ";");
             stringBuilder.AppendLine(@"MODEL_TYPE=" + model_Type_.ToString().ToUpper() + ";");
             stringBuilder.AppendLine(fittingCurve_.build_contents(buildError));
             stringBuilder.AppendLine(alpha1_.build_contents(buildError));

@@ -5,7 +5,6 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Windows.Controls;
 
-using XenCommon;
 
 namespace ScenarioGenerator
 {

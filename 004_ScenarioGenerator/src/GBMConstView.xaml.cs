@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using DataFeeder;
 using MahApps.Metro.Controls;
-using MxDataStructure.DataType.ValueType;
 
 namespace ScenarioGenerator
 {

@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
-using XenRiskIII;
 
 namespace ScenarioGenerator
 {
@@ -143,13 +142,13 @@ namespace ScenarioGenerator
         {
         }
 
-        public override string build_contents(XenRiskIII.BuildError buildError)
+        public override string build_contents(BuildError buildError)
         {
             default_value_build();
 
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("[PROCESS]");
-            sb.AppendLine("NAME=" + dp + ";");
+            sb.AppendLine("NAME=" + Name_ + ";");
             // Upper-casing the enum name gives, e.g., GBM_Const -> "GBM_CONST"; editor_build reads
             // it back case-insensitively.
             sb.AppendLine("MODEL_TYPE=" + model_Type_.ToString().ToUpper() + ";");
@@ -215,6 +214,11 @@ namespace ScenarioGenerator
 
             model.load_json_template("template_gbmconst");
             setParameter(model);
+        }
+
+        public override void setParameter(CalibrationParameterData parameter)
+        {
+            throw new NotImplementedException();
         }
 
         public override double initial_value()

@@ -1,10 +1,8 @@
 using MahApps.Metro.Controls;
-using MahApps.Metro.IconPacks;
 using System.Windows;
 using System.Windows.Controls;
 
 using InsuranceHedge;
-using InstrumentMx.ValueTypeVariable;
 using ScenarioGenerator.Scenario.Process.IRCalibrationTools.Gaussian_HW;
 
 namespace ScenarioGenerator

@@ -13,7 +13,6 @@ using InsuranceHedge;
 using OxyPlot;
 using System.Windows.Media.Animation;
 
-using InstrumentMx.ValueTypeVariable;
 namespace ScenarioGenerator
 {
     /// <summary>

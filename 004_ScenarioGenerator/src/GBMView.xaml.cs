@@ -1,4 +1,3 @@
-using DataFeeder;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -4,7 +4,6 @@ using System.Text;
 using System.Windows.Controls;
 
 using DatabaseLayer;
-using MahApps.Metro.IconPacks;
 
 using OxyPlot;
 
@@ -183,7 +182,7 @@ namespace ScenarioGenerator
 			StringBuilder builder = new StringBuilder();
 			
 			builder.AppendLine("[PROCESS]");		
-			builder.AppendLine("NAME=" + dp + ";");
+			builder.AppendLine("NAME=" + Name_ + ";");
 			// Upper case here pairs with the case-ignoring Enum.Parse in editor_build, so the type
 			// reads back unchanged.
 			builder.AppendLine("MODEL_TYPE=" + Model_Type_.ToString().ToUpper()+ ";");		

@@ -5,7 +5,6 @@ using System.Windows.Media.Imaging;
 using System.Windows.Documents;
 using System.Windows;
 using System.Windows.Controls;
-using UtilityLib;
 using DatabaseLayer;
 using MahApps.Metro.Controls;
 using Microsoft.Win32;

@@ -1,4 +1,3 @@
-using InstrumentMx.Window;
 using Microsoft.Win32;
 using System;
 using System.Diagnostics;

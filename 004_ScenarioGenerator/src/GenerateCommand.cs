@@ -1,3 +1,4 @@
+using InstrumentMx;
 using InsuranceHedge;
 using System;
 using System.Linq;

@@ -46,11 +46,11 @@ namespace ScenarioGenerator
                 return;
             }
 
-            // nthread is read but not passed on; GenInfomation keeps its default ThreadNum_ of 1.
             int nthread = OptionVariable.ThreadNumForParallel_;
 
             GenInfomation genresult = new GenInfomation();
             genresult.SetName_ = CommandOwner_.ScenarioCollectionName_;
+            genresult.ThreadNum_ = nthread;
 
             ig.generate_parallel(genresult);
 

@@ -1,7 +1,6 @@
 using InsuranceHedge;
 using System.Windows.Controls;
 using System.Windows.Input;
-using ViewModelHelper;
 namespace ScenarioGenerator
 {
     /// <summary>

@@ -1,7 +1,4 @@
-using FastWpfGrid;
-using InstrumentMx.MarketEntity;
 using Newtonsoft.Json.Linq;
-using ScenarioGenerator.Config;
 using System;
 using System.Collections.ObjectModel;
 using System.IO;

@@ -2,8 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using MahApps.Metro.Controls;
-using XenCommon;
-using XenCommon.Graphics;
 using OxyPlot;
 using OxyPlot.Series;
 

@@ -5,7 +5,6 @@ using System.IO;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-using XenCommon.Global;
 
 namespace ScenarioGenerator
 {

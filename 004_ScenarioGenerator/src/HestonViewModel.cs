@@ -10,7 +10,6 @@ using InsuranceHedge;
 using InstrumentMx;
 using Newtonsoft.Json;
 using OxyPlot;
-using MahApps.Metro.IconPacks;
 
 using ScenarioGenerator;
 
@@ -268,7 +267,7 @@ namespace ScenarioGenerator
             StringBuilder strBuilder = new StringBuilder();
 
             strBuilder.AppendLine("[PROCESS]");
-            strBuilder.AppendLine("NAME=" + this.dp + ";");
+            strBuilder.AppendLine("NAME=" + this.Name_ + ";");
             // The enum name is upper-cased, so ModelType.Heston is written as MODEL_TYPE=HESTON;.
             strBuilder.AppendLine("MODEL_TYPE=" + this.model_Type_.ToString().ToUpper() + ";");
 

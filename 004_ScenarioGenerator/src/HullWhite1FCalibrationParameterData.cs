@@ -1,5 +1,4 @@
 using InsuranceHedge;
-using InsuranceHedge.ViewModel;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using System.Linq;

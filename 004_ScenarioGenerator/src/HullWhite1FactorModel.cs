@@ -10,7 +10,6 @@ using InsuranceHedge;
 using InstrumentMx;
 using Newtonsoft.Json;
 using OxyPlot;
-using MahApps.Metro.IconPacks;
 
 using ScenarioGenerator;
 
@@ -163,7 +162,7 @@ namespace ScenarioGenerator
 
         public override System.Windows.Controls.Control view()
         {
-            HullWhite1FactorModelView view = new HullWhite1FactorModelView();
+            BK1FModelView view = new BK1FModelView();
             view.read_model(this);
             return view;
         }
@@ -177,7 +176,7 @@ namespace ScenarioGenerator
             StringBuilder strBuilder = new StringBuilder();
 
             strBuilder.AppendLine("[PROCESS]");
-            strBuilder.AppendLine("NAME=" + this.dp + ";");
+            strBuilder.AppendLine("NAME=" + this.Name_ + ";");
             strBuilder.AppendLine("MODEL_TYPE=" + this.model_Type_.ToString().ToUpper() + ";");
             
             strBuilder.AppendLine(this.fittingCurve_.build_contents(buildError));
@@ -194,8 +193,8 @@ namespace ScenarioGenerator
 
 
         /// <summary>
-        /// Only the header and the three curves are read back; the calibration block written by
-        /// build_contents is not parsed here.
+        /// Reads the header, the three curves and, when the text has one, the calibration block
+        /// that build_contents writes.
         /// </summary>
         public override void editor_build()
         {
@@ -205,6 +204,8 @@ namespace ScenarioGenerator
             this.fittingCurve_.editor_build(KeyMap_);
             this.parameterAlphaCurve_.editor_build(KeyMap_);
             this.parameterSigmaCurve_.editor_build(KeyMap_);
+            if (KeyMap_.ContainsKey("CALIBRATION_TOOL"))
+                this.MarketConsistentCalibrationViewModel_.editor_build(KeyMap_);
             
             this.calculation_parsing();
         }

@@ -13,7 +13,7 @@ namespace ScenarioGenerator
             SectionName_ = name;
             CalculationName_ = name;
 
-            LatexText_ = @"f(n)=\begin{cases}n/2, & \mbox{if }n\mbox{ is even} \\3n+1, & \mbox{if }n\mbox{ is odd}\end{cases}}";
+            LatexText_ = @"f(n)=\begin{cases}n/2, & \mbox{if }n\mbox{ is even} \\3n+1, & \mbox{if }n\mbox{ is odd}\end{cases}";
 
         }
 

@@ -1,3 +1,4 @@
+using InstrumentMx;
 using System.Windows;
 using System.Windows.Input;
 using MahApps.Metro.Controls;

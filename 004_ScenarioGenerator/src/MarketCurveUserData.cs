@@ -8,7 +8,7 @@ namespace ScenarioGenerator
 	/// <summary>
 	/// 금리 시장 데이터
 	/// </summary>
-	public class MarketCurveUserData : IFileUserData
+	public abstract class MarketCurveUserData : IFileUserData
 	{
 		/// <summary>
 		/// Curve files are read from the "yield\curves" folder under the user data path.

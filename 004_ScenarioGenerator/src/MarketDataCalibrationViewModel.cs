@@ -1,4 +1,3 @@
-using MahApps.Metro.IconPacks;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,9 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Newtonsoft.Json;
 using InsuranceHedge;
-using InstrumentMx.ValueTypeVariable;
 using System.Collections.ObjectModel;
-using ScenarioGenerator.Scenario.Variable.VolSurfaceVariable;
 
 namespace ScenarioGenerator
 {

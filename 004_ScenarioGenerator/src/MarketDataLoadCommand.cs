@@ -1,3 +1,4 @@
+using InstrumentMx;
 using InsuranceHedge;
 using MahApps.Metro.Controls;
 using System;
@@ -50,7 +51,7 @@ namespace ScenarioGenerator
             InsuranceHedge.MarketDataView view = new InsuranceHedge.MarketDataView();
             // enable is both assigned and called; the call with the type configures the view for
             // that market data type.
-            view.enable = true;
+            view.set_enable(true);
             view.enable(MarketdataType_);
 
             window.Content = view;

@@ -1,4 +1,3 @@
-using Insurance;
 using Newtonsoft.Json.Linq;
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-using CL;
+using InstrumentMx;
 using MahApps.Metro.Controls;
 using System;
 using System.Collections.Generic;

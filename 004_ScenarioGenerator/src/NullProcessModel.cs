@@ -6,7 +6,7 @@ namespace ScenarioGenerator
     /// </summary>
     public class NullProcessModel : ProcessModel
     {
-        public NullProcessModel() => dp = "NONE" ;
+        public NullProcessModel() => Name_ = "NONE" ;
 
         public override void load_json_template() { }
         public override void setParameter(ModelParameter parameter) { }

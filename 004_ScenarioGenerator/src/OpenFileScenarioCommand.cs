@@ -27,7 +27,7 @@ namespace ScenarioGenerator
         {
 
             Microsoft.Win32.OpenFileDialog od = new Microsoft.Win32.OpenFileDialog();
-            od.InitialDirectory = CL.SystemVariable.ProgramPath_ + @"\scen_input_file\";
+            od.InitialDirectory = SystemVariable.ProgramPath_ + @"\scen_input_file\";
 
             if (od.ShowDialog() == true)
             {

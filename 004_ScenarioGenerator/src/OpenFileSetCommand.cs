@@ -28,7 +28,7 @@ namespace ScenarioGenerator
         {
 
             Microsoft.Win32.OpenFileDialog od = new Microsoft.Win32.OpenFileDialog();
-            od.InitialDirectory = CL.SystemVariable.ProgramPath_ + @"\scen_input_file\";
+            od.InitialDirectory = SystemVariable.ProgramPath_ + @"\scen_input_file\";
             od.Filter = "Scenario Set (.xens)|*.xens";
 
             if (od.ShowDialog() == true)

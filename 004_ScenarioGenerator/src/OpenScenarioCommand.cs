@@ -1,9 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Input;
-using ScenarioGenerator.Connect;
 using MahApps.Metro.Controls;
-using ScenarioGenerator.Connect.DAO;
 
 namespace ScenarioGenerator
 {

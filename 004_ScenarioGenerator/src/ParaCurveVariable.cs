@@ -1,6 +1,6 @@
 namespace ScenarioGenerator
 {
-    using InsuranceHedge.MarketDataViewModel;
+    using static InsuranceHedge.MarketDataViewModel;
     using System;
     using System.Collections.Generic;
     using System.Linq;

@@ -195,8 +195,9 @@ namespace ScenarioGenerator
 					}
 					if (section.SectionName_ == "CALIBRATIONTOOL")
 					{
-						CalibrationTool calTool = new CalibrationTool();
+						CalibrationTool calTool = section.type() == "SWAPTION" ? (CalibrationTool)new SwaptionCalibrationTool() : new CapCalibrationTool();
 						calTool.copy(section);
+						calTool.editor_build();
 						return calTool;
 					}
 					UnKnownSection unKnow = new UnKnownSection();

@@ -262,7 +262,7 @@ namespace ScenarioGenerator
 				if (s as CorrelationInfo != null) {
 					continue;
 				}
-				ps.remove_process(pm);
+				if (pm != null) ps.remove_process(pm); else ps.remove_section(s);
 				return true;
 			}
 			return false;

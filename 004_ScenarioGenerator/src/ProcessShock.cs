@@ -53,7 +53,7 @@ namespace ScenarioGenerator
             StringBuilder SB = new StringBuilder();
 
             SB.AppendLine("[PROCESSSHOCK]");
-            SB.AppendLine("NAME=" + this.dp + ";");
+            SB.AppendLine("NAME=" + this.Name_ + ";");
             
             foreach (UsingShock us in UsingShockList_)
             {

@@ -1,6 +1,6 @@
-using CL;
+using InstrumentMx;
 using MahApps.Metro.Controls;
-using ScenarioGenerator.GenerationEnviromentTag;
+using static ScenarioGenerator.GenerationEnviromentTag;
 using System;
 using System.Windows;
 using System.Windows.Input;

@@ -38,7 +38,7 @@ namespace ScenarioGenerator
                 subTypeCb_.SelectedItem = ConvertUtil.ToEnum<_SobolDirectionType>(ViewModel_.RND_SubType_);
                 return;
             }
-            else if(ViewModel_.RNDType_ == _RandomType.CrudeMonteCarlo)
+            else if(ViewModel_.RNDType_ == _RandomType.Crude)
             {
                 subTypeCb_.ItemsSource = Enum.GetValues(typeof(_CrudeRandomSubType));
                 subTypeCb_.SelectedItem = ConvertUtil.ToEnum<_CrudeRandomSubType>(ViewModel_.RND_SubType_);

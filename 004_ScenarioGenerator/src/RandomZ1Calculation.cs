@@ -9,8 +9,8 @@ namespace ScenarioGenerator
     {
         public RandomZ1Calculation()
         {
-            // Sets dp and SectionName_, but Name_ stays unset until editor_build reads NAME.
-            dp = "RandomZ1";
+            // Sets Name_ and SectionName_.
+            Name_ = "RandomZ1";
             SectionName_ = "RandomZ1";
             Calc_Type_ = CalcType.RandomZ1;
         }

@@ -9,8 +9,8 @@ namespace ScenarioGenerator
     {
         public RandomZ3Calculation()
         {
-            // Sets dp and SectionName_, but Name_ stays unset until editor_build reads NAME.
-            dp = "RandomZ3";
+            // Sets Name_ and SectionName_.
+            Name_ = "RandomZ3";
             SectionName_ = "RandomZ3";
             Calc_Type_ = CalcType.RandomZ3;
         }

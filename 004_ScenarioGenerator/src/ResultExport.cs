@@ -5,7 +5,6 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows;
-using Xenarix;
 using _Excel = Microsoft.Office.Interop.Excel;
 
 namespace ScenarioGenerator
@@ -52,6 +51,7 @@ namespace ScenarioGenerator
             if (fi.ShowDialog() == true)
             {
                 var fia = new FileInfo(fi.FileName);
+                build_file(fia, result);
 
                MainWindow.OutputViewModel_.addOutput("file path -> " + fi.FileName);
 
@@ -72,12 +72,13 @@ namespace ScenarioGenerator
         /// <param name="result"></param>
         public void export(ResultInfoFile result)
         {
-            // Path is ExportPath_\REF_DT__REF_INDEX_CD__timestamp.csv, so two exports of the same
-            // result in one second share a name and the second overwrites the first.
+            // Path is ExportPath_\REF_DT__REF_INDEX_CD__timestamp with the extension of the
+            // exporter's filter (.csv, .xlsx, .txt, .py), so two exports of the same result in one
+            // second share a name and the second overwrites the first.
             var fileName = SystemVariable.ExportPath_ 
                 +"\\"+result.REF_DT_
                 + "_" + result.REF_INDEX_CD_
-                    + "_"+DateTime.Now.ToString("yyyyMMddHHmmss") + ".csv";
+                    + "_"+DateTime.Now.ToString("yyyyMMddHHmmss") + FilterString_.Substring(FilterString_.LastIndexOf('*') + 1);
             var fi = new FileInfo(fileName);
             // Completion is reported only after build_file returns; an exception here skips both
             // the message box and the log lines.
@@ -188,7 +189,7 @@ namespace ScenarioGenerator
 
 
             // Writes a 1x100 block to A1:CV1 of "main"; dd is never filled, so every cell gets 0.
-            outRange.Value = dd;
+            outRange.set_Value(Type.Missing, dd);
 
 
             app_.Visible = true;

@@ -1,4 +1,3 @@
-using MxCommon;
 using Newtonsoft.Json.Linq;
 using System;
 using System.ComponentModel;

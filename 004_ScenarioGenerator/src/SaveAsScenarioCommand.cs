@@ -39,7 +39,7 @@ namespace ScenarioGenerator
 
             Microsoft.Win32.SaveFileDialog sd = new Microsoft.Win32.SaveFileDialog();
 
-            sd.InitialDirectory = CL.SystemVariable.ProgramPath_ + @"\scen_input_file\";
+            sd.InitialDirectory = SystemVariable.ProgramPath_ + @"\scen_input_file\";
             if (sd.ShowDialog() == true)
             {
                 MainWindow.OutputViewModel_.addOutput(si.Name_ + " save start..");

@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using System.IO;
 using DatabaseLayer;
-using XenCommon.ViewModels;
 
 namespace ScenarioGenerator
 {

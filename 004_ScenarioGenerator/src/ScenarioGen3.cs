@@ -15,12 +15,8 @@ using System.Data;
 using OxyPlot;
 using OxyPlot.Series;
 using OxyPlot.Axes;
-using MahApps.Metro.IconPacks;
 
 using DatabaseLayer;
-using XenCommon;
-using XenCommon.Login;
-using XenCommon.Tools;
 
 namespace ScenarioGenerator
 {
@@ -73,6 +69,7 @@ namespace ScenarioGenerator
                 info.ID_ = tb.SCENARIO_ID;
                 info.Name_ = tb.SCENARIO_NM;
                 info.DAO_ = tb;
+                info.SourceText_ = tb.SCENARIO_TXT;
                 info.parsing();
                 info.editor_build();
                 list.Add(info);
@@ -90,7 +87,7 @@ namespace ScenarioGenerator
             foreach (DataRow row in tbRef.Select().Select())
             {
                 var tb = new clsSCENARIO_GEN_TXT_TB();
-                var tbHistory = new clsSCENARIO_GEN_HISTORY_TXT_TB();
+                var tbHistory = clsSCENARIO_GEN_HISTORY_TXT_TB.Create(row);
                 
                 tb.REF_DT = tbHistory.REF_DT;
                 tb.SCENARIO_ID = tbHistory.SCENARIO_ID;
@@ -104,6 +101,7 @@ namespace ScenarioGenerator
                 info.ID_ = tb.SCENARIO_ID;
                 info.Name_ = tb.SCENARIO_NM;
                 info.DAO_ = tb;
+                info.SourceText_ = tb.SCENARIO_TXT;
                 info.parsing();
                 info.editor_build();
                 list.Add(info);
@@ -132,10 +130,12 @@ namespace ScenarioGenerator
             string newScenarioID = InsuranceHedge.IDGenerator.getNewScenarioID(except_ids);
             tb.SCENARIO_ID = newScenarioID;
             var info = new ScenarioInfo(Ancestor_);
+            info.DAO_ = tb;
+            info.SourceText_ = tb.SCENARIO_TXT;
+            info.parsing();
+            // Parsing takes the template's ID, so the new ID is set after it.
             info.ID_ = newScenarioID;
             info.Name_ = newScenarioID;
-            info.DAO_ = tb;
-            info.parsing();
             info.editor_build();
             return info;
         }
@@ -311,6 +311,7 @@ namespace ScenarioGenerator
             sb.AppendLine("CURRENCY_CALCTYPE=" + CalcType_.ToString().ToUpper() + ";");
 
             sb.AppendLine(constValue_.build_contents(buildError));
+            sb.AppendLine(irpSpotValue_.build_contents(buildError));
             sb.AppendLine(domesticCurve_.build_contents(buildError));
             sb.AppendLine(foreignCurve_.build_contents(buildError));
             sb.AppendLine(fxModel_.build_contents(buildError));
@@ -325,6 +326,7 @@ namespace ScenarioGenerator
             CalcType_ = KeyMap_["CURRENCY_CALCTYPE"].ToEnum<_CalcType>();
 
             constValue_.editor_build(KeyMap_);
+            irpSpotValue_.editor_build(KeyMap_);
             domesticCurve_.editor_build(KeyMap_);
             foreignCurve_.editor_build(KeyMap_);
             fxModel_.editor_build(KeyMap_);

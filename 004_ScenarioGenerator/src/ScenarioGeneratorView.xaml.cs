@@ -16,11 +16,7 @@ using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
 using System.Windows.Automation;
 using SD = System.Diagnostics;
-using ACPr = System.Activities.Presentation;
-using ASPres = System.Activities.Presentation;
-using ADesigner = System.Activities.Presentation.WorkflowDesigner;
 using InstrumentMx;
-using DataFeeder;
 using InsuranceHedge;
 
 using System.Windows.Controls.Primitives;
@@ -29,8 +25,6 @@ using System.Windows.Media.Effects;
 
 using System.Xml.Xsl;
 using System.Diagnostics;
-using XenCommon;
-using MxNet;
 using Newtonsoft.Json;
 using InstrumentMxWpf;
 
@@ -64,6 +58,8 @@ namespace ScenarioGenerator
             // elsewhere can reach the layout after this constructor runs.
             MainWindow.DockingManager_ = dockManger_;
             DataContext = ViewModel_;
+            // The tree's root is the set; its scenarios follow ScenarioInfoList_ as sets load.
+            tagTreeView_.ItemsSource = new List<ScenarioGeneratorViewModel>() { ViewModel_ };
 
             outputGrid_.Children.Add(MainWindow.OutputViewModel_.view());
             logGrid_.Children.Add(MainWindow.OutputViewModel_.log_view());
@@ -110,7 +106,7 @@ namespace ScenarioGenerator
         {
             try
             {
-                ViewModel_.load_fromXensFile(file);
+                ViewModel_.OpenFileSetCommand_.load_file(file);
             }
             catch (Exception e)
             {
@@ -406,7 +402,7 @@ namespace ScenarioGenerator
             // whether the dialog was confirmed or cancelled.
             WindowEffectHelper.popup_effect(App.Current.MainWindow);
             SettingViewModel.OwnerWindow_ = dialog;
-            SettingViewModel settingViewModel = new SettingViewModel();
+            SettingViewModel settingViewModel = ScenarioGeneratorViewModel.SettingViewModel_;
             settingViewModel.initialize();
             dialog.Content = settingViewModel.view();
 

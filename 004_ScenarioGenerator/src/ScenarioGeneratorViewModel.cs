@@ -10,7 +10,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using System.Windows.Input;
 using Microsoft.Win32;
-using XenCommon;
 using InstrumentMx;
 using InstrumentMxWpf;
 using Newtonsoft.Json.Linq;
@@ -150,7 +149,7 @@ namespace ScenarioGenerator
         {
             get
             {
-                return _saveAsScenarioCommand ?? (_saveAsScenarioCommand = new RelayCommand(param => this.SaveScenarioCommand_.Execute(param), param => this.SaveAsScenarioCommand_.CanExecute(param)));
+                return _saveAsScenarioCommand ?? (_saveAsScenarioCommand = new RelayCommand(param => this.SaveAsScenarioCommand_.Execute(param), param => this.SaveAsScenarioCommand_.CanExecute(param)));
             }
         }
 
@@ -377,8 +376,8 @@ namespace ScenarioGenerator
             this.AddShockCommand_ = new AddShockCommand(this);
             this.DeleteShockCommand_ = new DeleteShockCommand(this);
             // Both reorder commands share one type. The Type argument alone picks the direction.
-            this.ChangeProcessModelOrderUpCommand_ = new ChangeProcessModelOrderCommand(this, InstrumentMxWpf.ChangeProcessModelOrderCommand.Type.Up);
-            this.ChangeProcessModelOrderDownCommand_ = new ChangeProcessModelOrderCommand(this, InstrumentMxWpf.ChangeProcessModelOrderCommand.Type.Down);
+            this.ChangeProcessModelOrderUpCommand_ = new ChangeProcessModelOrderCommand(this, ChangeProcessModelOrderCommand.Type.Up);
+            this.ChangeProcessModelOrderDownCommand_ = new ChangeProcessModelOrderCommand(this, ChangeProcessModelOrderCommand.Type.Down);
             this.GenerateCommand_ = new GenerateCommand(this);
             this.GenerateCancelCommand_ = new GenerateCancelCommand(this);
 

@@ -63,8 +63,8 @@ namespace ScenarioGenerator
             // initialize variable
             //
             t_Count_ = 1200;
-            // This one BuildError instance is shared by every generateShocks and
-            // generateShocks_parallel call on this scenario.
+            // generateShocks and generateShocks_parallel start each run with a fresh one, so errors
+            // of an earlier run do not block the next.
             BuildError_ = new BuildError();
             isNewScenario_ = false;
 
@@ -702,6 +702,7 @@ namespace ScenarioGenerator
             {
                 ExecuteManager em = new ExecuteManager();
                 DateTime ref_date = this.enviromentSection().getReferenceDate();
+                this.BuildError_ = new BuildError();
                 string build_file = this.build_contents( this.BuildError_ );
 
                 string scenario_result_id = IDGenerator.getNewScenarioResultID();
@@ -794,6 +795,7 @@ namespace ScenarioGenerator
                         pm.set_valid_test();
                 }
 
+                this.BuildError_ = new BuildError();
                 string build_file = this.build_contents(this.BuildError_);
                 string scenario_result_id = IDGenerator.getNewScenarioResultID();
                 if (this.BuildError_.isGeneratable())
@@ -939,7 +941,7 @@ namespace ScenarioGenerator
             {
                 MainWindow.OutputViewModel_.startJob( jobName );
 
-                this.generateShocks(geninfo.SetName_, geninfo.GenOrder_);
+                this.generateShocks_parallel(geninfo.SetName_, geninfo.ThreadNum_);
 
                 MainWindow.OutputViewModel_.addOutput("-------------- Start Parallel Generating --------------");
             }

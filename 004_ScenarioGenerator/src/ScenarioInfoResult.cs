@@ -137,9 +137,8 @@ namespace ScenarioGenerator
                 ResultSummaryInfo_.ShockNum_ = ResultInfoFileList_.GroupBy(i => i.SHOCK_NAME_, (key, group) => group.First()).ToArray().Length;  // SHOCK 이름
                 ResultSummaryInfo_.Date_ = ResultInfoFileList_[0].REF_DT_;
                 ResultSummaryInfo_.TimeGrid_ = Convert.ToInt32(ResultInfoFileList_[0].T_COUNT_);
-                // The "hh" format gives a 12-hour clock with no AM/PM marker, so 14:05 and 02:05
-                // both show as 02:05.
-                ResultSummaryInfo_.UpdatedTime_ = File.GetLastWriteTime(result_path + str_file_name).ToString("yyyy-MM-dd hh:mm:ss");
+                // 24-hour clock, so the text sorts in time order.
+                ResultSummaryInfo_.UpdatedTime_ = File.GetLastWriteTime(result_path + str_file_name).ToString("yyyy-MM-dd HH:mm:ss");
                 ResultSummaryInfo_.Status_ = ResultInfoFileList_[0].STATUS_;
                 // Size of the whole run folder, subfolders included, in megabytes; the string form
                 // is computed separately by a second walk of the folder.

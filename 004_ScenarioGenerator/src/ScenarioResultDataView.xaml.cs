@@ -39,10 +39,10 @@ namespace ScenarioGenerator
 
         private void scenarioListDataView_dynamic_columns(int t_count)
         {
-            for (int i = 0; i < t_count; i++)
+            for (int i = 0; i < t_count + 1; i++)
             {
-                // Column i shows Values_[i]. For example, a T_Count_ of 3 gives columns headed 0,
-                // 1 and 2.
+                // Column i shows Values_[i], one per time point. For example, a T_Count_ of 3
+                // gives columns headed 0, 1, 2 and 3.
                 DataGridTextColumn col = new DataGridTextColumn() 
                 { 
                     Header = i.ToString(), 

@@ -1,7 +1,6 @@
  using System;
  using System.Linq;
  using System.ComponentModel;
- using MahApps.Metro.Controls.Dialogs;
  
  namespace ScenarioGenerator
  {
@@ -46,7 +45,7 @@
                  {
                      // Parent_ must already be a ShocksSection. The shock itself is left out so
                      // its own name never counts as a duplicate.
-                     var otherNames = ((ShocksSection)Parent_).variableShocks.Where(v => v != this).Select(v => v.Name_);
+                     var otherNames = ((ShocksSection)Parent_).get_variableShocks().Where(v => v != this).Select(v => v.Name_);
                      // Checked first; the else-if keeps one message, so an empty name never
                      // reports a duplicate.
                      if (string.IsNullOrEmpty(Name_))

@@ -2,7 +2,6 @@
  using System.Collections.Generic;
  using System.Linq;
  using System.ComponentModel;
- using MahApps.Metro.Controls.Dialogs;
  
  namespace ScenarioGenerator
  {

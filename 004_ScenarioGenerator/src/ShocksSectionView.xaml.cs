@@ -35,11 +35,11 @@ namespace ScenarioGenerator
 
         private void RemoveShockButton_Click(object sender, RoutedEventArgs e)
         {
-            ProcessShock s = shocksListView_.SelectedItem as ProcessShock;
+            VariableShock s = shocksListView_.SelectedItem as VariableShock;
             if (s != null)
             {
                 ViewModel_.remove_shock(s);
-                shocksListView_.ItemsSource = ViewModel_.get_processShocks();
+                shocksListView_.ItemsSource = ViewModel_.get_variableShocks();
 
                 ICollectionView view = CollectionViewSource.GetDefaultView(shocksListView_.ItemsSource);
                 view.Refresh();

@@ -37,7 +37,7 @@ namespace ScenarioGenerator
 
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("[CALCULATION]");
-            sb.AppendLine("NAME=" + KeyName + ";");
+            sb.AppendLine("NAME=" + Name_ + ";");
             sb.AppendLine("CALC_TYPE=" + this.Calc_Type_.ToString().ToUpper() + ";");
             // Enum names are upper-cased. editor_build reads CALC_TYPE and MODEL_CATEGORY back
             // case-insensitively.
@@ -88,6 +88,16 @@ namespace ScenarioGenerator
         public override void load_from_json(Newtonsoft.Json.Linq.JObject json)
         {
           
+        }
+
+        public override System.Windows.Controls.Control new_view()
+        {
+            return view();
+        }
+
+        public override CurrencyOutputArgument new_currency_output_arg()
+        {
+            throw new NotImplementedException();
         }
 
         #endregion

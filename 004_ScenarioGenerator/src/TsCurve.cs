@@ -110,7 +110,8 @@ namespace ScenarioGenerator
                 a = new Period(old.Key);
 
                 // With a single point, the step is the tenor itself, so the tenor doubles.
-                return new KeyValuePair<string, double>((a + a).ToShortString(), data[0].Value);
+                c = a + a;
+                return new KeyValuePair<string, double>(c.units() == TimeUnit.Months ? c.length() + "M" : c.ToShortString(), data[0].Value);
             }
             else
             {
@@ -123,7 +124,10 @@ namespace ScenarioGenerator
                 // Only the last two points set the step.
                 c = b + (b - a);
 
-                return new KeyValuePair<string, double>((c).ToShortString(), data[data.Count - 1].Value);
+                // A month count is written as months ("18M"), since the short form of mixed units
+                // ("1Y6M") does not read back.
+                string tenor = c.units() == TimeUnit.Months ? c.length() + "M" : c.ToShortString();
+                return new KeyValuePair<string, double>(tenor, data[data.Count - 1].Value);
             }
         }
 

@@ -9,7 +9,7 @@ namespace ScenarioGenerator
     {
         public UnknownCalculation(string calcName)
         {
-            dp = "Unknown";
+            Name_ = "Unknown";
             SectionName_ = "Unknown";
             Calc_Type_ = CalcType.Unknown;
         }

@@ -1,6 +1,6 @@
 namespace ScenarioGenerator
 {
-    using InsuranceHedge.MarketDataViewModel;
+    using static InsuranceHedge.MarketDataViewModel;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -30,7 +30,7 @@ namespace ScenarioGenerator
 
             Image_ = System.Windows.Application.Current.TryFindResource("value_variables_section_icon") as BitmapImage;
             // Market-data loads for this variable are tied to rate data.
-            MarketDataLoadCommand_ = new MarketDataLoadCommand(this, InsuranceHedge.MarketDataViewModel.Type.Rate);
+            MarketDataLoadCommand_ = new MarketDataLoadCommand(this, InsuranceHedge.MarketDataViewModel.Type.Index);
         }
 
         public double Value_

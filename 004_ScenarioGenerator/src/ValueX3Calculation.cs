@@ -9,8 +9,8 @@ namespace ScenarioGenerator
     {
         public ValueX3Calculation()
         {
-            // Sets dp and SectionName_, but Name_ stays unset until editor_build reads NAME.
-            dp = "ValueX3";
+            // Sets Name_ and SectionName_.
+            Name_ = "ValueX3";
             SectionName_ = "ValueX3";
             Calc_Type_ = CalcType.ValueX3;
         }

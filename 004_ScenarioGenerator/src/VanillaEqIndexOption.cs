@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using InstrumentMx;
 using Newtonsoft.Json.Linq;
-using ManagedWrapper;
 using QLNet;
 using System.Windows.Controls;
 

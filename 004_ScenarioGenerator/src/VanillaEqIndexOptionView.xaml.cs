@@ -53,7 +53,7 @@ namespace ScenarioGenerator
             {
                 modelRb_.IsChecked = true;
             }
-            else if (ViewModel_.ParaType_ == Calculation._ParaType.Model)
+            else if (ViewModel_.ParaType_ == Calculation._ParaType.Custom)
             {
                 customRb_.IsChecked = true;
             }

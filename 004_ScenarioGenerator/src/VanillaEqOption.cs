@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using InstrumentMx;
 using Newtonsoft.Json.Linq;
-using ManagedWrapper;
 using QLNet;
 using System.Windows.Controls;
 
@@ -53,6 +52,7 @@ namespace ScenarioGenerator
             SectionName_ = "VanillaEqOption";
             CalculationName_ = "Vanilla Equity Option";
             Calc_Type_ = CalcType.VanillaEqOption;
+            InputArgument_ = new VanillaEqOptionArgument();
 
             // Rf and Sigma are separate references, each written and read back on its own.
             Rf_ = new ModelValueRef() { Name_ = "Rf" };
@@ -64,7 +64,7 @@ namespace ScenarioGenerator
             default_value_build();
             var strBuilder = new StringBuilder();
             strBuilder.AppendLine("[CALCULATION]");
-            strBuilder.AppendLine("NAME=" + dp + ";");
+            strBuilder.AppendLine("NAME=" + Name_ + ";");
             // CALC_TYPE keeps the enum's own casing here, unlike EqForward. editor_build parses
             // ignoring case, so either form reads back.
             strBuilder.AppendLine("CALC_TYPE=" + calc_Type_.ToString() + ";");
@@ -97,7 +97,7 @@ namespace ScenarioGenerator
             // assigned.
             vanillaArg.DAYCOUNTER = KeyMap_["DAYCOUNTER"].ToEnum<DayCounterEnum>();
             vanillaArg.COMPOUNDING = ConvertUtil.ToCompounding(KeyMap_["COMPOUNDING"].Value_);
-            ParaType_ = (_ParaType)Enum.Parse(ParaType_.GetType(), KeyMap_["PARAMETER_TYPE"].Value_, true);
+            ParaType_ = (_ParaType)Enum.Parse(ParaType_.GetType(), KeyMap_["PARA_TYPE"].Value_, true);
             Rf_.editor_build(KeyMap_);
             Sigma_.editor_build(KeyMap_);
         }

@@ -34,8 +34,9 @@ namespace ScenarioGenerator
         {
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("[CALCULATION]");
-            sb.AppendLine("NAME=" + KeyName + ";");
+            sb.AppendLine("NAME=" + Name_ + ";");
             sb.AppendLine("CALC_TYPE=" + Calc_Type_.ToString().ToUpper() + ";");
+            sb.AppendLine("MODEL_CATEGORY=" + ModelCategory_.ToString().ToUpper() + ";");
             // The reference name is upper-cased. Instrument_ is set in the constructor, so it is
             // not null here.
             sb.AppendLine("INSTRUMENT_REFNAME=" + Instrument_.Name_.ToUpper() + ";");
@@ -86,6 +87,21 @@ namespace ScenarioGenerator
            
         }
         #endregion
+
+        public override void load_from_json(Newtonsoft.Json.Linq.JObject json)
+        {
+        }
+
+        public override System.Windows.Controls.Control new_view()
+        {
+            return view();
+        }
+
+        public override CurrencyOutputArgument new_currency_output_arg()
+        {
+            throw new NotImplementedException();
+        }
+
 
         #region CalculationArgument
 

@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using MahApps.Metro.Controls;
-using XenCommon;
-using XenCommon.Graphics;
 using OxyPlot;
 using OxyPlot.Series;
 

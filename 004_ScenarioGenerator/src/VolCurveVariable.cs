@@ -5,10 +5,7 @@ using System.Windows;
 using System.Windows.Media.Imaging;
 using System.Text;
 
-using InsuranceHedge.MarketDataViewModel;
-using InsuranceHedge.MarketDataViewModel.InterestRate;
-using InsuranceHedge.MarketDataViewModel.Equity;
-using InstrumentMxNative;
+using static InsuranceHedge.MarketDataViewModel;
 
 namespace ScenarioGenerator
 {
@@ -25,7 +22,7 @@ namespace ScenarioGenerator
             this.Type_ = _Type.VolCurve;
             base_shock_initialize();
             Image_ = Application.Current.TryFindResource("sigmacurve_variables_section_icon") as BitmapImage;
-            MarketDataLoadCommand_ = new MarketDataLoadCommand(this, MarketDataViewModel.Type.Curve);
+            MarketDataLoadCommand_ = new MarketDataLoadCommand(this, InsuranceHedge.MarketDataViewModel.Type.Curve);
         }
 
         /// <summary>
@@ -180,10 +177,11 @@ namespace ScenarioGenerator
                     else
                     {
                         custom_shock.IsBuiltIn_ = false;
-                        // A custom shock's values are read as a list into CustomShockValue_.
-                        // Value_ is not set from the key.
+                        // A custom shock's values are read as a list into CustomShockValue_,
+                        // and its value, which build_contents writes, into Value_.
                         custom_shock.CustomShockValue_
                             = KeyMap_[shcokString].parsingValue_list_toDouble();
+                        custom_shock.Value_ = KeyMap_[shcokString].ToDouble();
 
                         this.ShockDefList_.Add(custom_shock);
                     }

@@ -1,4 +1,4 @@
-using InsuranceHedge.MarketDataViewModel;
+using static InsuranceHedge.MarketDataViewModel;
 using Newtonsoft.Json.Linq;
 using OxyPlot;
 using QLNet;

@@ -1,3 +1,5 @@
+using InstrumentMx;
+
 namespace ScenarioGenerator
 {
     /// <summary>

@@ -1,5 +1,3 @@
-using FastWpfGrid;
-using MahApps.Metro.IconPacks;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -35,8 +35,9 @@ namespace ScenarioGenerator
             
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("[CALCULATION]");
-            sb.AppendLine("NAME=" + KeyName + ";");
+            sb.AppendLine("NAME=" + Name_ + ";");
             sb.AppendLine("CALC_TYPE=" + Calc_Type_.ToString().ToUpper() + ";");
+            sb.AppendLine("MODEL_CATEGORY=" + ModelCategory_.ToString().ToUpper() + ";");
             sb.AppendLine(InputArgument_.build_contents<ZeroBondArgument>(buildError));
 
             return sb.ToString();
@@ -65,9 +66,10 @@ namespace ScenarioGenerator
             ModelCategory_ = KeyMap_["MODEL_CATEGORY"].ToEnum<ModelCategoryEnum>();
 
             ZeroBondArgument fixedBondArgument = InputArgument_ as ZeroBondArgument;
-            // Base fields are read first, so the three keys below overwrite anything it set for
-            // them.
+            // Base fields are read first, so the keys below overwrite anything it set for them.
             fixedBondArgument.base_editor_build(KeyMap_);
+
+            fixedBondArgument.NOTIONAL = KeyMap_["NOTIONAL"].ToDouble();
 
             fixedBondArgument.MATURITY_TENOR = KeyMap_["MATURITY_TENOR"].Value_;
             fixedBondArgument.DAYCOUNTER = KeyMap_["DAYCOUNTER"].ToEnum<DayCounterEnum>();
@@ -79,6 +81,16 @@ namespace ScenarioGenerator
 
         public override void load_from_json(Newtonsoft.Json.Linq.JObject json)
         {
+        }
+
+        public override System.Windows.Controls.Control new_view()
+        {
+            return view();
+        }
+
+        public override CurrencyOutputArgument new_currency_output_arg()
+        {
+            throw new NotImplementedException();
         }
 
         #endregion

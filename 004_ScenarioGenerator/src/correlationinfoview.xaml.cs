@@ -1,3 +1,4 @@
+using InstrumentMx;
 using System;
 using System.Windows;
 using System.Windows.Media;

@@ -123,14 +123,13 @@ namespace ExecuteExe
     public class validtest_report_generate
     {
         /// <summary>
-        /// The file path is passed without quoting, so a path with spaces splits into several
-        /// arguments. Always returns 0.
+        /// The file path is quoted, so a path with spaces stays one argument. Always returns 0.
         /// </summary>
         public static int execute(string report_arguments_filepathname)
         {
             ExecuteManager excuteManager = new ExecuteManager();
 
-            string argument = report_arguments_filepathname;
+            string argument = ExecuteManager.QuoteArgument(report_arguments_filepathname);
             excuteManager.excute_report(argument);
 
             return 0;

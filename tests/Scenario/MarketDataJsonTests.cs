@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using ScenarioGenerator;
+using Xunit;
+
+namespace Tests.Scenario
+{
+    public class MarketDataJsonTests
+    {
+        [Fact]
+        public void A_vol_surface_loads_from_json_and_its_keys_read_back()
+        {
+            var surface = new VolTsSurface() { Name_ = "SIGMA" };
+            surface.load_from_json(JObject.Parse(
+                "{\"tenors\":[\"6M\",\"1Y\"],\"values\":[{\"strike\":90,\"vols\":[0.25,0.24]},{\"strike\":110,\"vols\":[0.21,0.2]}]}"));
+            Assert.Equal(new[] { "6M", "1Y" }, surface.Tenors_);
+            Assert.Equal(0.24, surface.VolTsSurfaceData_[0].Values_[1]);
+
+            string text = surface.build_contents(new BuildError());
+            var section = new Section();
+            section.read_input(text.Replace(System.Environment.NewLine, ""));
+            var back = new VolTsSurface() { Name_ = "SIGMA" };
+            back.editor_build(section.KeyMap_);
+
+            Assert.Equal(surface.Tenors_, back.Tenors_);
+            Assert.Equal(new[] { 90.0, 110.0 }, back.VolTsSurfaceData_.Select(r => r.Strike_));
+            Assert.Equal(new[] { 0.21, 0.2 }, back.VolTsSurfaceData_[1].Volatilities_);
+        }
+
+        [Fact]
+        public void A_correlation_matrix_loads_from_json_and_moves_blocks_with_their_processes()
+        {
+            var corr = new CorrelationData();
+            corr.load_from_json(JObject.Parse(
+                "{\"HW\":{\"HW\":1,\"EQ\":0.3},\"EQ\":{\"HW\":0.3,\"EQ\":1,\"EQ1\":0.5},\"EQ1\":{\"EQ\":0.5,\"EQ1\":1}}"));
+            Assert.Equal(0.3, corr.Matrix_[1].Data_[0].Value_);
+            Assert.Equal(0, corr.Matrix_[0].Data_[2].Value_);
+
+            // A two-factor process EQ (rows 1 and 2) moves above the one-factor HW (row 0).
+            corr.swapPositionUp(1, 2, 0, 1);
+            Assert.Equal(new[] { "EQ", "EQ1", "HW" }, corr.CorrList_);
+            Assert.Equal(new[] { 1.0, 0.5, 0.3 }, corr.Matrix_[0].Data_.Select(c => c.Value_));
+            Assert.Equal(new[] { 0.3, 0.0, 1.0 }, corr.Matrix_[2].Data_.Select(c => c.Value_));
+
+            // And back down below HW.
+            corr.swapPositionDown(0, 2, 2, 1);
+            Assert.Equal(new[] { "HW", "EQ", "EQ1" }, corr.CorrList_);
+            Assert.Equal(new[] { 1.0, 0.3, 0.0 }, corr.Matrix_[0].Data_.Select(c => c.Value_));
+
+            string text = corr.build_contents(new BuildError());
+            Assert.Contains("CORR_LIST=HW|EQ|EQ1|;", text);
+            Assert.Contains("CORR_MATRIX=(1|0.3|0,0.3|1|0.5,0|0.5|1);", text);
+        }
+    }
+}

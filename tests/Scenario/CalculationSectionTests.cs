@@ -57,5 +57,24 @@ namespace Tests.Scenario
             Assert.Equal(Calculation.CalcType.DiscountFactor, df.Calc_Type_);
             Assert.Equal(1, ((ZeroBond.ZeroBondArgument)df.InputArgument_).NOTIONAL);
         }
+
+        [Fact]
+        public void Forward_rate_and_equity_option_sections_read_back_their_inputs()
+        {
+            var fr = new ForwardRate() { Name_ = "FWD1" };
+            var frArg = (ForwardRate.ForwardRateArgument)fr.InputArgument_;
+            frArg.MATURITY_TENOR = "3M";
+            frArg.COMPOUNDING = ScenarioGenerator.Compounding.Simple;
+            var frBack = (ForwardRate.ForwardRateArgument)RoundTrip(fr).InputArgument_;
+            Assert.Equal("3M", frBack.MATURITY_TENOR);
+            Assert.Equal(ScenarioGenerator.Compounding.Simple, frBack.COMPOUNDING);
+
+            var opt = new VanillaEqOption() { Name_ = "OPT1", ParaType_ = Calculation._ParaType.Custom };
+            opt.Rf_.ModelName_ = "KOSPI200";
+            var optBack = RoundTrip(opt);
+            Assert.Equal(Calculation._ParaType.Custom, optBack.ParaType_);
+            Assert.Equal("KOSPI200", optBack.Rf_.ModelName_);
+            Assert.Equal("None", optBack.Sigma_.ModelName_);
+        }
     }
 }

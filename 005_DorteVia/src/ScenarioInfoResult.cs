@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using ScenarioGenerator;
 
 namespace DorteVia
 {
@@ -8,7 +9,7 @@ namespace DorteVia
     /// Holds one stored result, addressed by scenario set, scenario and result ID under the
     /// configured result root, plus the commands and export choices the view binds to.
     /// </summary>
-    public class ScenarioInfoResult
+    public class ScenarioInfoResult : IResultFolder
     {
         public RelayCommand _openFolderCommand;
         public RelayCommand _openResultFolderCommand;
@@ -101,8 +102,8 @@ namespace DorteVia
                 ResultSummaryInfo_.ShockNum_ = ResultInfoFileList_.GroupBy(i => i.SHOCK_NAME_, (key, group) => group.First()).ToArray().Length;
                 ResultSummaryInfo_.Date_ = ResultInfoFileList_[0].REF_DT_;
                 ResultSummaryInfo_.TimeGrid_ = System.Convert.ToInt32(ResultInfoFileList_[0].T_COUNT_);
-                // "hh" is the 12-hour clock with no AM/PM marker, so 14:05 shows as 02:05.
-                ResultSummaryInfo_.UpdatedTime_ = File.GetLastWriteTime(fullpath + filename).ToString("yyyy-MM-dd hh:mm:ss");
+                // 24-hour clock, so the text sorts in time order.
+                ResultSummaryInfo_.UpdatedTime_ = File.GetLastWriteTime(fullpath + filename).ToString("yyyy-MM-dd HH:mm:ss");
                 ResultSummaryInfo_.Status_ = ResultInfoFileList_[0].STATUS_;
                 var dInfo = new DirectoryInfo(fullpath);
                 // Size is summed over the folder and all subfolders; the string version walks the

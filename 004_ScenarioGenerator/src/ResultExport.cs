@@ -225,7 +225,7 @@ namespace ScenarioGenerator
 
 
 
-    class ResultExportToText: ResultExport
+    public class ResultExportToText: ResultExport
     {
         public ResultExportToText()
         {

@@ -8,7 +8,7 @@ using System.Windows.Input;
 
 namespace ScenarioGenerator
 {
-    public class ScenarioInfoResult : Section, IView
+    public class ScenarioInfoResult : Section, IView, IResultFolder
     {
         public ScenarioInfoResult(string scenarioSetName, string scenarioID, string resultID)
         {

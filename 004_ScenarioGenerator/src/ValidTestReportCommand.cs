@@ -7,17 +7,26 @@ using System.Windows.Input;
 namespace ScenarioGenerator
 {
     /// <summary>
+    /// A stored result whose folder may hold a validation report: this program's ScenarioInfoResult
+    /// and DorteVia's.
+    /// </summary>
+    public interface IResultFolder
+    {
+        string result_path();
+    }
+
+    /// <summary>
     /// Opens the validation report that XenReportBuilder wrote into the "report" folder of a
     /// result; enabled only when that folder holds an HTML page.
     /// </summary>
     public class ValidTestReportCommand : ICommand
     {
-        public ValidTestReportCommand(ScenarioInfoResult owner)
+        public ValidTestReportCommand(IResultFolder owner)
         {
             CommandOwner_ = owner;
         }
 
-        public ScenarioInfoResult CommandOwner_ { get; set; }
+        public IResultFolder CommandOwner_ { get; set; }
 
         public event EventHandler CanExecuteChanged
         {

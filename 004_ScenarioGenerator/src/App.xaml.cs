@@ -180,8 +180,9 @@ namespace ScenarioGenerator
             }
 
             // Built before installation so that the license dialog can be centred on it, though it
-            // is not yet shown.
-            MainWindow window = new MainWindow(file);
+            // is not yet shown. A file given on the command line is opened once the program
+            // paths, the database and the licence are in place, instead of the start dialog.
+            MainWindow window = new MainWindow();
 
             //root setting
             string path = "c:\\xenbin";
@@ -218,7 +219,10 @@ namespace ScenarioGenerator
                 //MainwindowLoading
                 window.Show();
 
-                window.show_initial_dialog();
+                if (file != null)
+                    window.scenarioGeneratorView_.scenarioSet_initialize(file);
+                else
+                    window.show_initial_dialog();
 
             }
             catch (EditorBuildException en)

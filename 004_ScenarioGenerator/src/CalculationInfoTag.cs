@@ -193,9 +193,41 @@ namespace ScenarioGenerator
                 return output;
             }
 
-            else if (type == "FIXR")
+            else if (type == "FIXR" || type == "ZERO_BOND")
             {
                 ZeroBond output = new ZeroBond();
+                output.copy(section);
+
+                return output;
+            }
+
+            else if (type == "FLOATINGBOND")
+            {
+                FloatingBond output = new FloatingBond();
+                output.copy(section);
+
+                return output;
+            }
+
+            else if (type == "VANILLASWAP")
+            {
+                VanillaSwap output = new VanillaSwap();
+                output.copy(section);
+
+                return output;
+            }
+
+            else if (type == "EQFORWARD")
+            {
+                EqForward output = new EqForward();
+                output.copy(section);
+
+                return output;
+            }
+
+            else if (type == "VANILLAEQOPTION")
+            {
+                VanillaEqOption output = new VanillaEqOption();
                 output.copy(section);
 
                 return output;

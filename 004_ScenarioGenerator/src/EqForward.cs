@@ -72,6 +72,7 @@ namespace ScenarioGenerator
             // back.
             Calc_Type_ = (CalcType)Enum.Parse(calc_Type_.GetType(), KeyMap_["CALC_TYPE"].Value_, true);
             ModelCategory_ = KeyMap_["MODEL_CATEGORY"].ToEnum<ModelCategoryEnum>();
+            InputArgument_.editor_build<EqForwardArgument>(KeyMap_);
         }
 
         public override void load_from_json(JObject json)

@@ -108,14 +108,14 @@ namespace ScenarioGenerator
         }
 
         /// <summary>
-        /// The licence's maturity date must parse and must not be past; then the stored licence is
-        /// sent to the licence server, and only a returned token makes the result "success". The
-        /// token is kept in token.json.
+        /// A maturity date in license.json must parse and must not be past (a key typed into the
+        /// dialog has none yet); then the licence is sent to the licence server, and only a
+        /// returned token makes the result "success". The token is kept in token.json.
         /// </summary>
         public void check_license()
         {
-            DateTime maturity;
-            if (DateTime.TryParseExact(MaturityDate_, new[] { "yyyyMMdd", "yyyy-MM-dd" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out maturity) == false)
+            DateTime maturity = DateTime.MaxValue;
+            if (MaturityDate_ != "" && DateTime.TryParseExact(MaturityDate_, new[] { "yyyyMMdd", "yyyy-MM-dd" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out maturity) == false)
             {
                 ResponseResult_ = "license maturity date is not valid";
                 return;

@@ -270,6 +270,9 @@ namespace ScenarioGenerator
             }
         }
 
+        public GenerateParallelCommand GenerateParallelCommand_ { get; set; }
+        public ICommand GenerateParallelCommand { get { return GenerateParallelCommand_; } }
+
         public GenerateCancelCommand GenerateCancelCommand_ { get; set; }
         public ICommand GenerateCancelCommand
         {
@@ -380,6 +383,7 @@ namespace ScenarioGenerator
             this.ChangeProcessModelOrderDownCommand_ = new ChangeProcessModelOrderCommand(this, ChangeProcessModelOrderCommand.Type.Down);
             this.GenerateCommand_ = new GenerateCommand(this);
             this.GenerateCancelCommand_ = new GenerateCancelCommand(this);
+            this.GenerateParallelCommand_ = new GenerateParallelCommand(this);
 
             // TryFindResource returns null when the key is missing, and "as" gives null for a
             // non-bitmap resource, so Image_ can be null.

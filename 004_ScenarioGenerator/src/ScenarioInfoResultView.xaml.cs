@@ -43,8 +43,7 @@ namespace ScenarioGenerator
 
         /// <summary>
         /// The list is disabled during the awaits so a second selection cannot start another read
-        /// and analysis at the same time. It is only re-enabled on success, so after any exception
-        /// the list stays disabled.
+        /// and analysis at the same time; it is enabled again when the load ends, failed or not.
         /// </summary>
         private async void resultDataFileListView__SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
@@ -84,6 +83,10 @@ namespace ScenarioGenerator
                 {
                     MainWindow.OutputViewModel_.addOutput("result data load error.");
                     return;
+                }
+                finally
+                {
+                    resultDataFileListView_.IsEnabled = true;
                 }
                 
             }

@@ -47,7 +47,7 @@ namespace ScenarioGenerator {
             {
                 // Column i binds to the i-th entry of each row's Volatilities_, so each row needs
                 // at least tenors.Count volatilities.
-                sigmasurfaceDataGrid_.Columns.Add(new DataGridTextColumn { Header = $"{i}", Binding = new System.Windows.Data.Binding($"Volatilities_[{i}]") });
+                sigmasurfaceDataGrid_.Columns.Add(new DataGridTextColumn { Header = tenors[i], Binding = new System.Windows.Data.Binding($"Volatilities_[{i}]") });
             }
         }
     }

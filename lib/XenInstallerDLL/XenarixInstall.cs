@@ -4,8 +4,9 @@ using System.IO;
 namespace XenInstallerDLL
 {
     /// <summary>
-    /// Lays out the program folders under the install root and marks the install with a file,
-    /// which isInstalled() looks for.
+    /// Lays out the program folders under the install root, puts the files the program ships for
+    /// them (the new-scenario template, in scen_input_file\template beside the program) into
+    /// place, and marks the install with a file, which isInstalled() looks for.
     /// </summary>
     public class XenarixInstall
     {
@@ -32,6 +33,16 @@ namespace XenInstallerDLL
             foreach (string folder in ProgramPath.Folders())
             {
                 Directory.CreateDirectory(folder);
+            }
+            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "scen_input_file", "template");
+            if (Directory.Exists(shipped))
+            {
+                foreach (string file in Directory.GetFiles(shipped))
+                {
+                    string target = Path.Combine(ProgramPath.ScenarioInputTemplatePath_, Path.GetFileName(file));
+                    if (!File.Exists(target))
+                        File.Copy(file, target);
+                }
             }
             if (!isInstalled())
             {

@@ -18,7 +18,7 @@ namespace ScenarioGeneratorExe
     ///   --calibrate_file --calibratefilename="file.clb"
     /// A bare file name is looked up in the program-path layout of XenInstallerDLL.ProgramPath
     /// (root: --programpath, else the environment variable XEN_INSTALL_ROOT, else c:\xenbin):
-    /// scen_input_file\temp, scen_input_file, cali_temp and cali_input_file\temp. Results go to
+    /// scen_input_file\temp, scen_input_file and cali_temp. Results go to
     /// --resultpath, else scen_result\set\SCENARIO_ID\RESULT_ID; calibration results to the .clb's
     /// RESULT_DIR, else cali_result\model\model\mc. The database modes (--scenario, --calibrate)
     /// are refused.
@@ -95,7 +95,7 @@ namespace ScenarioGeneratorExe
                     case "calibrate_file_temp":
                     case "calibrate_file":
                     {
-                        string file = resolve(root, rawRoot, new[] { "cali_temp", @"cali_input_file\temp" }, option("calibratefilename", ""));
+                        string file = resolve(root, rawRoot, new[] { "cali_temp" }, option("calibratefilename", ""));
                         string output = Calibrator.calibrate(XenSection.parse(File.ReadAllText(file)), Path.GetFileNameWithoutExtension(file), Path.Combine(root, "cali_result"));
                         status("-- result : " + output);
                         return 0;

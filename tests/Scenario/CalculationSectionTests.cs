@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using ScenarioGenerator;
 using Xunit;
 
@@ -11,7 +12,7 @@ namespace Tests.Scenario
     /// </summary>
     public class CalculationSectionTests
     {
-        static T RoundTrip<T>(T calc) where T : Calculation, new()
+        internal static T RoundTrip<T>(T calc) where T : Calculation, new()
         {
             string text = calc.build_contents(new BuildError());
             string body = text.Substring(text.IndexOf(']') + 1).Replace(Environment.NewLine, "");
@@ -75,6 +76,85 @@ namespace Tests.Scenario
             Assert.Equal(Calculation._ParaType.Custom, optBack.ParaType_);
             Assert.Equal("KOSPI200", optBack.Rf_.ModelName_);
             Assert.Equal("None", optBack.Sigma_.ModelName_);
+        }
+
+        /// <summary>
+        /// The parser's section split and type choice (CalculationInfoTag.get_section); its
+        /// read_input also reports missing keys to MainWindow's output pane, which needs WPF.
+        /// </summary>
+        class CalculationTagSections : CalculationInfoTag
+        {
+            public List<Section> Sections(string text) { return get_section(text); }
+        }
+
+        /// <summary>
+        /// The [CALCULATION] sections of a scenario text come back from the parser as the types
+        /// that wrote them, with their inputs.
+        /// </summary>
+        [Fact]
+        public void Calculation_sections_parse_back_as_the_types_that_wrote_them()
+        {
+            var spot = new SpotRate() { Name_ = "SPOT1" };
+            ((SpotRate.SpotRateArgument)spot.InputArgument_).MATURITY_TENOR = "1Y";
+            var fwd = new EqForward() { Name_ = "EQFWD1" };
+            var fwdArg = (EqForward.EqForwardArgument)fwd.InputArgument_;
+            fwdArg.MATURITY_TENOR = "6M";
+            fwdArg.STRIKE = "105";
+            fwdArg.DAYCOUNTER = DayCounterEnum.Act360;
+            var zb = new ZeroBond() { Name_ = "ZB1" };
+
+            List<Section> sections = new CalculationTagSections().Sections((spot.build_contents(new BuildError())
+                + fwd.build_contents(new BuildError()) + zb.build_contents(new BuildError())).Replace(Environment.NewLine, ""));
+
+            var spotBack = Assert.IsType<SpotRate>(sections[0]);
+            spotBack.editor_build();
+            Assert.Equal("1Y", ((SpotRate.SpotRateArgument)spotBack.InputArgument_).MATURITY_TENOR);
+
+            var fwdBack = Assert.IsType<EqForward>(sections[1]);
+            fwdBack.editor_build();
+            Assert.Equal(Calculation.CalcType.EqForward, fwdBack.Calc_Type_);
+            var fwdBackArg = (EqForward.EqForwardArgument)fwdBack.InputArgument_;
+            Assert.Equal("6M", fwdBackArg.MATURITY_TENOR);
+            Assert.Equal("105", fwdBackArg.STRIKE);
+            Assert.Equal(DayCounterEnum.Act360, fwdBackArg.DAYCOUNTER);
+
+            Assert.IsType<ZeroBond>(sections[2]);
+        }
+    }
+
+    /// <summary>
+    /// Calculations over a 001 instrument: the section names the instrument, which is saved under
+    /// InstrumentMx's working path on build and loaded by that name on reading.
+    /// </summary>
+    [Collection("InstrumentMxWorkingPath")]
+    public class InstrumentCalculationSectionTests
+    {
+        [Fact]
+        public void Floating_bond_and_swap_keep_their_category_and_output_flags()
+        {
+            string dir = ScenarioTestFiles.NewDir("calc_instruments");
+            InstrumentMx.SystemVariables.WorkingPath_ = dir + Path.DirectorySeparatorChar;
+            SystemVariable.CalculationPath_ = dir;
+            try
+            {
+                var frn = new FloatingBond() { Name_ = "FRN1", ModelCategory_ = ModelCategoryEnum.InterestRate };
+                frn.Instrument_.Name_ = "FRN1";
+                ((FloatingBond.FloatingBondArgument)frn.InputArgument_).DV01_OUTPUT = true;
+                var frnBack = CalculationSectionTests.RoundTrip(frn);
+                Assert.Equal(ModelCategoryEnum.InterestRate, frnBack.ModelCategory_);
+                Assert.True(((FloatingBond.FloatingBondArgument)frnBack.InputArgument_).DV01_OUTPUT);
+                Assert.Equal("FRN1", frnBack.Instrument_.Name_);
+
+                var swap = new VanillaSwap() { Name_ = "IRS1", ModelCategory_ = ModelCategoryEnum.InterestRate };
+                swap.Instrument_.Name_ = "IRS1";
+                var swapBack = CalculationSectionTests.RoundTrip(swap);
+                Assert.Equal(Calculation.CalcType.VanillaSwap, swapBack.Calc_Type_);
+                Assert.Equal(ModelCategoryEnum.InterestRate, swapBack.ModelCategory_);
+            }
+            finally
+            {
+                InstrumentMx.SystemVariables.WorkingPath_ = ".";
+            }
         }
     }
 }

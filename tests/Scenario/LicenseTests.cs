@@ -2,8 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
+using System.Diagnostics;
 using ScenarioGenerator;
 using Xunit;
 
@@ -11,7 +10,8 @@ namespace Tests.Scenario
 {
     /// <summary>
     /// The licence decision at start: license.json (maturity date included) and the licence
-    /// server's token. A refusing server on this machine stands in for the licence server.
+    /// server's token; the licence server is the project's stand-in (stubs/XenWebServices), started
+    /// here on a free loopback port.
     /// </summary>
     [Collection("ScenarioLicense")]
     public class LicenseTests
@@ -42,45 +42,42 @@ namespace Tests.Scenario
         }
 
         [Fact]
-        public void A_current_licence_that_the_server_refuses_is_refused()
+        public void A_current_or_newly_typed_licence_is_refused_by_the_licence_server_stand_in()
         {
-            string dir = Use_license_folder();
-            int port;
+            Use_license_folder();
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
-            port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
 
-            var server = new HttpListener();
-            server.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            server.Start();
-            string posted = null;
-            Task serving = Task.Run(() =>
+            string baseUrl = "http://127.0.0.1:" + port;
+            string host = Path.Combine(AppContext.BaseDirectory, OperatingSystem.IsWindows() ? "XenWebServices.exe" : "XenWebServices");
+            var psi = new ProcessStartInfo(host, baseUrl) { UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process server = Process.Start(psi))
             {
-                HttpListenerContext ctx = server.GetContext();
-                using (var reader = new StreamReader(ctx.Request.InputStream))
-                    posted = reader.ReadToEnd();
-                byte[] reply = Encoding.UTF8.GetBytes("{\"status\":\"refused\"}");
-                ctx.Response.StatusCode = 403;
-                ctx.Response.OutputStream.Write(reply, 0, reply.Length);
-                ctx.Response.Close();
-            });
-            try
-            {
-                SystemVariable.LicenseServerTokenURL_ = "http://127.0.0.1:" + port + "/api/license/token/";
-                LicenseManager.SetLicenseKey("user@example.com", "KEY-2", DateTime.Today.AddYears(1).ToString("yyyyMMdd"), true);
+                try
+                {
+                    Assert.StartsWith("XenWebServices (stand-in) listening", server.StandardOutput.ReadLine());
+                    SystemVariable.LicenseServerTokenURL_ = baseUrl + "/api/license/token/";
+                    LicenseManager.SetLicenseKey("user@example.com", "KEY-2", DateTime.Today.AddYears(1).ToString("yyyyMMdd"), true);
 
-                var vm = new LicenseViewModel();
-                vm.check_license_from_savedfile();
-                serving.Wait(10000);
+                    var vm = new LicenseViewModel();
+                    vm.check_license_from_savedfile();
 
-                Assert.Equal("license is not valid", vm.ResponseResult_);
-                Assert.Contains("KEY-2", posted);
-                Assert.False(File.Exists(SystemVariable.LicensePath_ + @"\token.json"));
-            }
-            finally
-            {
-                server.Stop();
+                    Assert.Equal("license is not valid", vm.ResponseResult_);
+
+                    // A key typed into the licence dialog, which has no maturity date yet.
+                    var typed = new LicenseViewModel() { EmailAddress_ = "new@example.com", LicenseKey_ = "KEY-3" };
+                    Assert.True(typed.check_input_valid());
+                    typed.check_license();
+                    Assert.Equal("license is not valid", typed.ResponseResult_);
+                    Assert.False(File.Exists(SystemVariable.LicensePath_ + @"\token.json"));
+                }
+                finally
+                {
+                    server.Kill();
+                    server.WaitForExit();
+                }
             }
         }
     }

@@ -52,5 +52,29 @@ namespace Tests.Scenario
             Assert.Contains("CORR_LIST=HW|EQ|EQ1|;", text);
             Assert.Contains("CORR_MATRIX=(1|0.3|0,0.3|1|0.5,0|0.5|1);", text);
         }
+
+        /// <summary>
+        /// What ProcessesSection.add_process / remove_process do to the matrix through
+        /// CorrelationInfo (whose constructor needs WPF): one row and column per factor name.
+        /// </summary>
+        [Fact]
+        public void Adding_and_removing_a_process_keeps_the_correlation_matrix_square()
+        {
+            var corr = new CorrelationData();
+            var pm = new NullProcessModel();
+            corr.addProcessModel(pm, "HW");
+            corr.addProcessModel(pm, "EQ");
+            corr.addProcessModel(pm, "FX");
+            Assert.Equal(new[] { 0.0, 0.0, 1.0 }, corr.Matrix_[2].Data_.Select(c => c.Value_));
+            corr.Matrix_[0].Data_[2].Value_ = 0.5;
+            corr.Matrix_[2].Data_[0].Value_ = 0.5;
+
+            corr.removeProcessModel(pm, "EQ");
+
+            Assert.Equal(new[] { "HW", "FX" }, corr.CorrList_);
+            Assert.All(corr.Matrix_, row => Assert.Equal(2, row.Data_.Count));
+            Assert.Equal(new[] { 1.0, 0.5 }, corr.Matrix_[0].Data_.Select(c => c.Value_));
+            Assert.Equal(new[] { 0.5, 1.0 }, corr.Matrix_[1].Data_.Select(c => c.Value_));
+        }
     }
 }

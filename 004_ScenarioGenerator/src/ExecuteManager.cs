@@ -210,8 +210,13 @@ namespace ScenarioGenerator
 
         private void SortOutputHandler(object sender, DataReceivedEventArgs e)
         {
-            // e.Data is null once the output stream ends; that value is passed on as is.
-            MainWindow.OutputViewModel_.addGenerateStatus(ScenarioGenOrder_, e.Data);
+            // e.Data is null once the output stream ends; that value is passed on as is. A run with
+            // no log of its own (a calibration, or before any generate set up the logs) goes to
+            // the output pane only; addGenerateStatus would throw on this reader thread.
+            if (ScenarioGenOrder_ < MainWindow.OutputViewModel_.LogOutPutList_.Count)
+                MainWindow.OutputViewModel_.addGenerateStatus(ScenarioGenOrder_, e.Data);
+            else
+                MainWindow.OutputViewModel_.addOutput(e.Data);
         }
     }
 

@@ -64,8 +64,10 @@ namespace ScenarioGenerator
                 InstrumentMx.CurrencyEnum? cur = nsnv.currencyCb_.SelectedItem as InstrumentMx.CurrencyEnum?;
 
                 List<string> exIDs = CommandOwner_.ScenarioInfoList_.Select(id => id.ID_).ToList();
-                CommandOwner_.ScenarioInfoList_.Add(
-                    lvm.get_new_scenario_from_xenfile(scenName, cur.ToString()));
+                ScenarioInfo info = lvm.get_new_scenario_from_xenfile(scenName, cur.ToString());
+                // No file yet, so saving it goes through save-as.
+                info.IsNewScenario_ = true;
+                CommandOwner_.ScenarioInfoList_.Add(info);
             }
             WindowEffectHelper.popup_effect_clear(Application.Current.MainWindow);
         }

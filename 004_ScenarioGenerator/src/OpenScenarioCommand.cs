@@ -54,7 +54,8 @@ namespace ScenarioGenerator
 
                     ID_ = osvm.SelectedDAO_.SCENARIO_ID,
                     Name_ = osvm.SelectedDAO_.SCENARIO_NM,
-                    DAO_ = osvm.SelectedDAO_ //db로부터 읽을경 
+                    DAO_ = osvm.SelectedDAO_, //db로부터 읽을경 
+                    SourceText_ = osvm.SelectedDAO_.SCENARIO_TXT
                 };
                 // Parsing must come before editor_build, which works on the parsed data.
                 si.parsing();

@@ -692,6 +692,9 @@ namespace ScenarioGenerator
                 " generate parallel(" + geninfo.ThreadNum_ + ")" +
                 "all";
             MainWindow.OutputViewModel_.startJob(genjob);
+            // As in generate, the output view gets this run's scenarios; the engine's lines (gen
+            // order 0) would otherwise land in the log of an earlier generate, or in none.
+            MainWindow.OutputViewModel_.setOutputScenarioInfo(this.ScenarioInfoList_.ToList());
 
             foreach (var v in this.ScenarioInfoList_)
             {

@@ -22,7 +22,7 @@ namespace ScenarioGenerator
         }
 
         /// <summary>
-        /// pm must be a G2ExtModel. Only initial values are seeded.
+        /// pm must be a G2ExtModel. The initial and the result values are seeded, as CIR1F does.
         /// </summary>
         public override void copyParameter(ProcessModel pm)
         {
@@ -36,6 +36,12 @@ namespace ScenarioGenerator
             data.Sigma2_.InitialValue_ = mdl.Sigma2_.Value_;
 
             data.Corr_.InitialValue_ = mdl.Corr_.Value_;
+
+            data.Alpha1_.ResultValue_ = mdl.Alpha1_.Value_;
+            data.Alpha2_.ResultValue_ = mdl.Alpha2_.Value_;
+            data.Sigma1_.ResultValue_ = mdl.Sigma1_.Value_;
+            data.Sigma2_.ResultValue_ = mdl.Sigma2_.Value_;
+            data.Corr_.ResultValue_ = mdl.Corr_.Value_;
         }
     }
 }

@@ -54,7 +54,8 @@ namespace ScenarioGenerator
 
         /// <summary>
         /// pm must be a HullWhite1FactorModel. The lists are cleared first so that seeding again
-        /// does not append duplicate tenors. Each model rate becomes an initial value, and model
+        /// does not append duplicate tenors. Each model rate becomes the initial and the result value,
+        /// as CIR1F seeds them, so Apply before any calibration keeps the model's values; model
         /// tenor order is kept.
         /// </summary>
         public override void copyParameter(ProcessModel pm)
@@ -69,6 +70,7 @@ namespace ScenarioGenerator
             {
                 CalibrationParaTsCurveData item = new CalibrationParaTsCurveData();
                 item.InitValue_ = calib.Rate_;
+                item.ResultValue_ = calib.Rate_;
                 item.Tenor_ = calib.Tenor_;
                 data.ParaAlphaCurve_.CalibrationParaTsCurveData_.Add(item);
             }
@@ -77,6 +79,7 @@ namespace ScenarioGenerator
             {
                 CalibrationParaTsCurveData item = new CalibrationParaTsCurveData();
                 item.InitValue_ = calib.Rate_;
+                item.ResultValue_ = calib.Rate_;
                 item.Tenor_ = calib.Tenor_;
                 data.ParaSigmaCurve_.CalibrationParaTsCurveData_.Add(item);
             }

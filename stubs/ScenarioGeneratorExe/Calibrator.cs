@@ -59,9 +59,11 @@ namespace ScenarioGeneratorExe
                 XenSection.to_double(p.Keys_[key], out v);
                 pars.Add(new Param() { Name_ = n, Init_ = v, Value_ = v, Fix_ = XenSection.to_bool(p.get("CALIBRATION_" + n + "_FIX", "FALSE")) });
             }
+            var curves = new List<string>();
             foreach (string key in p.Keys_.Keys.Where(k => k.StartsWith("CALIBRATION_PARA_") && k.EndsWith("_CURVE_TENOR")))
             {
                 string n = key.Substring(17, key.Length - 29), prefix = "CALIBRATION_PARA_" + n + "_CURVE_";
+                curves.Add(n);
                 var tenors = XenSection.to_list(p.Keys_[key]);
                 var init = XenSection.to_doubles(p.get(prefix + "INITVALUE", ""));
                 var fixes = XenSection.to_list(p.get(prefix + "FIXES", ""));
@@ -112,12 +114,17 @@ namespace ScenarioGeneratorExe
             var calibrated = new JsonObject();
             foreach (Param par in pars.Where(x => !x.Curve_))
                 calibrated[par.Name_] = new JsonObject() { ["initialvalue"] = par.Init_, ["resultvalue"] = par.Value_, ["fixed"] = par.Fix_ };
-            foreach (var g in pars.Where(x => x.Curve_).GroupBy(x => x.Name_))
-                calibrated[g.Key.ToLowerInvariant() + "_curve"] = new JsonObject() {
+            // A curve the .clb names without points (HW1F's and G2Ext's FITTING) is written empty:
+            // the readers load every curve they name.
+            foreach (string n in curves)
+            {
+                var g = pars.Where(x => x.Curve_ && x.Name_ == n).ToList();
+                calibrated[n.ToLowerInvariant() + "_curve"] = new JsonObject() {
                     ["tenors"] = new JsonArray(g.Select(x => (JsonNode)x.Tenor_).ToArray()),
                     ["initialcurve"] = new JsonArray(g.Select(x => (JsonNode)x.Init_).ToArray()),
                     ["resultcurve"] = new JsonArray(g.Select(x => (JsonNode)x.Value_).ToArray()),
                     ["fixed"] = new JsonArray(g.Select(x => (JsonNode)x.Fix_).ToArray()) };
+            }
             string id = head.get("CALIBRATION_ID", fileName);
             var root = new JsonObject() {
                 ["calibration_id"] = id, ["model_type"] = type, ["model_name"] = p.get("NAME", ""),

@@ -85,7 +85,7 @@ namespace InstrumentMx
 
             // The file name is the instrument name plus ".mast", so saving two instruments with
             // the same name and type overwrites the first.
-            System.IO.File.WriteAllText(System.IO.Path.Combine(path.FullName, instrument.Name_ + ".mast"), exporto);
+            System.IO.File.WriteAllText(path.FullName + "\\" + instrument.Name_ + ".mast", exporto);
         }
 
         public JObject InstrumentLoadJObject(InstrumentTypeEum instType, string inst_name)
@@ -98,7 +98,7 @@ namespace InstrumentMx
         {
             var path = GetPath(instType);
             // Reads the same name-plus-".mast" path that InstrumentSave writes.
-            string v = System.IO.File.ReadAllText(System.IO.Path.Combine(path.FullName, inst_name + ".mast"));
+            string v = System.IO.File.ReadAllText(path.FullName + "\\" + inst_name + ".mast");
             return v;
         }
     }

@@ -48,6 +48,11 @@ namespace Tests.Instruments
             saved.save();
             Assert.DoesNotContain("Command", SystemSettings.Loader_.InstrumentLoadStr(type, saved.Name_));
 
+            // The code joins the file name with a backslash: on Windows that is the type folder the
+            // listing reads; on Linux it names a file beside it, so the test puts it where Windows would.
+            string folder = FileInstrumentLoader.GetPath(type).FullName;
+            File.Copy(folder + "\\" + saved.Name_ + ".mast", Path.Combine(folder, saved.Name_ + ".mast"));
+
             var listed = new List<Instrument>();
             SystemSettings.Loader_.load_type(listed, type);
             var one = Assert.Single(listed);

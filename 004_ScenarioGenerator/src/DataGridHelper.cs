@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using System.Windows.Media;
 
 namespace ScenarioGenerator
 {
@@ -25,20 +24,11 @@ namespace ScenarioGenerator
             if (row == null)
                 return null;
 
-            DataGridCellsPresenter presenter = null;
-            foreach (DataGridCellsPresenter p in StaticMethodForView.FindVisualChildren<DataGridCellsPresenter>(row))
-            {
-                presenter = p;
-                break;
-            }
+            DataGridCellsPresenter presenter = row.FindVisualChild<DataGridCellsPresenter>();
             if (presenter == null)
             {
                 row.ApplyTemplate();
-                foreach (DataGridCellsPresenter p in StaticMethodForView.FindVisualChildren<DataGridCellsPresenter>(row))
-                {
-                    presenter = p;
-                    break;
-                }
+                presenter = row.FindVisualChild<DataGridCellsPresenter>();
             }
             if (presenter == null)
                 return null;

@@ -101,12 +101,6 @@ namespace ScenarioGenerator
             return builder.ToString();
         }
 
-        public override void editor_build()
-        {
-            foreach (Section section in SectionList_)
-                section.editor_build();
-        }
-
         /// <summary>
         /// The General fields, flat: the report builder reads SetName, ScenName, ReferenceDate ...
         /// directly under "enviroment".

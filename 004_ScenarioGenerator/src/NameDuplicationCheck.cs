@@ -19,7 +19,7 @@ namespace ScenarioGenerator
 
         /// <summary>
         /// Returns the name itself when it is free, otherwise the first free "name(1)", "name(2)",
-        /// ... in the form ProcessModelAddViewModel.checkName uses.
+        /// ... (ProcessModelAddViewModel.checkName uses it too).
         /// </summary>
         public static string NewName(List<string> names, string name)
         {

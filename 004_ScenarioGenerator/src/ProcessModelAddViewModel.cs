@@ -70,17 +70,7 @@ namespace ScenarioGenerator
         /// </summary>
         public string checkName(string str)
         {
-            int index = 1;
-            string initStr = str;
-            string returnStr = initStr;
-
-            while (ExistNames_.Contains(returnStr))
-            {
-                returnStr = initStr + "(" + index + ")";
-                index++;
-            }
-
-            return returnStr;
+            return NameDuplicationCheck.NewName(ExistNames_, str);
         }
 
         #region IView メンバ

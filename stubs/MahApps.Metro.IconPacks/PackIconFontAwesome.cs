@@ -15,12 +15,7 @@ namespace MahApps.Metro.IconPacks
     public enum PackIconFontAwesomeKind
     {
         None,
-        CheckSolid,
-        SpinnerSolid,
-        FolderOpenRegular,
-        FolderOpenSolid,
-        SignInAltSolid,
-        TimesSolid
+        FolderOpenSolid
     }
 
     public class PackIconFontAwesome : Control
@@ -46,12 +41,7 @@ namespace MahApps.Metro.IconPacks
         {
             switch (kind)
             {
-                case PackIconFontAwesomeKind.CheckSolid: return "\u2714";
-                case PackIconFontAwesomeKind.SpinnerSolid: return "\u21BB";
-                case PackIconFontAwesomeKind.FolderOpenRegular: return "\u25A1";
                 case PackIconFontAwesomeKind.FolderOpenSolid: return "\u25A0";
-                case PackIconFontAwesomeKind.SignInAltSolid: return "\u2192";
-                case PackIconFontAwesomeKind.TimesSolid: return "\u2716";
                 default: return "";
             }
         }

@@ -8,17 +8,12 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Windows;
 using System.Windows.Markup;
-using System.Windows.Media;
 
 namespace OxyPlot.Wpf
 {
     [ContentProperty("Series")]
     public class Plot : PlotBase
     {
-        public static readonly DependencyProperty TitleProperty =
-            DependencyProperty.Register("Title", typeof(string), typeof(Plot),
-                new PropertyMetadata(null, (d, e) => ((Plot)d).title_changed((string)e.NewValue)));
-
         private readonly PlotModel model_ = new PlotModel();
         private readonly ObservableCollection<Series> series_ = new ObservableCollection<Series>();
 
@@ -33,12 +28,6 @@ namespace OxyPlot.Wpf
             get { return series_; }
         }
 
-        public string Title
-        {
-            get { return (string)GetValue(TitleProperty); }
-            set { SetValue(TitleProperty, value); }
-        }
-
         public override PlotModel ActualModel
         {
             get { return model_; }
@@ -47,12 +36,6 @@ namespace OxyPlot.Wpf
         protected override IEnumerator LogicalChildren
         {
             get { return series_.ToList().GetEnumerator(); }
-        }
-
-        private void title_changed(string title)
-        {
-            model_.Title = title;
-            InvalidatePlot(false);
         }
 
         /// <summary>
@@ -99,13 +82,6 @@ namespace OxyPlot.Wpf
             DependencyProperty.Register("Title", typeof(string), typeof(Series),
                 new PropertyMetadata(null, changed));
 
-        /// <summary>
-        /// The line colour; left transparent, the plot picks one from its palette.
-        /// </summary>
-        public static readonly DependencyProperty ColorProperty =
-            DependencyProperty.Register("Color", typeof(Color), typeof(Series),
-                new PropertyMetadata(Colors.Transparent, changed));
-
         public IEnumerable ItemsSource
         {
             get { return (IEnumerable)GetValue(ItemsSourceProperty); }
@@ -118,22 +94,11 @@ namespace OxyPlot.Wpf
             set { SetValue(TitleProperty, value); }
         }
 
-        public Color Color
-        {
-            get { return (Color)GetValue(ColorProperty); }
-            set { SetValue(ColorProperty, value); }
-        }
-
         internal Plot Owner { get; set; }
 
         internal abstract OxyPlot.Series.Series InternalSeries { get; }
 
         protected abstract void synchronize();
-
-        protected static OxyColor oxy_color(Color color)
-        {
-            return color.A == 0 ? OxyColors.Automatic : OxyColor.FromArgb(color.A, color.R, color.G, color.B);
-        }
 
         private static void changed(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -162,7 +127,6 @@ namespace OxyPlot.Wpf
         {
             series_.ItemsSource = ItemsSource;
             series_.Title = Title;
-            series_.Color = oxy_color(Color);
         }
     }
 }

@@ -12,7 +12,6 @@ namespace RazorEngine
         public static IRazorEngineService Razor
         {
             get { return razor_; }
-            set { razor_ = value; }
         }
     }
 }

@@ -5,24 +5,4 @@ namespace RazorEngine.Text
     {
         string ToEncodedString();
     }
-
-    public class RawString : IEncodedString
-    {
-        private readonly string value_;
-
-        public RawString(string value)
-        {
-            value_ = value;
-        }
-
-        public string ToEncodedString()
-        {
-            return value_ ?? string.Empty;
-        }
-
-        public override string ToString()
-        {
-            return ToEncodedString();
-        }
-    }
 }

@@ -25,11 +25,6 @@ namespace RazorEngine.Templating
             }
         }
 
-        public IEncodedString Raw(object value)
-        {
-            return new RawString(value == null ? null : value.ToString());
-        }
-
         public void Write(object value)
         {
             WriteTo(writer_, value);

@@ -50,14 +50,9 @@ namespace Xceed.Wpf.AvalonDock
             if (oldLayout != null)
             {
                 oldLayout.PropertyChanged -= root_changed;
-                if (oldLayout.Manager == this)
-                {
-                    oldLayout.Manager = null;
-                }
             }
             if (newLayout != null)
             {
-                newLayout.Manager = this;
                 newLayout.PropertyChanged += root_changed;
             }
             build();

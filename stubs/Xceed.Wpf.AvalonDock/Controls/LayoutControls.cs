@@ -31,11 +31,6 @@ namespace Xceed.Wpf.AvalonDock.Controls
             build();
         }
 
-        public ILayoutOrientableGroup Model
-        {
-            get { return model_; }
-        }
-
         private void children_changed(object sender, NotifyCollectionChangedEventArgs e)
         {
             build();
@@ -145,7 +140,6 @@ namespace Xceed.Wpf.AvalonDock.Controls
     {
         protected LayoutPaneControl(ILayoutPane model)
         {
-            Model = model;
             ItemsSource = (System.Collections.IEnumerable)((LayoutGroupBase)model).ChildrenCollection;
 
             var header = new FrameworkElementFactory(typeof(LayoutContentTabHeader));
@@ -174,8 +168,6 @@ namespace Xceed.Wpf.AvalonDock.Controls
             }
             ItemContainerStyle = itemStyle;
         }
-
-        public ILayoutPane Model { get; private set; }
     }
 
     public class LayoutAnchorablePaneControl : LayoutPaneControl

@@ -236,11 +236,6 @@ namespace Xceed.Wpf.AvalonDock.Layout
             IsVisible = false;
         }
 
-        public void Show()
-        {
-            IsVisible = true;
-        }
-
         internal override bool CanDismiss
         {
             get { return true; }

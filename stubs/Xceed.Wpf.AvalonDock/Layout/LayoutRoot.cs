@@ -50,8 +50,6 @@ namespace Xceed.Wpf.AvalonDock.Layout
             get { return floatingWindows_; }
         }
 
-        public DockingManager Manager { get; internal set; }
-
         /// <summary>
         /// The one content that is active in the whole layout; making another active clears the
         /// former one.
@@ -92,11 +90,6 @@ namespace Xceed.Wpf.AvalonDock.Layout
                     yield return window;
                 }
             }
-        }
-
-        public int ChildrenCount
-        {
-            get { return (rootPanel_ != null ? 1 : 0) + floatingWindows_.Count; }
         }
 
         public void RemoveChild(ILayoutElement element)

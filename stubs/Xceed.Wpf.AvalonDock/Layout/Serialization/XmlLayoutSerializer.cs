@@ -16,13 +16,10 @@ namespace Xceed.Wpf.AvalonDock.Layout.Serialization
 {
     public class LayoutSerializationCallbackEventArgs : CancelEventArgs
     {
-        public LayoutSerializationCallbackEventArgs(LayoutContent model, object previousContent)
+        public LayoutSerializationCallbackEventArgs(object previousContent)
         {
-            Model = model;
             Content = previousContent;
         }
-
-        public LayoutContent Model { get; private set; }
 
         public object Content { get; set; }
     }
@@ -242,7 +239,7 @@ namespace Xceed.Wpf.AvalonDock.Layout.Serialization
                 var handler = LayoutSerializationCallback;
                 if (handler != null)
                 {
-                    var args = new LayoutSerializationCallbackEventArgs(model, content);
+                    var args = new LayoutSerializationCallbackEventArgs(content);
                     handler(this, args);
                     if (args.Cancel)
                     {

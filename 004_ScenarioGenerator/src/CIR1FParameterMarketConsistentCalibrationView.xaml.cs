@@ -26,6 +26,7 @@ namespace ScenarioGenerator
 
             swaptionmarketdataGrid_.Children.Clear();
             swaptionmarketdataGrid_.Children.Add(ViewModel_.SwaptionMarketDataCalibrationViewModel_.view());
+            toolTc_.SelectedIndex = ViewModel_.CurrentTool_.ToUpper() == "CAP" ? 0 : 1;
            
         }
         public CIR1FParameterMarketConsistentCalibrationView()

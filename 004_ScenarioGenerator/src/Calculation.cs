@@ -227,8 +227,8 @@ namespace ScenarioGenerator
             }
 
             /// <summary>
-            /// Only sets flags to true. A flag missing from the list keeps its current value, so
-            /// reading never clears a flag. Throws if OUTPUT_COMMON is absent.
+            /// Each flag is on when the list names it and off otherwise, as build_contents wrote
+            /// it. Throws if OUTPUT_COMMON is absent.
             /// </summary>
             public override void editor_build<T>(Dictionary<string, InputKeyValue> KeyMap)
             {
@@ -237,9 +237,9 @@ namespace ScenarioGenerator
 
                 foreach (var property in properties)
                 {
-                    if (list.Contains(property.Name))
+                    if (Attribute.GetCustomAttribute(property, typeof(InputAttribute)) != null)
                     {
-                        property.SetValue(this, true);
+                        property.SetValue(this, list.Contains(property.Name));
                     }
                 }
             }
@@ -297,16 +297,15 @@ namespace ScenarioGenerator
 
             public override void editor_build<T>(Dictionary<string, InputKeyValue> KeyMap)
             {
-                // Same key as build_contents. Since VALUE starts true and only true values are
-                // applied, a stored line without VALUE still leaves it on.
+                // Same key and flags as build_contents: a flag the line does not name is off.
                 var list = KeyMap["OUTPUT_" + Currency_.ToUpper()].parsingValue_list();
                 var properties = typeof(T).GetProperties();
 
                 foreach (var property in properties)
                 {
-                    if (list.Contains(property.Name))
+                    if (Attribute.GetCustomAttribute(property, typeof(InputAttribute)) != null)
                     {
-                        property.SetValue(this, true);
+                        property.SetValue(this, list.Contains(property.Name));
                     }
                 }
             }
@@ -459,8 +458,8 @@ namespace ScenarioGenerator
             CommonOuputArgument_.editor_build<Common_T>(KeyMap_);
             DefaultCurrencyOuputArgument_.editor_build<Currency_T>(KeyMap_);
 
-            // The list is rebuilt only for exchanges that have an OUTPUT_ key. New entries keep
-            // their constructor defaults.
+            // The list is rebuilt only for exchanges that have an OUTPUT_ key, each entry with
+            // the flags of its line.
             CurrencyOuputArgumentList_.Clear();
             // ExchangesSection_ must be set before loading.
             var excgList = ExchangesSection_.get_exchanges();
@@ -470,6 +469,7 @@ namespace ScenarioGenerator
                 {
                     var real_arg = new Currency_T();
                     real_arg.Currency_ = excg.Name_.ToUpper();
+                    real_arg.editor_build<Currency_T>(KeyMap_);
                     CurrencyOuputArgumentList_.Add(real_arg);
                 }
             }

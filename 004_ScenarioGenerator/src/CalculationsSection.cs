@@ -143,6 +143,8 @@ namespace ScenarioGenerator
             if (calName == "RANDOMZ1") return new RandomZ1Calculation();
             if (calName == "RANDOMZ2") return new RandomZ2Calculation();
             if (calName == "RANDOMZ3") return new RandomZ3Calculation();
+            if (calName == "FORWARDRATE") return new ForwardRateCalculation();
+            if (calName == "FITTINGCURVE") return new DebugCalculation("FittingCurve");
 
             // When several calculations share a name, the first one in list order wins.
             var cals = from Section n in sectionList_ where (n is Calculation && (n as Calculation).Name_.ToUpper() == name.ToUpper()) select (Calculation)n;

@@ -71,11 +71,12 @@ namespace ScenarioGenerator
 
             ForwardRateArgument arguemnt = InputArgument_ as ForwardRateArgument;
 
-            // Base fields are read first, so the three keys below overwrite anything it set for
+            // Base fields are read first, so the four keys below overwrite anything it set for
             // them.
             arguemnt.base_editor_build(KeyMap_);
 
-            // The tenor is kept as raw text, for example "3M", with no parsing.
+            // The tenors are kept as raw text, for example "3M", with no parsing.
+            arguemnt.START_TENOR = KeyMap_["START_TENOR"].Value_;
             arguemnt.MATURITY_TENOR = KeyMap_["MATURITY_TENOR"].Value_;
             arguemnt.DAYCOUNTER = KeyMap_["DAYCOUNTER"].ToEnum<DayCounterEnum>();
             // Compounding goes through ConvertUtil.ToCompounding rather than ToEnum.

@@ -228,9 +228,8 @@ namespace ScenarioGenerator
         {
             StringBuilder str = new StringBuilder();
 
-            // Tenors are parsed through Period and written in its short form ("3M"), which reads
-            // back. A tenor that cannot be parsed fails here.
-            List<string> tenor = fxTsCurveData_.Select(data => (new Period(data.Tenor_).ToShortString())).ToList();
+            // Tenors are written as entered, as the other curves write them.
+            List<string> tenor = fxTsCurveData_.Select(data => data.Tenor_).ToList();
             // double.ToString uses the current culture's decimal separator.
             List<string> values = fxTsCurveData_.Select(data => data.Rate_.ToString()).ToList();
             str.AppendLine(InputKeyValue.MakeListStr(Name_ + "_CURVE_TENOR", tenor));

@@ -28,6 +28,7 @@ namespace ScenarioGenerator
             capmarketdataGrid_.Children.Add(ViewModel_.CapMarketDataCalibrationViewModel_.view());
             swaptionmarketdataGrid_.Children.Clear();
             swaptionmarketdataGrid_.Children.Add(ViewModel_.SwaptionMarketDataCalibrationViewModel_.view());
+            toolTc_.SelectedIndex = ViewModel_.CurrentTool_.ToUpper() == "CAP" ? 0 : 1;
         }
 
         /// <summary>

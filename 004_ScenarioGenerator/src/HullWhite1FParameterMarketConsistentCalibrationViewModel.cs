@@ -49,6 +49,7 @@ namespace ScenarioGenerator
 
         public override void editor_build(Dictionary<string, InputKeyValue> KeyMap)
         {
+            CurrentTool_ = KeyMap["CALIBRATION_TOOL"].Value_;
             ParameterData_.editor_build(KeyMap);
         }
 

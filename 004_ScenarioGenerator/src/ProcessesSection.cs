@@ -102,6 +102,9 @@ namespace ScenarioGenerator
                 corr.removeProcessModel(pm);
 
             SectionList_.Remove(pm);
+            // With no process left the scenario has no correlation section, as before the first.
+            if (get_processModel().Count == 0)
+                SectionList_.Remove(corr);
             ProcessNum_ -= 1;
             ChildCount_ = ProcessNum_;
         }

@@ -92,8 +92,10 @@ namespace ScenarioGenerator
             // InputArgument_ must hold a VanillaEqOptionArgument; any other type makes the cast
             // null and the next call throw.
             var vanillaArg = InputArgument_ as VanillaEqOptionArgument;
-            vanillaArg.base_editor_build(KeyMap_);
-            // Set after base_editor_build, so these explicit conversions replace whatever it
+            vanillaArg.editor_build<VanillaEqOptionArgument>(KeyMap_);
+            vanillaArg.MATURITY_DATE = KeyMap_["MATURITY_DATE"].ToDateTime();
+            vanillaArg.PAYOFF_DATE = KeyMap_["PAYOFF_DATE"].ToDateTime();
+            // Set after editor_build, so these explicit conversions replace whatever it
             // assigned.
             vanillaArg.DAYCOUNTER = KeyMap_["DAYCOUNTER"].ToEnum<DayCounterEnum>();
             vanillaArg.COMPOUNDING = ConvertUtil.ToCompounding(KeyMap_["COMPOUNDING"].Value_);

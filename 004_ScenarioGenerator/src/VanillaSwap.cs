@@ -79,12 +79,25 @@ namespace ScenarioGenerator
             // Uses ToEnum here, where the other calculations use Enum.Parse.
             Calc_Type_ =  KeyMap_["CALC_TYPE"].ToEnum<CalcType>();
             ModelCategory_ = KeyMap_["MODEL_CATEGORY"].ToEnum<ModelCategoryEnum>();
+            Instrument_.load(KeyMap_["INSTRUMENT_REFNAME"].Value_);
 
             // Relies on the constructor having set a ThisInputArgument. Any other type makes this
             // cast null.
             ThisInputArgument fixedBondArgument = InputArgument_ as ThisInputArgument;
             fixedBondArgument.base_editor_build(KeyMap_);
-           
+            CommonOuputArgument_.editor_build<ThisCommonOutputArgument>(KeyMap_);
+
+            // Every other OUTPUT_ key is a currency block, named by the text after OUTPUT_.
+            CurrencyOuputArgumentList_.Clear();
+            foreach (var key in KeyMap_.Keys)
+            {
+                if (key.StartsWith("OUTPUT_") && key != "OUTPUT_COMMON")
+                {
+                    var output = new ThisCurrencyOutputArgument() { Currency_ = key.Substring(7) };
+                    output.editor_build<ThisCurrencyOutputArgument>(KeyMap_);
+                    CurrencyOuputArgumentList_.Add(output);
+                }
+            }
         }
         #endregion
 

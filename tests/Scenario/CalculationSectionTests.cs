@@ -64,18 +64,34 @@ namespace Tests.Scenario
         {
             var fr = new ForwardRate() { Name_ = "FWD1" };
             var frArg = (ForwardRate.ForwardRateArgument)fr.InputArgument_;
+            frArg.START_TENOR = "1Y";
             frArg.MATURITY_TENOR = "3M";
             frArg.COMPOUNDING = ScenarioGenerator.Compounding.Simple;
             var frBack = (ForwardRate.ForwardRateArgument)RoundTrip(fr).InputArgument_;
+            Assert.Equal("1Y", frBack.START_TENOR);
             Assert.Equal("3M", frBack.MATURITY_TENOR);
             Assert.Equal(ScenarioGenerator.Compounding.Simple, frBack.COMPOUNDING);
 
             var opt = new VanillaEqOption() { Name_ = "OPT1", ParaType_ = Calculation._ParaType.Custom };
             opt.Rf_.ModelName_ = "KOSPI200";
+            var optArg = (VanillaEqOption.VanillaEqOptionArgument)opt.InputArgument_;
+            optArg.CONTRACTNUM = 3;
+            optArg.MULTIPLIER = 250000;
+            optArg.MATURITY_DATE = new DateTime(2025, 6, 12);
+            optArg.PAYOFF_DATE = new DateTime(2025, 6, 16);
+            optArg.OPTION_TYPE = "PUT";
+            optArg.STRIKE = "310";
             var optBack = RoundTrip(opt);
             Assert.Equal(Calculation._ParaType.Custom, optBack.ParaType_);
             Assert.Equal("KOSPI200", optBack.Rf_.ModelName_);
             Assert.Equal("None", optBack.Sigma_.ModelName_);
+            var optBackArg = (VanillaEqOption.VanillaEqOptionArgument)optBack.InputArgument_;
+            Assert.Equal(3, optBackArg.CONTRACTNUM);
+            Assert.Equal(250000, optBackArg.MULTIPLIER);
+            Assert.Equal(new DateTime(2025, 6, 12), optBackArg.MATURITY_DATE);
+            Assert.Equal(new DateTime(2025, 6, 16), optBackArg.PAYOFF_DATE);
+            Assert.Equal("PUT", optBackArg.OPTION_TYPE);
+            Assert.Equal("310", optBackArg.STRIKE);
         }
 
         /// <summary>
@@ -130,7 +146,7 @@ namespace Tests.Scenario
     public class InstrumentCalculationSectionTests
     {
         [Fact]
-        public void Floating_bond_and_swap_keep_their_category_and_output_flags()
+        public void Floating_bond_swap_and_index_option_keep_their_category_and_output_flags()
         {
             string dir = ScenarioTestFiles.NewDir("calc_instruments");
             InstrumentMx.SystemVariables.WorkingPath_ = dir + Path.DirectorySeparatorChar;
@@ -147,9 +163,34 @@ namespace Tests.Scenario
 
                 var swap = new VanillaSwap() { Name_ = "IRS1", ModelCategory_ = ModelCategoryEnum.InterestRate };
                 swap.Instrument_.Name_ = "IRS1";
+                ((InstrumentMx.VanillaSwap)swap.Instrument_).MaturityTenor_ = "7Y";
+                ((VanillaSwap.ThisCommonOutputArgument)swap.CommonOuputArgument_).MODDURATION_OUTPUT = true;
+                swap.CurrencyOuputArgumentList_.Add(new VanillaSwap.ThisCurrencyOutputArgument() { Currency_ = "USD", DV01_OUTPUT = false, VEGA_OUTPUT = true });
                 var swapBack = CalculationSectionTests.RoundTrip(swap);
                 Assert.Equal(Calculation.CalcType.VanillaSwap, swapBack.Calc_Type_);
                 Assert.Equal(ModelCategoryEnum.InterestRate, swapBack.ModelCategory_);
+                Assert.Equal("7Y", ((InstrumentMx.VanillaSwap)swapBack.Instrument_).MaturityTenor_);
+                Assert.True(((VanillaSwap.ThisCommonOutputArgument)swapBack.CommonOuputArgument_).MODDURATION_OUTPUT);
+                var usd = (VanillaSwap.ThisCurrencyOutputArgument)Assert.Single(swapBack.CurrencyOuputArgumentList_);
+                Assert.Equal("USD", usd.Currency_);
+                Assert.False(usd.DV01_OUTPUT);
+                Assert.True(usd.VEGA_OUTPUT);
+
+                // editor_build needs ExchangesSection_, whose constructor needs WPF; the common
+                // outputs are read here as base_editor_build reads them.
+                var opt = new VanillaEqIndexOption() { Name_ = "EQIO1" };
+                opt.Instrument_.Name_ = "EQIO1";
+                var common = (VanillaEqIndexOption.ThisCommonOutputArgument)opt.CommonOuputArgument_;
+                common.DELTA_OUTPUT = false;
+                common.GAMMA_OUTPUT = true;
+                string text = opt.build_contents(new BuildError());
+                var section = new Section();
+                section.read_input(text.Substring(text.IndexOf(']') + 1).Replace(Environment.NewLine, ""));
+
+                var backCommon = new VanillaEqIndexOption.ThisCommonOutputArgument();
+                backCommon.editor_build<VanillaEqIndexOption.ThisCommonOutputArgument>(section.KeyMap_);
+                Assert.False(backCommon.DELTA_OUTPUT);
+                Assert.True(backCommon.GAMMA_OUTPUT);
             }
             finally
             {

@@ -78,6 +78,18 @@ namespace Tests.Scenario
         }
 
         [Fact]
+        public void A_swaption_calibration_reopens_as_swaption()
+        {
+            var vm = new CIR1FParameterMarketConsistentCalibrationViewModel() { CurrentTool_ = "Swaption" };
+            var section = new Section();
+            section.read_input(vm.build_contents(new BuildError()).Replace(Environment.NewLine, ""));
+
+            var back = new CIR1FParameterMarketConsistentCalibrationViewModel();
+            back.editor_build(section.KeyMap_);
+            Assert.StartsWith("CALIBRATION_TOOL=SWAPTION;", back.build_contents(new BuildError()));
+        }
+
+        [Fact]
         public void A_result_file_loads_and_the_chosen_iteration_gives_the_values_to_apply()
         {
             string dir = ScenarioTestFiles.NewDir("calires");

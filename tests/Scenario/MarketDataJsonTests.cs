@@ -28,6 +28,20 @@ namespace Tests.Scenario
             Assert.Equal(new[] { 0.21, 0.2 }, back.VolTsSurfaceData_[1].Volatilities_);
         }
 
+        /// <summary>
+        /// editor_build makes a FxCurveVariable, whose constructor needs WPF; its tenor list is
+        /// read back as editor_build reads it, the text as entered.
+        /// </summary>
+        [Fact]
+        public void An_fx_curve_writes_its_tenors_as_entered()
+        {
+            var curve = new FxTsCurve() { Name_ = "REF" };
+            curve.FxTsCurveData_.Add(new FxTsCurveData { Tenor_ = "18M", Rate_ = 1300 });
+            var section = new Section();
+            section.read_input(curve.build_contents(new BuildError()).Replace(System.Environment.NewLine, ""));
+            Assert.Equal(new[] { "18M" }, section.KeyMap_["REF_CURVE_TENOR"].parsingValue_list());
+        }
+
         [Fact]
         public void A_correlation_matrix_loads_from_json_and_moves_blocks_with_their_processes()
         {

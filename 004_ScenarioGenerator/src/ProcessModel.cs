@@ -93,6 +93,7 @@ namespace ScenarioGenerator
 			
 			CalculationViewModel_ = new CalculationViewModel();
 			LineGraphViewModel_ = new LineGraphViewModel();
+			AdditionalCalculationCommand_ = new AdditionalCalculationCommand(this);
 		}
 		/// <summary>
 		/// Both IDs come from the parent, so Parent_ must be set before these are called.

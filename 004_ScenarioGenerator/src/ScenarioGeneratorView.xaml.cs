@@ -404,6 +404,8 @@ namespace ScenarioGenerator
             SettingViewModel.OwnerWindow_ = dialog;
             SettingViewModel settingViewModel = ScenarioGeneratorViewModel.SettingViewModel_;
             settingViewModel.initialize();
+            // The result folders are kept in the database, which is connected by now.
+            settingViewModel.ResultOptionCategory_.load();
             dialog.Content = settingViewModel.view();
 
             WindowPositionHelper.center_position(App.Current.MainWindow, dialog);
@@ -411,6 +413,7 @@ namespace ScenarioGenerator
             {
                 // Settings are saved only on an explicit true result from the dialog.
                 settingViewModel.save();
+                settingViewModel.ResultOptionCategory_.save();
             }
 
             WindowEffectHelper.popup_effect_clear(App.Current.MainWindow);

@@ -20,6 +20,8 @@ namespace ScenarioGenerator
         public GeneralOptionCategory GeneralOptionCategory_ = new GeneralOptionCategory();
         [JsonIgnoreAttribute]
         public LicenseOptionCategory LicenseOptionCategory_ = new LicenseOptionCategory();
+        [JsonIgnoreAttribute]
+        public ResultOptionCategory ResultOptionCategory_;
         public SettingViewModel()
         {
             OptionCategoryList_ = new List<OptionCategory>();
@@ -33,6 +35,9 @@ namespace ScenarioGenerator
             load();
             OptionCategoryList_.Add(GeneralOptionCategory_);
             OptionCategoryList_.Add(LicenseOptionCategory_);
+            // Built here, after the dialog has set OwnerWindow_, which its constructor takes.
+            ResultOptionCategory_ = new ResultOptionCategory();
+            OptionCategoryList_.Add(ResultOptionCategory_);
         }
 
         public System.Windows.Controls.Control view()

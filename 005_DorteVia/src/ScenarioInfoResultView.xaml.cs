@@ -16,6 +16,8 @@ namespace DorteVia
         public ScenarioInfoResultView()
         {
             InitializeComponent();
+            // The exporters log through 004's output pane, whose scroll needs its log view.
+            logGrid_.Children.Add(ScenarioGenerator.MainWindow.OutputViewModel_.log_view());
         }
 
         public void read_result(ScenarioInfoResult scenario_result)

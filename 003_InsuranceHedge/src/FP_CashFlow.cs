@@ -85,6 +85,8 @@ namespace InsuranceHedge
             fcr.CASHFLOW = Math.Round(CashFlowAmount_);
             fcr.DISCOUNT_FACTOR = DiscountFactor_;
             fcr.CALCULATED_TIME = "999999";    // booking BATCH
+            // Its caller, the vanilla swap's calculate, stores its results as fixed accrual.
+            fcr.CALCULATE_TYP = (int)clsHITM_FP_GREEKRESULT_TB.CALCULATE_TYP_Type.FIXED_ACCRUAL;
             fcr.Insert();
         }
 

@@ -13,8 +13,14 @@ namespace InsuranceHedge
     public class IDGenerator
     {
         /// <summary>
-        /// Returns the number of trades already on that date plus one; the sequence values
-        /// themselves are not used, so a gap or deletion can cause a repeat.
+        /// IDs handed out by this process: trades are made before they are booked, so the
+        /// counters count these as well as the stored rows.
+        /// </summary>
+        private static List<string> madeIDs_ = new List<string>();
+
+        /// <summary>
+        /// Returns the number of trades on that date, stored or made here (the one being made,
+        /// whose trade ID comes first, included); a gap or deletion can cause a repeat.
         /// </summary>
         public static int getTradeSeq(DateTime tradeDate)
         {
@@ -23,19 +29,19 @@ namespace InsuranceHedge
             tr.TRADE_DT = tradeDate.ToString("yyyyMMdd");
             DataTable dt = tr.Select();
 
-            List<int> seq = new List<int>();
+            List<string> seq = madeIDs_.Where(made => made.StartsWith("T" + tradeDate.ToString("yyMMdd"))).ToList();
 
             foreach (DataRow dr in dt.Select())
             {
-                seq.Add(clsHITM_TRADEINFO_TB.Create(dr).TRADE_SEQ);
+                seq.Add(clsHITM_TRADEINFO_TB.Create(dr).TRADE_ID);
             }
 
-            return seq.Count + 1;
+            return seq.Distinct().Count();
         }
 
         /// <summary>
         /// Layout is "T" + yyMMdd + three-letter venue code + four base-36 digits + "9", e.g. the
-        /// first trade on a day gives counter 2, "0002".
+        /// first trade on a day gives counter 1, "0001".
         /// </summary>
         public static string getNewTradeID(TradeInfo.TradeType tradeType, Financial_instrument.InstrumentType instType, DateTime tradeDate)
         {
@@ -64,11 +70,11 @@ namespace InsuranceHedge
             }
 
             int tradeSEQ = getTradeSeq(tradeDate);
-            // The sequence is already count + 1, so one more is added here and the counter starts
-            // at 2.
+            // The counter is the number of this trade on the day.
             id += getLetter(tradeSEQ + 1, 4);
             id += "9";
 
+            madeIDs_.Add(id);
             return id;
         }
 
@@ -319,6 +325,7 @@ namespace InsuranceHedge
      
             id += "78";
             id += "9"; //체크비트
+            madeIDs_.Add(id);
             return id;
         }
 
@@ -343,15 +350,21 @@ namespace InsuranceHedge
             }
 
             id += ((int)type).ToString();
-            string typeStr = "4";
             string yearStr = yearConv(effectiveDate.Year);
             string monthStr = monthConv(effectiveDate.Month);
 
             id += yearStr;
             id += monthStr; // 만기월
-            string idStr = nextMonthOrder(typeStr, yearStr, monthStr);
-            id += idStr;
+            // Calculations are kept by their ID in RESULTS_CALC_LIST, not in the master table.
+            List<string> calcIDs = madeIDs_.ToList();
+            foreach (DataRow dr in new clsRESULTS_CALC_LIST_TB().Select().Select())
+            {
+                calcIDs.Add(Convert.ToString(dr["INSTRUMENT_ID"]));
+            }
+            List<int> indices = calcIDs.Where(calc_id => calc_id.Length == id.Length + 3 && calc_id.StartsWith(id)).Select(calc_id => getIndex(calc_id.Substring(id.Length))).ToList<int>();
+            id += getLetter(indices.Count == 0 ? 0 : indices.Max() + 1, 3);
 
+            madeIDs_.Add(id);
             return id;
         }
         
@@ -416,6 +429,7 @@ namespace InsuranceHedge
             {
                 instlist.Add(Convert.ToString(dr[0]));
             }
+            instlist.AddRange(madeIDs_.Where(made => made.StartsWith("KR")));
 
             List<int> indices = instlist.Where(inst_id => inst_id.Substring(2,1) == typeStr && inst_id.Substring(4, 1) == yearStr && inst_id.Substring(5, 1) == monthStr).Select(inst_id => getIndex(inst_id.Substring(6, 3))).ToList<int>();
             int max_index = indices.Count == 0 ? -1 : indices.Max();

@@ -50,7 +50,7 @@ namespace InsuranceHedge
 
             //DAO
             lead_kospi200.indexOptionDAO_.INSTRUMENT_ID = new_inst_id;
-            lead_kospi200.indexOptionDAO_.INSTRUMENT_TYP = Convert.ToInt32(lead_kospi200.InstrumentType_);
+            lead_kospi200.indexOptionDAO_.INSTRUMENT_TYP = lead_kospi200.baseDAO_.FP_MASTER_TYP;
             // Math.Abs drops the sign of quantity, so a short position still gets a positive
             // notional. For example, -10 contracts, strike 300 and multiplier 250000 give
             // 750,000,000.

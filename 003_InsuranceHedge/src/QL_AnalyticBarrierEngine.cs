@@ -24,10 +24,12 @@ namespace InsuranceHedge
             sb.AppendLine("[ANALYTICBARRIERENGINE]");
             // The caller sets this to the instrument's own ID before writing.
             sb.AppendLine("INSTRUMENT_ID=" + INSTRUMENT_ID_ + ";");
-            sb.AppendLine("X0=1.0;");
-            sb.AppendLine("DRIFT=0.03;");
+            // Spot, rate and volatility are the process's; it holds no dividend yield, so that stays.
+            var process = (QL_ConstantGBMProcess)Process_;
+            sb.AppendLine("X0=" + process.X0_.ToString() + ";");
+            sb.AppendLine("DRIFT=" + process.RF_.ToString() + ";");
             sb.AppendLine("DIVIDEND=0.01;");
-            sb.AppendLine("VOL=0.3;");
+            sb.AppendLine("VOL=" + process.Vol_.ToString() + ";");
         }
 
         public override Control view()

@@ -89,8 +89,8 @@ namespace InsuranceHedge
     {
 
         /// <summary>
-        /// Defaults: barrier 1.2 for the two europeanDown call types, 0.8 for every other type, and
-        /// rebate 0.02. The exercise date stays at DateTime.MinValue.
+        /// Defaults: barrier 1.2 for the two europeanDown call types, 0.8 for every other type,
+        /// rebate 0.02 and full participation. The exercise date stays at DateTime.MinValue.
         /// </summary>
         public QL_BarrierOption(clsMAST_FP_INSTRUMENT_TB.FP_MASTER_TYP_Type barrierType)
         {
@@ -104,6 +104,7 @@ namespace InsuranceHedge
                 barrier_ = 0.8;
             }
             rebate_ = 0.02;
+            partyRate_ = 1.0;
         }
         /// <summary>
         /// No engine is set here. view() creates one on first use.
@@ -114,6 +115,7 @@ namespace InsuranceHedge
             barrier_ = barrier;
             rebate_ = rebate;
             exerciseDate_ = exdate;
+            partyRate_ = 1.0;
 
         }
 

@@ -51,6 +51,8 @@ namespace InsuranceHedge
 
         public override void calculate(DateTime calcDate, FP_Parameter fp_parameter)
         {
+            // QLNet's evaluation date is global and decides which coupons are still to be paid.
+            Settings.setEvaluationDate(calcDate);
             // Each stored scenario is priced first; its price is kept on the ScenarioInfo and
             // later written out relative to the null-scenario price.
             List<ScenarioInfo> scenarioList = new List<ScenarioInfo>();
@@ -257,7 +259,7 @@ namespace InsuranceHedge
             swap.SwapDAO_.CURR = "KRW";
             swap.SwapDAO_.EFFECTIVE_DT = effective.ToString("yyyyMMdd");
             swap.SwapDAO_.MATURITY_DT = effective.AddYears(maturityYearMuliplier).ToString("yyyyMMdd");
-            swap.SwapDAO_.COUPON_TENOR = "3M";
+            swap.SwapDAO_.COUPON_TENOR = swapProductInfo.LEG_TENOR;
             swap.SwapDAO_.MATURITY_TENOR = maturityYearMuliplier.ToString() + "Y";
             // Paying fixed stores -1 and receiving fixed stores 1.
             swap.SwapDAO_.PAY_REC = fixedPayFlag? -1 : 1;
@@ -275,7 +277,7 @@ namespace InsuranceHedge
             fixedLegInfo.LegDAO_.CURR = "KRW";
             fixedLegInfo.LegDAO_.EFFECTIVE_DT = effective.ToString("yyyyMMdd");
             fixedLegInfo.LegDAO_.MATURITY_DT = effective.AddYears(maturityYearMuliplier).ToString("yyyyMMdd");
-            fixedLegInfo.LegDAO_.LEG_TENOR = "3M";
+            fixedLegInfo.LegDAO_.LEG_TENOR = swapProductInfo.LEG_TENOR;
 
             fixedLegInfo.LegDAO_.FIXED_RATE = fixedRate;
 
@@ -290,7 +292,7 @@ namespace InsuranceHedge
             floatingLegInfo.LegDAO_.CURR = "KRW";
             floatingLegInfo.LegDAO_.EFFECTIVE_DT = effective.ToString("yyyyMMdd");
             floatingLegInfo.LegDAO_.MATURITY_DT = effective.AddYears(maturityYearMuliplier).ToString("yyyyMMdd");
-            floatingLegInfo.LegDAO_.LEG_TENOR = "3M";
+            floatingLegInfo.LegDAO_.LEG_TENOR = swapProductInfo.LEG_TENOR;
 
             floatingLegInfo.LegDAO_.FIXING_INDEX_CD = swapProductInfo.FLOATING_INDEX_CD;
             floatingLegInfo.LegDAO_.GREARING = 1.0;

@@ -49,7 +49,7 @@ namespace InsuranceHedge
             /// </summary>
             public void load_db()
             {
-                DataList_.Clear();
+                clear();
                 clsHDAT_CURVEDATA_TB clsHDAT_CURVEDATA_TB = new clsHDAT_CURVEDATA_TB();
                 clsHDAT_CURVEDATA_TB.CURVE_CD = Name_;
 

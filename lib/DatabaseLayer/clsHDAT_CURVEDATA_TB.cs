@@ -35,17 +35,19 @@ namespace DatabaseLayer
             return query("SELECT DISTINCT CURVE_CD AS \"CURVE_CD\" FROM " + TableName_ + " WHERE REF_DT = @p0 ORDER BY 1", dt8(refDate));
         }
 
-        /// <summary>Dates (yyyyMMdd) on which the curve has data, oldest first (one column REF_DT).</summary>
+        /// <summary>Dates (yyyyMMdd) on which the curve has market rates (RATE_TYP 0, the rows the
+        /// view loads), oldest first (one column REF_DT).</summary>
         public DataTable SelectDates(string curveCD)
         {
-            return query("SELECT DISTINCT REF_DT AS \"REF_DT\" FROM " + TableName_ + " WHERE CURVE_CD = @p0 ORDER BY 1", curveCD);
+            return query("SELECT DISTINCT REF_DT AS \"REF_DT\" FROM " + TableName_ + " WHERE CURVE_CD = @p0 AND RATE_TYP = @p1 ORDER BY 1",
+                         curveCD, (int)RATE_TYP_Type.MarketDataAsset);
         }
 
-        /// <summary>The tenors of the curve in TENOR_SEQ order (one column TENOR).</summary>
+        /// <summary>The tenors of the curve's market rates (RATE_TYP 0) in TENOR_SEQ order (one column TENOR).</summary>
         public DataTable SelectTenorDef(string curveCD)
         {
-            return query("SELECT TENOR AS \"TENOR\" FROM " + TableName_ + " WHERE CURVE_CD = @p0"
-                         + " GROUP BY TENOR_SEQ, TENOR ORDER BY TENOR_SEQ", curveCD);
+            return query("SELECT TENOR AS \"TENOR\" FROM " + TableName_ + " WHERE CURVE_CD = @p0 AND RATE_TYP = @p1"
+                         + " GROUP BY TENOR_SEQ, TENOR ORDER BY TENOR_SEQ", curveCD, (int)RATE_TYP_Type.MarketDataAsset);
         }
 
         /// <summary>The rows of the curve on its latest date on or before refDate, in TENOR_SEQ order.</summary>

@@ -9,7 +9,8 @@ namespace instrumentCashFlow
     /// <summary>
     /// Prices the [BARRIEROPTION] of INST_CALC_TXT with the [ANALYTICBARRIERENGINE] of ENGINE_CALC_TXT
     /// (spot X0, risk-free DRIFT, DIVIDEND yield and VOL, all flat) and writes NPV, DELTA and GAMMA
-    /// (spot moved by 1%) to RESULTS_CALC_LIST under CALCULATE_TYP FP_MASTER_3000_NORMAL.
+    /// (spot moved by 1%) to RESULTS_CALC_LIST under CALCULATE_TYP FP_MASTER_3000_NORMAL. The
+    /// PARTYRATE (participation) scales the option's payoff; the rebate is paid in full.
     /// </summary>
     static class BarrierOptionCalc
     {
@@ -37,8 +38,11 @@ namespace instrumentCashFlow
                                      : Barrier.Type.DownIn;
             Option.Type optionType = type.EndsWith("PUT") ? Option.Type.Put : Option.Type.Call;
 
-            BarrierOption option = new BarrierOption(barrierType, o.number("BARRIER"), o.number("REBATE"),
-                new PlainVanillaPayoff(optionType, o.number("STRIKE")), new EuropeanExercise(new Date(o.date("EXERCISEDATE"))));
+            PlainVanillaPayoff payoff = new PlainVanillaPayoff(optionType, o.number("STRIKE"));
+            EuropeanExercise exercise = new EuropeanExercise(new Date(o.date("EXERCISEDATE")));
+            BarrierOption option = new BarrierOption(barrierType, o.number("BARRIER"), o.number("REBATE"), payoff, exercise);
+            BarrierOption payoffOnly = new BarrierOption(barrierType, o.number("BARRIER"), 0.0, payoff, exercise);
+            double partyRate = o.number("PARTYRATE");
 
             DayCounter dc = new Actual365Fixed();
             double x0 = e.number("X0");
@@ -48,13 +52,15 @@ namespace instrumentCashFlow
                 new Handle<YieldTermStructure>(new FlatForward(today, e.number("DRIFT"), dc)),
                 new Handle<BlackVolTermStructure>(new BlackConstantVol(today, new NullCalendar(), e.number("VOL"), dc)));
             option.setPricingEngine(new AnalyticBarrierEngine(process));
+            payoffOnly.setPricingEngine(new AnalyticBarrierEngine(process));
+            Func<double> price = () => option.NPV() - (1 - partyRate) * payoffOnly.NPV();
 
-            double npv = option.NPV();
+            double npv = price();
             double h = x0 * 0.01;
             spot.setValue(x0 + h);
-            double up = option.NPV();
+            double up = price();
             spot.setValue(x0 - h);
-            double down = option.NPV();
+            double down = price();
 
             int calcTyp = (int)clsHITM_FP_GREEKRESULT_TB.CALCULATE_TYP_Type.FP_MASTER_3000_NORMAL;
             clsRESULTS_CALC_LIST_TB old = new clsRESULTS_CALC_LIST_TB();

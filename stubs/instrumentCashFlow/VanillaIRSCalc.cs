@@ -18,9 +18,10 @@ namespace instrumentCashFlow
     /// A coupon pays on its leg's curves (PAY_RECEIVE -1: pay curves): fixed coupons N * rate * yf,
     /// floating coupons N * (GREARING * fixing + SPREAD) * yf, where the fixing is the stored fixing
     /// or market data for a past fixing date, the quote on the date, and the reference curve's
-    /// annually compounded forward later on. Flows paid after the date are discounted and signed by
-    /// PAY_RECEIVE. Writes the price (CALC_PRICE), the 1bp parallel shift of every curve (DELTA), the
-    /// cash flows, and the 1bp partial rho per curve and tenor, all under CALCULATE_TYP CALC_NORMAL.
+    /// annually compounded forward later on. Only flows paid after the date are priced, discounted and
+    /// signed by PAY_RECEIVE; those paid already keep no rate, amount or discount factor. Writes the
+    /// price (CALC_PRICE), the 1bp parallel shift of every curve (DELTA), the cash flows, and the 1bp
+    /// partial rho per curve and tenor, all under CALCULATE_TYP CALC_NORMAL.
     /// </summary>
     static class VanillaIRSCalc
     {
@@ -169,11 +170,12 @@ namespace instrumentCashFlow
                 // pay leg: curves 0 (discount) and 1 (reference); receive leg: curves 2 and 3
                 int k = c.PayRec_ == -1 ? 0 : 2;
                 c.YearFrac_ = dc.yearFraction(c.Start_, c.End_);
+                if (c.Payment_ <= refDate)
+                    continue;
                 c.Rate_ = c.Floating_ ? c.Gearing_ * fixing(c, refDate, quote, ts[k + 1], dc) + c.Spread_ : c.FixedRate_;
                 c.Amount_ = c.Notional_ * c.Rate_ * c.YearFrac_;
                 c.DiscountFactor_ = ts[k].discount(c.Payment_, true);
-                if (c.Payment_ > refDate)
-                    npv += c.PayRec_ * c.Amount_ * c.DiscountFactor_;
+                npv += c.PayRec_ * c.Amount_ * c.DiscountFactor_;
             }
             return npv;
         }

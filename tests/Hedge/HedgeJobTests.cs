@@ -42,6 +42,8 @@ namespace Tests.Hedge
             Market(Calc, "KOSPI200", 310);
             Market(Calc, "CD91", 0.031);
             FlatCurve(Prev, "IRSKRW", clsHDAT_CURVEDATA_TB.RATE_TYP_Type.MarketDataAsset, 0.03);
+            // only forward rates on the newest date: no date row without rates
+            FlatCurve(Calc, "IRSKRW", clsHDAT_CURVEDATA_TB.RATE_TYP_Type.FORWARD_RATE, 0.031);
 
             var vm = new MarketDataViewModel();
             Assert.Equal(Calc, vm.lastDate());
@@ -53,6 +55,8 @@ namespace Tests.Hedge
             Assert.Equal(new[] { 300.0, 310.0 }, kospi.DataList_.Select(x => x.Value_));
             var curve = vm.YieldCurveList_[0];
             curve.load_db();
+            curve.load_db();
+            Assert.Equal(7, curve.Tenors_.Count);
             Assert.Equal("3M", curve.Tenors_[0]);
             Assert.Equal(7, curve.DataList_.Single().Values_.Count);
         }
@@ -128,8 +132,8 @@ namespace Tests.Hedge
             Assert.Equal(1, new clsHITM_TRADEINFO_TB { TRADE_DT = D(Calc), BOOK_CD = "BOOK1" }.Select().Rows.Count);
         }
 
-        /// <summary>Discounted coupons of a booked swap on flat annual zero rate z, first fixing f0, signed by PAY_RECEIVE.</summary>
-        static double ExpectedSwapNPV(string instID, double z, double f0)
+        /// <summary>Discounted coupons paid after the date of a booked swap on flat annual zero rate z, past fixings f0, signed by PAY_RECEIVE.</summary>
+        static double ExpectedSwapNPV(string instID, DateTime on, double z, double f0)
         {
             double npv = 0;
             Func<string, DateTime> d8 = ConvertingTool.ToDateTime;
@@ -137,15 +141,17 @@ namespace Tests.Hedge
             {
                 var c = clsMAST_CF_FIXED_TB.Create(r);
                 double yf = (d8(c.CALC_END_DT) - d8(c.CALC_START_DT)).TotalDays / 365.0;
-                double df = Math.Pow(1 + z, -(d8(c.CASHFLOW_DT) - Calc).TotalDays / 365.0);
+                if (d8(c.CASHFLOW_DT) <= on) continue;
+                double df = Math.Pow(1 + z, -(d8(c.CASHFLOW_DT) - on).TotalDays / 365.0);
                 npv += c.PAY_RECEIVE * c.NOTIONAL * c.FIXED_RATE * yf * df;
             }
             foreach (DataRow r in new clsMAST_CF_VANILLA_FLOATING_TB { LEG_ID = instID }.Select().Rows)
             {
                 var c = clsMAST_CF_VANILLA_FLOATING_TB.Create(r);
                 double yf = (d8(c.CALC_END_DT) - d8(c.CALC_START_DT)).TotalDays / 365.0;
-                double df = Math.Pow(1 + z, -(d8(c.CASHFLOW_DT) - Calc).TotalDays / 365.0);
-                double rate = d8(c.FIXING_DT) <= Calc ? f0 : z;
+                if (d8(c.CASHFLOW_DT) <= on) continue;
+                double df = Math.Pow(1 + z, -(d8(c.CASHFLOW_DT) - on).TotalDays / 365.0);
+                double rate = d8(c.FIXING_DT) <= on ? f0 : z;
                 npv += c.PAY_RECEIVE * c.NOTIONAL * rate * yf * df;
             }
             return npv;
@@ -177,20 +183,25 @@ namespace Tests.Hedge
             double t = (new DateTime(2025, 12, 11) - Calc).TotalDays / 365.0;
             double expectedPut = 3 * 250000 * BlackScholes(false, 310, 320, t, Math.Log(1.03), 0.01, 0.30);
             Assert.Equal(expectedPut, Greek(put.baseDAO_.INSTRUMENT_ID, Calc).CALC_PRICE, expectedPut * 1e-4);
+            Assert.Equal(430, Greek(put.baseDAO_.INSTRUMENT_ID, Calc).INSTRUMENT_TYP);
 
-            // receiving fixed
-            var swap = (Vanilla_Swap)Vanilla_SwapTradeInfo.makeVanilla_Swap_tradeInfo(Calc, "IRS3Y", 10000000000L, false, 0.032).Financial_instrument_;
+            // receiving fixed, on a product of 6M coupons
+            new clsTRADABLE_OTC_VANILLA_IRS_TB { INST_CD = "IRS3Y6M", MATURITY_TENOR = "3Y", LEG_TENOR = "6M", FLOATING_INDEX_CD = "CD91" }.Insert();
+            var swap = (Vanilla_Swap)Vanilla_SwapTradeInfo.makeVanilla_Swap_tradeInfo(Calc, "IRS3Y6M", 10000000000L, false, 0.032).Financial_instrument_;
             manager.addFinancialMaster(swap, Calc, "BOOK1");
             var parameter = new FP_Parameter { CalcDate_ = Calc };
             parameter.defaultLoad();
-            QLNet.Settings.setEvaluationDate(Calc);
+            QLNet.Settings.setEvaluationDate(new DateTime(2029, 9, 10));   // left by pricing a day after its maturity
             swap.calculate(Calc, parameter);
-            double expectedSwap = ExpectedSwapNPV(swap.baseDAO_.INSTRUMENT_ID, 0.03, 0.031);
+            double expectedSwap = ExpectedSwapNPV(swap.baseDAO_.INSTRUMENT_ID, Calc, 0.03, 0.031);
             Assert.True(expectedSwap > 0);
             var row = new clsHITM_FP_GREEKRESULT_TB { CALC_DT = D(Calc), INSTRUMENT_ID = swap.baseDAO_.INSTRUMENT_ID, UNDERLYING_ID = "CD91" };
             Assert.Equal(1, row.SelectOwn());
             Assert.Equal(expectedSwap, row.CALC_PRICE, 1.0);
-            Assert.Equal(12, new clsMAST_CF_FIXED_TB { LEG_ID = swap.baseDAO_.INSTRUMENT_ID }.Select().Rows.Count);
+            Assert.Equal(6, new clsMAST_CF_FIXED_TB { LEG_ID = swap.baseDAO_.INSTRUMENT_ID }.Select().Rows.Count);
+            Assert.Equal("6M", swap.SwapDAO_.COUPON_TENOR);
+            // the stored cash flows carry the calculation type of the swap's results
+            Assert.Equal(12, new clsHITM_FP_CASHFLOWRESULT_TB { INSTRUMENT_ID = swap.baseDAO_.INSTRUMENT_ID, CALCULATE_TYP = (int)clsHITM_FP_GREEKRESULT_TB.CALCULATE_TYP_Type.FIXED_ACCRUAL }.Select().Rows.Count);
         }
 
         [Fact]
@@ -205,7 +216,7 @@ namespace Tests.Hedge
             irs.calculate(Calc, null);
             irs.result_load_db(Calc, id, clsHITM_FP_GREEKRESULT_TB.CALCULATE_TYP_Type.CALC_NORMAL);
 
-            double expected = ExpectedSwapNPV(id, 0.03, 0.031);
+            double expected = ExpectedSwapNPV(id, Calc, 0.03, 0.031);
             Assert.True(expected < 0);
             Assert.Equal(expected, irs.VanillaIRS_instrument_result_.NPV_, 1.0);
             // paying fixed gains when every curve moves up 1bp
@@ -214,6 +225,16 @@ namespace Tests.Hedge
             Assert.Same(irs.FixedLegInfo_.FP_CashFlowList_, irs.FP_PayCashFlowList_);
             var first = irs.FP_PayCashFlowList_[0];
             Assert.Equal(10000000000.0 * 0.032 * first.YearFrac_, first.CashFlowAmount_, 1e-3);
+
+            // priced again the day after the first payment: the remaining coupons only
+            var second = clsMAST_CF_VANILLA_FLOATING_TB.Create(new clsMAST_CF_VANILLA_FLOATING_TB { LEG_ID = id, SEQ = 2 }.Select().Rows[0]);
+            DateTime fixing = ConvertingTool.ToDateTime(second.FIXING_DT), later = fixing.AddDays(1);
+            Market(fixing, "CD91", 0.031);
+            Market(later, "CD91", 0.031);
+            FlatCurve(later, "KRWIRS", clsHDAT_CURVEDATA_TB.RATE_TYP_Type.EXT_OTC, 0.03);
+            irs.calculate(later, null);
+            irs.result_load_db(later, id, clsHITM_FP_GREEKRESULT_TB.CALCULATE_TYP_Type.CALC_NORMAL);
+            Assert.Equal(ExpectedSwapNPV(id, later, 0.03, 0.031), irs.VanillaIRS_instrument_result_.NPV_, 1.0);
         }
 
         [Fact]
@@ -245,9 +266,9 @@ namespace Tests.Hedge
         static double BarrierNPV(QL_BarrierOption option, string id)
         {
             option.INSTRUMENT_ID_ = id;
-            option.PartyRate_ = 1.0;
+            option.PartyRate_ = 0.9;
             option.Strike_ = 1.0;
-            option.QL_PricingEngine_ = new QL_AnalyticBarrierEngine(new QL_ConstantGBMProcess(1.0, 0.03, 0.3)) { INSTRUMENT_ID_ = id };
+            option.QL_PricingEngine_ = new QL_AnalyticBarrierEngine(new QL_ConstantGBMProcess(1.1, 0.05, 0.2)) { INSTRUMENT_ID_ = id };
             var inst = new System.Text.StringBuilder("#INSTRUMENT\r\n");
             option.write_str_db(inst);
             var engine = new System.Text.StringBuilder("#ENGINE\r\n");
@@ -265,9 +286,10 @@ namespace Tests.Hedge
             double upIn = BarrierNPV(new QL_UpInCall(1.2, 0.0, exercise), "CAL3110TEST1");
 
             double t = (new DateTime(2026, 9, 9) - Calc).TotalDays / 365.0;
-            double vanilla = BlackScholes(true, 1.0, 1.0, t, 0.03, 0.01, 0.3);
+            // the engine's process (spot 1.1, rate 5%, volatility 20%; dividend 1%), 90% participation
+            double vanilla = BlackScholes(true, 1.1, 1.0, t, 0.05, 0.01, 0.2);
             Assert.True(upOut > 0 && upIn > 0);
-            Assert.Equal(vanilla, upOut + upIn, 1e-5);
+            Assert.Equal(0.9 * vanilla, upOut + upIn, 1e-5);
         }
     }
 }

@@ -41,6 +41,32 @@ namespace Tests.Hedge
         }
 
         [Fact]
+        public void Ids_handed_out_before_booking_are_not_handed_out_again()
+        {
+            clsHITM_TRADEINFO_TB.TableClear();
+            clsMAST_FP_INSTRUMENT_TB.TableClear();
+            clsRESULTS_CALC_LIST_TB.TableClear();
+            var day = new System.DateTime(2033, 5, 16);
+            // two trades of a day's list, made before either is booked
+            string trade1 = IDGenerator.getNewTradeID(TradeInfo.TradeType.KRX, Financial_instrument.InstrumentType.Futurs, day);
+            int seq1 = IDGenerator.getTradeSeq(day);
+            string trade2 = IDGenerator.getNewTradeID(TradeInfo.TradeType.KRX, Financial_instrument.InstrumentType.Futurs, day);
+            Assert.NotEqual(trade1, trade2);
+            Assert.Equal(seq1 + 1, IDGenerator.getTradeSeq(day));
+            Assert.NotEqual(IDGenerator.getNewInstrumentID(Financial_instrument.InstrumentType.Futurs, day, new Kospi200Index_futures()),
+                            IDGenerator.getNewInstrumentID(Financial_instrument.InstrumentType.Futurs, day, new Kospi200Index_futures()));
+
+            // barrier calculations: each its own ID, above those kept in RESULTS_CALC_LIST
+            var upOut = clsMAST_FP_INSTRUMENT_TB.FP_MASTER_TYP_Type.FP_MASTER_3100_QL_UPOUTCALL;
+            string calc1 = IDGenerator.getNewInstrumentID_Calc(upOut, day);
+            Assert.NotEqual(calc1, IDGenerator.getNewInstrumentID_Calc(upOut, day));
+            string prefix = calc1.Substring(0, calc1.Length - 3);
+            new clsRESULTS_CALC_LIST_TB { INSTRUMENT_ID = prefix + "0ZZ", REF_DT = "20330516", RESULT_NM = "NPV", RESULT_VALUE = 0, CALCULATE_TYP = 3000 }.Insert();
+            Assert.Equal(prefix + "100", IDGenerator.getNewInstrumentID_Calc(upOut, day));
+            clsRESULTS_CALC_LIST_TB.TableClear();
+        }
+
+        [Fact]
         public void Converting_tool_reads_tenors_and_dates()
         {
             Assert.Equal(10, ConvertingTool.TenorMuliplier("10Y"));

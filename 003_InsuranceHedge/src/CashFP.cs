@@ -37,8 +37,8 @@ namespace InsuranceHedge
 			this.DAO_.DAILY_TOTAL_PL = tradePosition.DAO_.DAILY_TOTAL_PL;
 		}
 		/// <summary>
-		/// The rolled cash row starts from the carried values. It then adds the summed cash
-		/// movements for this book and currency from the in-stock table.
+		/// The rolled cash row starts from the carried values. Its holding is then the sum of all
+		/// cash movements for this book and currency in the in-stock table.
 		/// </summary>
 		public override Position nextDateClone(DateTime nextDate)
 		{
@@ -52,9 +52,9 @@ namespace InsuranceHedge
 			{
 				var q2 = clsHITM_CASH_INSTOCK_TB.Create(q1);
 				//ret에 누적해주는 연산
-				ret.DAO_.INSTRUMENT_QNT = ret.DAO_.INSTRUMENT_QNT + q2.CASHFLOW;
-				ret.DAO_.NOTIONAL_AMT = ret.DAO_.NOTIONAL_AMT + q2.NOTIONAL; 
-				ret.DAO_.ACCOUNT_AMT = ret.DAO_.ACCOUNT_AMT + q2.CASHFLOW_DOMESTIC; 
+				ret.DAO_.INSTRUMENT_QNT = q2.CASHFLOW;
+				ret.DAO_.NOTIONAL_AMT = q2.NOTIONAL; 
+				ret.DAO_.ACCOUNT_AMT = q2.CASHFLOW_DOMESTIC; 
 				// Cash is held at a unit and index of 1, so its quantity equals its amount.
 				ret.DAO_.ACCOUNT_UNIT  = 1;
 				ret.DAO_.ACCOUNT_INDEX = 1; 

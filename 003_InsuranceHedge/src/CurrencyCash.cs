@@ -162,14 +162,13 @@ namespace InsuranceHedge
         }
 
         /// <summary>
-        /// Writes one position row per cash row in the book, all on the same position object and
-        /// the same ID, so rows after the first reuse that ID.
+        /// Writes the position row of this cash master: the book's cash summed in its currency.
         /// </summary>
         public void build_cashPosition(DateTime refDate)
         {
             clsHITM_CASH_INSTOCK_TB cis = new clsHITM_CASH_INSTOCK_TB();
 
-            DataTable dt = cis.SelectCashesInEachBook(this.baseDAO_.BOOK_CD);
+            DataTable dt = cis.SelectCashSumInBook(this.baseDAO_.BOOK_CD, this.Currency_);
             clsHITM_FP_POSITION_TB position = new clsHITM_FP_POSITION_TB();
             clsHITM_CASH_INSTOCK_TB cash;
             foreach (DataRow dr in dt.Select())
@@ -182,7 +181,7 @@ namespace InsuranceHedge
                 position.BOOK_CD = this.baseDAO_.BOOK_CD;
                 position.INSTRUMENT_ID = this.baseDAO_.INSTRUMENT_ID;
                 position.INSTRUMENT_QNT = cash.CASHFLOW;
-                position.EVAL_CURR = cash.CURR;
+                position.EVAL_CURR = this.Currency_;
                 // Amounts are kept in their own currency with rate 1; ACCOUNT_AMT takes the
                 // domestic amount already stored with the cash row.
                 position.CURR_RATE = 1;

@@ -52,13 +52,14 @@ namespace InsuranceHedge
 		{
 		}
 		/// <summary>
-		/// Rolls the positions stored for preDate forward to refDate and inserts them. The result
-		/// is not kept in DayPositions_.
+		/// Rolls this book's positions stored for preDate forward to refDate and inserts them. The
+		/// result is not kept in DayPositions_.
 		/// </summary>
 		public void makePositionFromPreDate(DateTime preDate,DateTime refDate)
 		{
 			DayPositions dp = new DayPositions();
 			dp.loadPosition(preDate);
+			dp.PositionList_.RemoveAll(x => x.DAO_.BOOK_CD != this.bookCode_);
 			DayPositions p = dp.nextDateClone(refDate);
 			p.insertALL();
 		}

@@ -15,8 +15,8 @@ namespace InsuranceHedge
         }
 
         /// <summary>
-        /// The incoming amount is added to every matching entry. If nothing matches, or the list is
-        /// empty, it is dropped and never appended.
+        /// The incoming amount is added to the entry of the same greek and under code; if there is
+        /// none, the position is appended.
         /// </summary>
         public void merge(GreekPosition greekPosition)
         {
@@ -24,6 +24,8 @@ namespace InsuranceHedge
             {
                 list_greekPosition.merge(greekPosition);
             }
+            if (!GreekPositionList_.Exists(x => x.Greek_.mapID() == greekPosition.Greek_.mapID()))
+                GreekPositionList_.Add(greekPosition);
         }
     }
 }

@@ -59,7 +59,7 @@ namespace InsuranceHedge
             {
                 DateTime date = mockTG.DailyTrades_[i].refDate;
 
-                htvm.FinanceBook_.makePositionFromPreDate(date.AddDays(-1), date);
+                htvm.FinanceBook_.makePositionFromPreDate(i == 0 ? date.AddDays(-1) : mockTG.DailyTrades_[i - 1].refDate, date);
                 htvm.FinanceBook_.loadPosition(date);
 
                 htvm.doTrades(mockTG.DailyTrades_[i].trades);

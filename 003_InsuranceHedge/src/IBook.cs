@@ -153,12 +153,12 @@ namespace InsuranceHedge
         }
 
         /// <summary>
-        /// Deletes by this book's code; the book argument is not used.
+        /// Deletes the row of the given book.
         /// </summary>
         public void removeThisBook(IBook book)
         {
             clsMAST_BOOKINFO_TB bookTB = new clsMAST_BOOKINFO_TB();
-            bookTB.BOOK_CD = bookCode_;
+            bookTB.BOOK_CD = book.bookCode_;
 
             bookTB.DeleteBookCD();
         }
@@ -305,7 +305,7 @@ namespace InsuranceHedge
             bookTB.SelectOwn();
             if (bookTB.BOOK_CD != null)
             {
-                books.Add(IBook.CreateBook(bookTB.BOOK_CD));
+                IBook.CreateBook(bookTB.BOOK_CD).getAllSubBook(books);
                 return;
             }
             else

@@ -115,19 +115,19 @@ namespace InsuranceHedge
         {
 
             Kospi200FuturesTradeInfo tradeInfo = new Kospi200FuturesTradeInfo();
-            Kospi200Index_futures instrument =
-                Kospi200Index_futures.CreateKOSPI200F(tradeDate, availableTradeCD, quantity, tradeIndex);
-
-            instrument.Index_ = tradeIndex;
-
-            tradeInfo.Financial_instrument_ = instrument;
-
             clsTRADABLE_KRX_INDEXFUTURES_TB db = new clsTRADABLE_KRX_INDEXFUTURES_TB();
             db.INST_KRX_CD = availableTradeCD;
             // SelectOwn returning 0 means no row for this code, so the trade is rejected before
             // any ID is issued.
             if (db.SelectOwn() == 0)
                 throw new Exception("availableTradeCD does not exist : " + availableTradeCD);
+
+            Kospi200Index_futures instrument =
+                Kospi200Index_futures.CreateKOSPI200F(tradeDate, availableTradeCD, quantity, tradeIndex);
+
+            instrument.Index_ = tradeIndex;
+
+            tradeInfo.Financial_instrument_ = instrument;
 
             double index_multiplier_ = db.INDEX_MULTIPLIER;
             // Local rate, distinct from the static TradeFeeRate_.
@@ -149,6 +149,7 @@ namespace InsuranceHedge
             tradeInfo.DAO_.CURR_RATE = 1;
             tradeInfo.DAO_.TRADE_INDEX = tradeIndex;
             tradeInfo.DAO_.TRADE_INDEXUNIT = 1;
+            tradeInfo.DAO_.BUY_SELL = Math.Sign(quantity); // buy : 1, sell -1
             tradeInfo.DAO_.TRADE_QNT = quantity;
             // Absolute value, so a negative quantity still gives a positive notional; e.g. -2 ×
             // 275.2 × 500000 = 275,200,000.

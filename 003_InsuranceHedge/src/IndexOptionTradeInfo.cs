@@ -27,8 +27,8 @@ namespace InsuranceHedge
             position.DAO_.CURR_RATE = DAO_.CURR_RATE;
             position.DAO_.NOTIONAL_AMT = DAO_.TRADE_NOTIONAL_AMT;
             position.DAO_.ACCOUNT_AMT = DAO_.ACCOUNT_AMT;
-            // ACCOUNT_AMT is 0 from the factory, so this is 0, or NaN for zero quantity if the
-            // fields are floating point.
+            // ACCOUNT_AMT is the premium from the factory, so this is the premium per contract,
+            // or NaN for zero quantity if the fields are floating point.
             position.DAO_.ACCOUNT_UNIT = DAO_.ACCOUNT_AMT / DAO_.TRADE_QNT;
             position.DAO_.ACCOUNT_INDEX = DAO_.TRADE_INDEX;
             position.DAO_.EVAL_AMT = 0.0;
@@ -132,9 +132,11 @@ namespace InsuranceHedge
             tradeInfo.DAO_.CURR_RATE = 1;
             tradeInfo.DAO_.TRADE_INDEX = tradeIndex;
             tradeInfo.DAO_.TRADE_INDEXUNIT = 1;
+            tradeInfo.DAO_.BUY_SELL = Math.Sign(quantity); // buy : 1, sell -1
             tradeInfo.DAO_.TRADE_QNT = quantity;
             tradeInfo.DAO_.TRADE_NOTIONAL_AMT = Math.Round(Math.Abs(Convert.ToDouble(quantity * strike * index_multiplier_)));
-            tradeInfo.DAO_.ACCOUNT_AMT = 0;
+            // The premium paid (received for a sale): premium index x multiplier per contract.
+            tradeInfo.DAO_.ACCOUNT_AMT = quantity * tradeIndex * index_multiplier_;
             // Based on the trade notional, as for futures.
             tradeInfo.DAO_.TRADE_FEE = Math.Round(Math.Abs(tradeInfo.DAO_.TRADE_NOTIONAL_AMT * trade_fee_rate_));
             tradeInfo.DAO_.TRADE_PL = 0;

@@ -29,6 +29,7 @@ namespace InsuranceHedge
         public InsuranceBook(string bookCode)
             : base(bookCode)
         {
+            Pricer_ = new Insurance_policyPricer();
         }
 
         /// <summary>
@@ -65,8 +66,8 @@ namespace InsuranceHedge
         }
 
         /// <summary>
-        /// Pricer_ and DayPolicyPositions_ must already be set, which means calling loadPolicy
-        /// first; otherwise this throws a NullReferenceException.
+        /// DayPolicyPositions_ must already be set, which means calling loadPolicy first;
+        /// otherwise this throws a NullReferenceException.
         /// </summary>
         public void evaluate(DateTime refDate)
         {

@@ -92,6 +92,8 @@ namespace InsuranceHedge
             // Rate is drawn from 3% up to 4%.
             var fixedRate = 0.03 + random_.NextDouble() / 100;
             fixedRate = Math.Round(fixedRate, 5);
+
+            dti.trades.Add(VanillaIRSTradeInfo.makeVanillaIRS_tradeInfo(dti.refDate, ProgramVariable.ProductCodeMap_["IRS"], true, quantity, fixedRate, 0.0));
         }
     }
 }

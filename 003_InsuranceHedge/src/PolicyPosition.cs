@@ -70,10 +70,12 @@ namespace InsuranceHedge
         }
 
         /// <summary>
-        /// Adds the other position's quantity and its daily, weekly and total P&amp;L into this one.
+        /// Adds the other position's quantity and its daily, weekly and total P&amp;L into this one;
+        /// a position without a product takes the other's.
         /// </summary>
         public void merge(PolicyPosition policyPosition)
         {
+            Insurance_product_ = Insurance_product_ ?? policyPosition.Insurance_product_;
             Quantity_ += policyPosition.Quantity_;
             DailyPL_ = mergePL(DailyPL_, policyPosition.DailyPL_);
             WeeklyPL_ = mergePL(WeeklyPL_, policyPosition.WeeklyPL_);

@@ -82,6 +82,14 @@ namespace InsuranceHedge
 				ret.Financial_instrument_ = new VanillaIRS_instrument();
 				return ret;
 			}
+			else if(masterType==2801)
+			{
+				var ret = new SwapPosition();
+				ret.ReferenceDateTime_ = refDate;
+				ret.DAO_ = clsTB;
+				ret.Financial_instrument_ = new Vanilla_Swap();
+				return ret;
+			}
 			else if(masterType==800)
 			{
 				var ret = new Ftp_DepositLoanPosition();
@@ -147,8 +155,8 @@ namespace InsuranceHedge
 			this.DAO_.EVAL_PRICE = Math.Round(calcPrice / qnt);
 			this.DAO_.EVAL_ACCOUNT_PL = Math.Round(this.DAO_.EVAL_AMT - this.DAO_.ACCOUNT_AMT);
 			this.DAO_.ETC_PL = 0;
-			// The fee is added as a signed amount, the same way as TRADE_TOTAL.
-			this.DAO_.TOTAL_ACCOUNT_PL = Math.Round(this.DAO_.EVAL_ACCOUNT_PL + this.DAO_.TRADE_TOTAL + this.DAO_.TRANSACTION_FEE);
+			// The fee is stored as a positive amount, so it is taken off.
+			this.DAO_.TOTAL_ACCOUNT_PL = Math.Round(this.DAO_.EVAL_ACCOUNT_PL + this.DAO_.TRADE_TOTAL - this.DAO_.TRANSACTION_FEE);
 
 			// Compares against the previous Korean business day. If no row exists for that day,
 			// posDAO keeps its initial EVAL_AMT.

@@ -57,6 +57,8 @@ namespace InsuranceHedge
         /// </summary>
         public void batch_all_externalPosition(DateTime refDate)
         {
+            // The day's job rows are set up before the first job runs.
+            new BaseDataGeneration() { ReferenceDate_ = refDate }.batchjob_result();
             load_market_data(refDate);
 
             // 특정데이터 받아오기

@@ -19,9 +19,9 @@ namespace InsuranceHedge
         {
             BaseDataGeneration baseData = new BaseDataGeneration();
             baseData.ReferenceDate_ = refDate;
-            baseData.batchjob_result();
 
-            // The base data job is marked as started only after batchjob_result has run.
+            // The day's job rows are set up by the caller (batch_all_externalPosition); a missing
+            // row is inserted by updateBatchJobID_start.
             SystemBatchManager.updateBatchJobID_start(refDate, clsHDAT_BATCHJOB_RESULT_TB.BATCH_JOB_ID_Type.BASIC_DATA);
             baseData.build_position();
             baseData.build_tradingPosition();

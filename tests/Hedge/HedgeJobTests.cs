@@ -66,10 +66,20 @@ namespace Tests.Hedge
             Assert.Equal(Prev, vm.lastDate());
         }
 
+        static HedgeTradingViewModel Desk(string book, DateTime day)
+        {
+            var htvm = new HedgeTradingViewModel();
+            htvm.TradingDate_ = day;
+            htvm.FinancialMasterManager_ = new FinancialMasterManager();
+            htvm.ProfitLossCalculator_ = new ProfitLossCalculator();
+            htvm.FinanceBook_ = new FinanceBook(book);
+            return htvm;
+        }
+
         [Fact]
         public void J3_batch_day_writes_positions_greeks_and_pl()
         {
-            Book("BOOK1", "ANCESTOR");
+            SwapMarket();
             Master("KR41FUT00789", 410, "BOOK1", Prev, "20251211");
             new clsMAST_INDEXFUTURES_TB { INSTRUMENT_ID = "KR41FUT00789", QUANTITY = 2, INDEX_MULTIPLIER = 250000, UNDERLYING_INDEX_CD = "KOSPI200", CURR = "KRW", MATURITY_DT = "20251211" }.Insert();
             Position("KR41FUT00789", 410, "BOOK1", Prev, 2, 300, 1000000);
@@ -78,6 +88,24 @@ namespace Tests.Hedge
             Position("KR42OPT00789", 420, "BOOK1", Prev, 3, 0, 0);
             Market(Calc, "KOSPI200", 310);
             FlatCurve(Calc, "IRSKRW", clsHDAT_CURVEDATA_TB.RATE_TYP_Type.FORWARD_RATE, 0.03);
+            // a vanilla swap held since Prev (its first coupon fixed then)
+            Market(Prev, "CD91", 0.031);
+            var swap = Vanilla_SwapTradeInfo.makeVanilla_Swap_tradeInfo(Prev, "IRS3Y", 10000000000L, false, 0.032).Financial_instrument_;
+            new FinancialMasterManager().addFinancialMaster(swap, Prev, "BOOK1");
+            Position(swap.baseDAO_.INSTRUMENT_ID, 2801, "BOOK1", Prev, 10000000000, 0.032, 0);
+            // KRW cash held since Prev; USD cash arrives today, before its cash master exists
+            string krw = CurrencyCash.CurrencyCashBooking("KRW", "BOOK1", Prev).baseDAO_.INSTRUMENT_ID;
+            new clsHITM_CASH_INSTOCK_TB { BOOK_CD = "BOOK1", CURR = "KRW", CASHFLOW_DT = D(Prev), CASHFLOW = 1e9 }.Insert();
+            Position(krw, 7000, "BOOK1", Prev, 1e9, 1, 1e9);
+            new clsHITM_CASH_INSTOCK_TB { BOOK_CD = "BOOK1", CURR = "USD", CASHFLOW_DT = D(Calc), CASHFLOW = 1e6 }.Insert();
+            Market(Calc, "USD", 1332);
+            Book("BOOK2", "ROOTBOOK");
+            // today's futures trade: 2 contracts at 300, fee 0.003% of 2 * 300 * 250000 = 4500
+            new clsTRADABLE_KRX_INDEXFUTURES_TB { INST_KRX_CD = "KR4101000001", INDEX_MULTIPLIER = 250000, UNDERLYING_CD = "KOSPI200", EFFECTIVE_DT = D(Prev), MATURITY_DT = "20251211" }.Insert();
+            var desk = Desk("BOOK1", Calc);
+            var trade = Kospi200FuturesTradeInfo.makeKospi200f_tradeInfo(Calc, "KR4101000001", 2, 300);
+            desk.doTrade(trade);
+            desk.booking();
 
             new SystemBatchManager().batch_all_externalPosition(Calc);
 
@@ -89,10 +117,22 @@ namespace Tests.Hedge
             var opt = PositionRow("KR42OPT00789", Calc);
             Assert.True(opt.EVAL_AMT > 0);
             Assert.Equal(Math.Round(Greek("KR42OPT00789", Calc).CALC_PRICE), opt.EVAL_AMT);
-            // the batch booked the book's KRW cash master
-            Assert.Single(new clsMAST_FP_INSTRUMENT_TB().SelectHasCurrency("KRW", "BOOK1").Rows);
+            // the day's trade: its P/L is the mark less the fee
+            var traded = PositionRow(trade.DAO_.INSTRUMENT_ID, Calc);
+            Assert.Equal(5000000, traded.EVAL_ACCOUNT_PL);
+            Assert.Equal(5000000 - 4500, traded.TOTAL_ACCOUNT_PL);
+            // the held swap rolled into the day and priced
+            Assert.True(PositionRow(swap.baseDAO_.INSTRUMENT_ID, Calc).EVAL_AMT != 0);
+            // KRW cash: what the book holds, less the fee paid today; a book without cash gets its master
+            Assert.Single(new clsMAST_FP_INSTRUMENT_TB().SelectHasCurrency("KRW", "BOOK2").Rows);
+            Assert.Equal(1e9 - 4500, PositionRow(krw, Calc).INSTRUMENT_QNT);
+            // the USD cash master booked today holds the USD cash only
+            string usd = (string)new clsMAST_FP_INSTRUMENT_TB().SelectHasCurrency("USD", "BOOK1").Rows[0][0];
+            var usdPos = PositionRow(usd, Calc);
+            Assert.Equal("USD", usdPos.EVAL_CURR);
+            Assert.Equal(1e6, usdPos.INSTRUMENT_QNT);
             var jobs = new clsHDAT_BATCHJOB_RESULT_TB { CALC_DT = D(Calc), STATUS = (int)clsHDAT_BATCHJOB_RESULT_TB.JOB_STATUS.END }.Select();
-            Assert.Equal(new[] { 200, 300, 400, 500 }, jobs.Rows.Cast<DataRow>().Select(r => clsHDAT_BATCHJOB_RESULT_TB.Create(r).BATCH_JOB_ID).OrderBy(x => x));
+            Assert.Equal(new[] { 100, 200, 300, 400, 500 }, jobs.Rows.Cast<DataRow>().Select(r => clsHDAT_BATCHJOB_RESULT_TB.Create(r).BATCH_JOB_ID).OrderBy(x => x));
         }
 
         [Fact]
@@ -102,13 +142,8 @@ namespace Tests.Hedge
             CurrencyCash.CurrencyCashBooking("KRW", "BOOK1", Prev);
             new clsTRADABLE_KRX_INDEXOPTION_TB { INST_KRX_CD = "KR4201000001", INST_NM = "C 202512 320.0", UNDERLYING_CD = "KOSPI200", OPTION_TYP = 420, STRIKE = 320, INDEX_MULTIPLIER = 250000, MATURITY_DT = "20251211" }.Insert();
 
-            var htvm = new HedgeTradingViewModel();
-            htvm.TradingDate_ = Calc;
-            htvm.FinancialMasterManager_ = new FinancialMasterManager();
-            htvm.ProfitLossCalculator_ = new ProfitLossCalculator();
-            htvm.FinanceBook_ = new FinanceBook("BOOK1");
+            var htvm = Desk("BOOK1", Calc);
             var trade = Kospi200OptionTradeInfo.makeKospi200f_tradeInfo(Calc, "KR4201000001", 2, 5.0);
-            trade.DAO_.BUY_SELL = 1;
             htvm.doTrade(trade);
             htvm.booking();
 
@@ -120,12 +155,36 @@ namespace Tests.Hedge
             var pos = PositionRow(id, Calc);
             Assert.Equal(2, pos.INSTRUMENT_QNT);
             Assert.Equal("BOOK1", pos.BOOK_CD);
+            // the premium paid: 2 * 5.0 * 250000
+            Assert.Equal(2500000, pos.ACCOUNT_AMT);
             // fee: 0.15% of the strike notional 2 * 320 * 250000, paid out of the book's KRW cash
             var cash = new clsHITM_CASH_INSTOCK_TB { BOOK_CD = "BOOK1", INSTRUMENT_ID = id };
             Assert.Equal(1, cash.SelectOwn());
             Assert.Equal(-240000, cash.CASHFLOW);
             Assert.Equal(htvm.FinanceBook_.getCashID("KRW"), cash.CASH_MAST_ID);
             Assert.Equal(1, new clsHITM_TRADEINFO_TB { TRADE_DT = D(Calc), BOOK_CD = "BOOK1" }.Select().Rows.Count);
+        }
+
+        [Fact]
+        public void J4_futures_trade_on_an_unknown_code_is_refused()
+        {
+            var e = Assert.Throws<Exception>(() => Kospi200FuturesTradeInfo.makeKospi200f_tradeInfo(Calc, "KR4101XXXXXX", 1, 300));
+            Assert.StartsWith("availableTradeCD does not exist", e.Message);
+        }
+
+        [Fact]
+        public void J4T_mock_year_books_a_swap_each_friday_and_carries_the_positions()
+        {
+            Book("testHedgeBook", "ROOTBOOK");
+            CurrencyCash.CurrencyCashBooking("KRW", "testHedgeBook", new DateTime(2014, 1, 2));
+            new clsTRADABLE_OTC_VANILLA_IRS_TB { INST_CD = "IRS", MATURITY_TENOR = "3Y", LEG_TENOR = "3M", FLOATING_INDEX_CD = "CD91" }.Insert();
+            DataBaseConnection.SqlConnection_.Close();   // doTest2 opens it
+
+            new HedgeTest().doTest2();
+
+            // trades on the Fridays of 2014, and the last day (Tuesday 2015-01-06) still holds them
+            Assert.True(new clsHITM_TRADEINFO_TB().Select().Rows.Count > 40);
+            Assert.NotEmpty(new clsHITM_FP_POSITION_TB { POSITION_DT = "20150106" }.Select().Rows);
         }
 
         /// <summary>Discounted coupons of a booked swap on flat annual zero rate z, first fixing f0, signed by PAY_RECEIVE.</summary>
@@ -240,6 +299,46 @@ namespace Tests.Hedge
             Assert.Equal("CHILD2", moved.BOOK_CD);
             // each new book got its KRW cash master
             Assert.Single(new clsMAST_FP_INSTRUMENT_TB().SelectHasCurrency("KRW", "CHILD2").Rows);
+        }
+
+        [Fact]
+        public void J6_book_list_removal_and_roll_keep_to_their_book()
+        {
+            IBook.GetAllBooks(new System.Collections.ObjectModel.ObservableCollection<IBook>());
+            IBook.CreateBook("ROOTBOOK").addChildBook("CHILD1", Prev, new DateTime(2099, 12, 31));
+            IBook calc = IBook.CreateBook("CALCBOOK");
+            calc.addChildBook("CALC1", Prev, new DateTime(2099, 12, 31));
+            calc.addChildBook("CALC2", Prev, new DateTime(2099, 12, 31));
+
+            var all = new List<IBook>();
+            IBook.GetAllBookList(all);
+            Assert.Equal(new[] { "CALC1", "CALC2", "CALCBOOK", "CHILD1", "ROOTBOOK" }, all.Select(b => b.BookCode_).OrderBy(x => x, StringComparer.Ordinal));
+
+            calc.removeThisBook(IBook.CreateBook("CALC2"));
+            Assert.Equal(new[] { "CALC1" }, IBook.CreateBook("CALCBOOK").ChildBookList_.Select(b => b.BookCode_));
+
+            Position("KR41FUT00789", 410, "CHILD1", Prev, 2, 300, 0);
+            Position("KR41FUT00799", 410, "CALC1", Prev, 3, 300, 0);
+            new FinanceBook("CHILD1").makePositionFromPreDate(Prev, Calc);
+            new FinanceBook("CALC1").makePositionFromPreDate(Prev, Calc);
+            Assert.Equal(new[] { "CALC1", "CHILD1" }, new clsHITM_FP_POSITION_TB { POSITION_DT = D(Calc) }.Select().Rows.Cast<DataRow>()
+                .Select(r => clsHITM_FP_POSITION_TB.Create(r).BOOK_CD).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void J9_policy_book_evaluates_and_policies_in_force_add_up_their_greeks()
+        {
+            var book = InsuranceBook.CreateBook("INSBOOK1", "Variable annuities");
+            book.loadPolicy(Calc);
+            book.evaluate(Calc);
+
+            var inforce = new PoliciesInforce { PolicyPositionList_ = new List<PolicyPosition> {
+                new PolicyPosition { Quantity_ = 100, Insurance_product_ = new 더든든_Insurance_product("VA-001") },
+                new PolicyPosition { Quantity_ = 50, Insurance_product_ = new 더든든_Insurance_product("VA-001") } } };
+            // the product's Delta 0.1, Gamma 0.2, Vega 0.3 times 150 units
+            var greeks = inforce.greeks().GreekPositionList_;
+            Assert.Equal(new[] { "Delta", "Gamma", "Vega" }, greeks.Select(g => g.Greek_.type_.ToString()));
+            Assert.Equal(new[] { 15.0, 30.0, 45.0 }, greeks.Select(g => Math.Round(g.GreekPositionAmount_, 9)));
         }
 
         static double BarrierNPV(QL_BarrierOption option, string id)

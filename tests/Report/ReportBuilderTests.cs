@@ -14,6 +14,7 @@ namespace Tests.Report
     /// 007 XenReportBuilder.exe run under Mono, as 004 starts it, on an install and a result folder
     /// made here: two models (KOSPI(200) GBM without an analytic file, KRWIRS HW1F), two shocks.
     /// </summary>
+    [Collection("ProgramPath")]
     public class ReportBuilderTests : IDisposable
     {
         const int TCount = 3, StepPerYear = 2, ScenarioNum = 2;

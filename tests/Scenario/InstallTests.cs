@@ -8,6 +8,7 @@ namespace Tests.Scenario
     /// What the start (App.Application_Startup) installs before New Set / New Scenario read the
     /// template from ScenarioInputTemplatePath_.
     /// </summary>
+    [Collection("ProgramPath")]
     public class InstallTests
     {
         [Fact]

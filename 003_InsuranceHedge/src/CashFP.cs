@@ -51,7 +51,7 @@ namespace InsuranceHedge
 			foreach(var q1 in q.Select())
 			{
 				var q2 = clsHITM_CASH_INSTOCK_TB.Create(q1);
-				//ret에 누적해주는 연산
+				// The sum already holds every movement, so it replaces the carried amounts.
 				ret.DAO_.INSTRUMENT_QNT = q2.CASHFLOW;
 				ret.DAO_.NOTIONAL_AMT = q2.NOTIONAL; 
 				ret.DAO_.ACCOUNT_AMT = q2.CASHFLOW_DOMESTIC; 

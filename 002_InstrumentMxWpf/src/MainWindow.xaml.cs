@@ -25,6 +25,7 @@ namespace InstrumentMxWpf
             var view = new FixedBondView();
             view.setViewModel(instrument);
             window.Content = view;
+            window.Show();
         }
     }
 }

@@ -26,7 +26,7 @@ namespace InsuranceHedge
 			this.DAO_.ACCOUNT_INDEX = tradePosition.DAO_.ACCOUNT_INDEX;
 			this.DAO_.EVAL_AMT = this.DAO_.EVAL_AMT + tradePosition.DAO_.EVAL_AMT;
 			this.DAO_.EVAL_PRICE = tradePosition.DAO_.EVAL_AMT / this.DAO_.INSTRUMENT_QNT;
-			this.DAO_.EVAL_ACCOUNT_PL = this.DAO_.EVAL_PRICE - this.DAO_.ACCOUNT_AMT;
+			this.DAO_.EVAL_ACCOUNT_PL = this.DAO_.EVAL_AMT - this.DAO_.ACCOUNT_AMT;
 			this.DAO_.TRADE_PROFIT = this.DAO_.TRADE_PROFIT + tradePosition.DAO_.TRADE_PROFIT;
 			this.DAO_.TRADE_LOSS = tradePosition.DAO_.TRADE_LOSS;
 			this.DAO_.TRADE_TOTAL = tradePosition.DAO_.TRADE_TOTAL;
@@ -60,7 +60,7 @@ namespace InsuranceHedge
 				ret.DAO_.ACCOUNT_INDEX = 1; 
 				ret.DAO_.EVAL_AMT = ret.DAO_.EVAL_AMT; 
 				ret.DAO_.EVAL_PRICE = ret.DAO_.EVAL_PRICE; 
-				ret.DAO_.EVAL_ACCOUNT_PL = ret.DAO_.EVAL_PRICE - ret.DAO_.ACCOUNT_AMT;
+				ret.DAO_.EVAL_ACCOUNT_PL = ret.DAO_.EVAL_AMT - ret.DAO_.ACCOUNT_AMT;
 				ret.DAO_.TRADE_PROFIT = ret.DAO_.TRADE_PROFIT; 
 				// Trade loss and trade total are reset for every movement row, so the new day
 				// holds no trade result.
@@ -94,7 +94,7 @@ namespace InsuranceHedge
 			this.DAO_.ACCOUNT_INDEX = tradePosition.DAO_.ACCOUNT_INDEX;
 			this.DAO_.EVAL_AMT = this.DAO_.EVAL_AMT + tradePosition.DAO_.EVAL_AMT;
 			this.DAO_.EVAL_PRICE = tradePosition.DAO_.EVAL_AMT / this.DAO_.INSTRUMENT_QNT;
-			this.DAO_.EVAL_ACCOUNT_PL = this.DAO_.EVAL_PRICE - this.DAO_.ACCOUNT_AMT;
+			this.DAO_.EVAL_ACCOUNT_PL = this.DAO_.EVAL_AMT - this.DAO_.ACCOUNT_AMT;
 			this.DAO_.TRADE_PROFIT = this.DAO_.TRADE_PROFIT + tradePosition.DAO_.TRADE_PROFIT;
 			this.DAO_.TRADE_LOSS = tradePosition.DAO_.TRADE_LOSS;
 			this.DAO_.TRADE_TOTAL = tradePosition.DAO_.TRADE_TOTAL;

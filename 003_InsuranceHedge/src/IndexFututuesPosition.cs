@@ -28,7 +28,7 @@ namespace InsuranceHedge
 			this.DAO_.EVAL_AMT = this.DAO_.EVAL_AMT + tradePosition.DAO_.EVAL_AMT;  
 			// EVAL_PRICE divides the trade's evaluation amount by the combined quantity.
 			this.DAO_.EVAL_PRICE = tradePosition.DAO_.EVAL_AMT / this.DAO_.INSTRUMENT_QNT;  
-			this.DAO_.EVAL_ACCOUNT_PL = this.DAO_.EVAL_PRICE - this.DAO_.ACCOUNT_AMT;
+			this.DAO_.EVAL_ACCOUNT_PL = this.DAO_.EVAL_AMT - this.DAO_.ACCOUNT_AMT;
 			this.DAO_.TRADE_PROFIT = this.DAO_.TRADE_PROFIT + tradePosition.DAO_.TRADE_PROFIT; 
 			this.DAO_.TRADE_LOSS = tradePosition.DAO_.TRADE_LOSS; 
 			this.DAO_.TRADE_TOTAL = tradePosition.DAO_.TRADE_TOTAL; 

@@ -111,6 +111,7 @@ namespace InsuranceHedge
             setEvaluationCurveTB.INDEX_CD = index_cd;
             setEvaluationCurveTB.SelectOwn();
             string curveId = setEvaluationCurveTB.CURVE_ID;
+            myYieldCurve.loadCurveData(this.CalcDate_, curveId, clsHDAT_CURVEDATA_TB.RATE_TYP_Type.EXT_OTC);
 
             YieldCurveMap_.Add(index_cd, myYieldCurve);
         }

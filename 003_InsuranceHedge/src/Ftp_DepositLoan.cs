@@ -57,7 +57,11 @@ namespace InsuranceHedge
         {
             // The master row is written before the detail row that shares its ID.
             fpMasterBaseBooking(bookingDate, book_cd);
-            DAO_.Insert();
+            if (!DAO_.Insert())
+            {
+                this.baseDAO_.DeleteInst(this.baseDAO_.INSTRUMENT_ID);
+                throw new Exception("booking fail : " + this.baseDAO_.INSTRUMENT_ID);
+            }
         }
 
         public override void loadDetail(string inst_cd)

@@ -120,7 +120,7 @@ namespace InsuranceHedge
             dao.NOTIONAL = DAO_.TRADE_NOTIONAL_AMT;
             dao.CASHFLOW_DT = DAO_.TRADE_DT;
             dao.CASHFLOW_TYP = 0;
-            dao.CURR = "KRW";
+            dao.CURR = DAO_.TRADE_CURR;
             dao.SEQ = 0;
             dao.CASH_MAST_ID = cash_mast_id;
             dao.BOOK_CD = book_cd;

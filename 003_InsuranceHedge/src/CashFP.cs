@@ -13,16 +13,17 @@ namespace InsuranceHedge
 		public CurrencyCashPosition() { }
 		/// <summary>
 		/// Quantity, notional, accounting amount, evaluation amount and trade profit are summed,
-		/// and the other P/L fields take the trade's value. ACCOUNT_UNIT and EVAL_PRICE divide the
-		/// trade's amount by the new combined quantity. For example, holding 100 plus a trade of 50
-		/// with ACCOUNT_AMT 600 gives a unit of 4.
+		/// and the other P/L fields take the trade's value. ACCOUNT_UNIT divides the summed
+		/// accounting amount, and EVAL_PRICE the trade's evaluation amount, by the new combined
+		/// quantity. For example, holding 100 plus a trade of 50 with a summed ACCOUNT_AMT of 600
+		/// gives a unit of 4.
 		/// </summary>
 		public override void cumulatePosition(Position tradePosition)
 		{
 			this.DAO_.INSTRUMENT_QNT = this.DAO_.INSTRUMENT_QNT + tradePosition.DAO_.INSTRUMENT_QNT;
 			this.DAO_.NOTIONAL_AMT = this.DAO_.NOTIONAL_AMT + tradePosition.DAO_.NOTIONAL_AMT;
 			this.DAO_.ACCOUNT_AMT = this.DAO_.ACCOUNT_AMT + tradePosition.DAO_.ACCOUNT_AMT;
-			this.DAO_.ACCOUNT_UNIT = tradePosition.DAO_.ACCOUNT_AMT / this.DAO_.INSTRUMENT_QNT;
+			this.DAO_.ACCOUNT_UNIT = this.DAO_.ACCOUNT_AMT / this.DAO_.INSTRUMENT_QNT;
 			this.DAO_.ACCOUNT_INDEX = tradePosition.DAO_.ACCOUNT_INDEX;
 			this.DAO_.EVAL_AMT = this.DAO_.EVAL_AMT + tradePosition.DAO_.EVAL_AMT;
 			this.DAO_.EVAL_PRICE = tradePosition.DAO_.EVAL_AMT / this.DAO_.INSTRUMENT_QNT;
@@ -82,15 +83,15 @@ namespace InsuranceHedge
 	{
 		public Ftp_DepositLoanPosition() { }
 		/// <summary>
-		/// Uses the same accumulation rules as cash. Amounts are summed, and unit and price are
-		/// taken from the trade amount over the combined quantity.
+		/// Uses the same accumulation rules as cash. Amounts are summed; the unit is the summed
+		/// amount, and the price the trade amount, over the combined quantity.
 		/// </summary>
 		public override void cumulatePosition(Position tradePosition)
 		{
 			this.DAO_.INSTRUMENT_QNT = this.DAO_.INSTRUMENT_QNT + tradePosition.DAO_.INSTRUMENT_QNT;
 			this.DAO_.NOTIONAL_AMT = this.DAO_.NOTIONAL_AMT + tradePosition.DAO_.NOTIONAL_AMT;
 			this.DAO_.ACCOUNT_AMT = this.DAO_.ACCOUNT_AMT + tradePosition.DAO_.ACCOUNT_AMT;
-			this.DAO_.ACCOUNT_UNIT = tradePosition.DAO_.ACCOUNT_AMT / this.DAO_.INSTRUMENT_QNT;
+			this.DAO_.ACCOUNT_UNIT = this.DAO_.ACCOUNT_AMT / this.DAO_.INSTRUMENT_QNT;
 			this.DAO_.ACCOUNT_INDEX = tradePosition.DAO_.ACCOUNT_INDEX;
 			this.DAO_.EVAL_AMT = this.DAO_.EVAL_AMT + tradePosition.DAO_.EVAL_AMT;
 			this.DAO_.EVAL_PRICE = tradePosition.DAO_.EVAL_AMT / this.DAO_.INSTRUMENT_QNT;

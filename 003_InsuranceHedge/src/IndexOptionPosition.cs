@@ -26,12 +26,12 @@ namespace InsuranceHedge
 			this.DAO_.INSTRUMENT_QNT = this.DAO_.INSTRUMENT_QNT + tradePosition.DAO_.INSTRUMENT_QNT; //힌 거래에서 동시의 매수 매도가 있을 수 있다. - not allowed
 			this.DAO_.NOTIONAL_AMT = this.DAO_.NOTIONAL_AMT + tradePosition.DAO_.NOTIONAL_AMT; 
 			this.DAO_.ACCOUNT_AMT = this.DAO_.ACCOUNT_AMT + tradePosition.DAO_.ACCOUNT_AMT; 
-			// The trade's accounting amount is divided by the combined quantity. For example, 10
-			// held plus 10 traded with ACCOUNT_AMT 400 gives 20.
-			this.DAO_.ACCOUNT_UNIT = tradePosition.DAO_.ACCOUNT_AMT / this.DAO_.INSTRUMENT_QNT;
+			// The summed accounting amount is divided by the combined quantity. For example, 10
+			// held plus 10 traded with a combined ACCOUNT_AMT of 400 gives 20.
+			this.DAO_.ACCOUNT_UNIT = this.DAO_.ACCOUNT_AMT / this.DAO_.INSTRUMENT_QNT;
 			this.DAO_.EVAL_AMT = this.DAO_.EVAL_AMT + tradePosition.DAO_.EVAL_AMT;  
 			this.DAO_.EVAL_PRICE = tradePosition.DAO_.EVAL_AMT / this.DAO_.INSTRUMENT_QNT;  
-			this.DAO_.EVAL_ACCOUNT_PL =  this.DAO_.EVAL_PRICE - this.DAO_.ACCOUNT_AMT;
+			this.DAO_.EVAL_ACCOUNT_PL =  this.DAO_.EVAL_AMT - this.DAO_.ACCOUNT_AMT;
 			this.DAO_.TRADE_PROFIT = this.DAO_.TRADE_PROFIT + tradePosition.DAO_.TRADE_PROFIT; 
 			this.DAO_.TRADE_LOSS = tradePosition.DAO_.TRADE_LOSS; //동일골인 날에 2개 트레이드가 있을 수 있다. - not allowed
 			this.DAO_.TRADE_TOTAL = tradePosition.DAO_.TRADE_TOTAL; 

@@ -31,6 +31,7 @@ namespace InsuranceHedge
             }
             catch
             {
+                throw;
             }
 
 

@@ -77,9 +77,11 @@ namespace InsuranceHedge
         /// </summary>
         public void index_curve_list_load()
         {
+            indexListView_.ItemsSource = null;
             int res1 = MarketDataViewModel_.index_list_load();
             indexListView_.ItemsSource = MarketDataViewModel_.IndexList_;
 
+            curveListView_.ItemsSource = null;
             int res2 = MarketDataViewModel_.curve_list_load();
             curveListView_.ItemsSource = MarketDataViewModel_.YieldCurveList_;
 
@@ -94,6 +96,7 @@ namespace InsuranceHedge
         private void indexListView__SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             indexListDataView_.ItemsSource = null;
+            curveListDataView_.ItemsSource = null;
             if (MarketData_ != null)
             {
                 MarketData_.clear();
@@ -136,6 +139,7 @@ namespace InsuranceHedge
         private void curveListView__SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             curveListDataView_.ItemsSource = null;
+            indexListDataView_.ItemsSource = null;
             if (MarketData_ != null)
             {
                 MarketData_.clear();

@@ -73,11 +73,6 @@ namespace InsuranceHedge
             var instStringBuilder = new StringBuilder();
             var engineSb = new StringBuilder();
 
-            ql_BarrierOption_.Barrier_ = 1.2;
-            ql_BarrierOption_.Rebate_ = 0.02;
-            ql_BarrierOption_.PartyRate_ = 0.9;
-            ql_BarrierOption_.Strike_ = 1.0;
-            ql_BarrierOption_.ExerciseDate_ = new DateTime(2017, 1, 1);
             // The instrument and the engine get the same ID before either is written, so both
             // stored texts carry it.
             ql_BarrierOption_.INSTRUMENT_ID_ = instID;

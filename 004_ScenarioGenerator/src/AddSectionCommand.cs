@@ -61,6 +61,9 @@ namespace ScenarioGenerator
 
         public void Execute(object parameter)  //Handles ICommand.Execute
         {
+            // Each add dialog works on the selected scenario, so nothing is added without one.
+            if (MainWindow.ScenarioGeneratorViewModel_.SelectedScenarioInfo_ == null)
+                return;
             if (CommandOwner_ is ProcessesSection || CommandOwner_.Parent_ is ProcessesSection)
             {
                 AddProcessModelCommand2 apm2 = new AddProcessModelCommand2(MainWindow.ScenarioGeneratorViewModel_);

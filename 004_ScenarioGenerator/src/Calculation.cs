@@ -465,7 +465,7 @@ namespace ScenarioGenerator
             var excgList = ExchangesSection_.get_exchanges();
             foreach (var excg in excgList)
             {
-                if (KeyMap_.ContainsKey("OUTPUT_" + excg.Name_))
+                if (KeyMap_.ContainsKey("OUTPUT_" + excg.Name_.ToUpper()))
                 {
                     var real_arg = new Currency_T();
                     real_arg.Currency_ = excg.Name_.ToUpper();

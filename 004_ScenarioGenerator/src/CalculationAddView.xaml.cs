@@ -85,7 +85,7 @@ namespace ScenarioGenerator
             }
             else
             {
-                addBtn_.IsEnabled = true;
+                addBtn_.IsEnabled = !Validation.GetHasError(nameTb_);
             }
         }
 
@@ -122,7 +122,7 @@ namespace ScenarioGenerator
                 // gives it a null item, which its handler ignores.
                 ViewModel_.SelectedTemplate_ = temp;
                 ViewModel_.InitBuildType_ = CalculationAddViewModel._InitBuildType.Template;
-                addBtn_.IsEnabled = true;
+                addBtn_.IsEnabled = !Validation.GetHasError(nameTb_);
                 userdataCalculationListView_.SelectedIndex = -1;
             }
         }
@@ -136,7 +136,7 @@ namespace ScenarioGenerator
             {
                 ViewModel_.SelectedUserData_ = temp;
                 ViewModel_.InitBuildType_ = CalculationAddViewModel._InitBuildType.UserData;
-                addBtn_.IsEnabled = true;
+                addBtn_.IsEnabled = !Validation.GetHasError(nameTb_);
                 templateCalculationListView_.SelectedIndex = -1;
             }
         }

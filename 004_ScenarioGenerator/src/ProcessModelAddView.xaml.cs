@@ -74,7 +74,7 @@ namespace ScenarioGenerator
             // or duplicated.
             switch (e.Action){
                 case ValidationErrorEventAction.Removed:
-                    addBtn_.IsEnabled = true;
+                    addBtn_.IsEnabled = !Validation.GetHasError(nameTb_);
                     break;
                 case ValidationErrorEventAction.Added:
                     addBtn_.IsEnabled = false;

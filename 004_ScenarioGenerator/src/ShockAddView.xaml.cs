@@ -58,14 +58,15 @@
  
          private void nameTb__Error(object sender, ValidationErrorEventArgs e)
          {
-             // Any action other than Added, i.e. an error removed, re-enables Add.
+             // Any action other than Added, i.e. an error removed, re-enables Add unless another
+             // error remains.
              if (e.Action == ValidationErrorEventAction.Added)
              {
                  addBtn_.IsEnabled = false;
              }
              else
              {
-                 addBtn_.IsEnabled = true;
+                 addBtn_.IsEnabled = !Validation.GetHasError(nameTb_);
              }
          }
  

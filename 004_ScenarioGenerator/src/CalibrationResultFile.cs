@@ -23,9 +23,11 @@ namespace ScenarioGenerator
         /// </summary>
         public void load_from_jsonfile()
         {
-            // The reader is not disposed here, so the file handle stays open until finalization.
-            System.IO.StreamReader sr = new StreamReader(this.ThisFile_.FullName);
-            JsonData_ = JObject.Parse(sr.ReadToEnd());
+            // The reader is disposed once the file has been read.
+            using (System.IO.StreamReader sr = new StreamReader(this.ThisFile_.FullName))
+            {
+                JsonData_ = JObject.Parse(sr.ReadToEnd());
+            }
 
             IterationResultDataList_.Clear();
             foreach (var d in JsonData_["iteration_results"])

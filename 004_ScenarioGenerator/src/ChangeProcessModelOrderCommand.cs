@@ -7,7 +7,7 @@ namespace ScenarioGenerator
     /// <summary>
     /// Moves a process model up or down inside its ProcessesSection.
     /// </summary>
-    public class ChangeProcessModelOrderCommand
+    public class ChangeProcessModelOrderCommand : ICommand
     {
         #region ICommand members
 

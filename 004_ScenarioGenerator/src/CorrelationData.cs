@@ -240,8 +240,8 @@ namespace ScenarioGenerator
 
             List<List<double>> corr_matrix = KeyMap["CORR_MATRIX"].parsingValue_matrix_toDouble();
             // The field is set directly, so no CorrList_ change notification is raised. Without
-            // CORR_LIST the names are null, one per matrix row.
-            corrList_ = KeyMap.ContainsKey("CORR_LIST") ? KeyMap["CORR_LIST"].parsingValue_list2() : new ObservableCollection<string>(new string[corr_matrix.Count]);
+            // CORR_LIST the names are empty, one per matrix row.
+            corrList_ = KeyMap.ContainsKey("CORR_LIST") ? KeyMap["CORR_LIST"].parsingValue_list2() : new ObservableCollection<string>(Enumerable.Repeat("", corr_matrix.Count));
 
             if (corrList_.Count != corr_matrix.Count)
             {
@@ -381,7 +381,7 @@ namespace ScenarioGenerator
 
         public void removeProcessModel(ProcessModel model, string corr_name)
         {
-            int index = 0;
+            int index = -1;
             if (model == null)
                 return;
 
@@ -393,6 +393,9 @@ namespace ScenarioGenerator
                     Matrix_.RemoveAt(i);
                 }
             }
+
+            if (index < 0)
+                return;
 
             for (int i = 0; i < Matrix_.Count; i++)
             {

@@ -8,7 +8,7 @@ namespace ScenarioGenerator
     /// <summary>
     /// Removes the selected scenario from the scenario list by name.
     /// </summary>
-    public class DeleteScenarioCommand
+    public class DeleteScenarioCommand : ICommand
     {
         #region ICommand members
         public DeleteScenarioCommand(ScenarioGeneratorViewModel vm)

@@ -37,7 +37,7 @@ namespace ScenarioGenerator
         {
             long bytesize = DirectorySize(dInfo, includeSubDir);
             
-            double res = 0;
+            double res = bytesize;
             if (sizetype == Size.KB)
             {
                 // Units are 1024-based, so 1536 bytes gives 1.5 KB, and 3 * 1024 * 1024 bytes

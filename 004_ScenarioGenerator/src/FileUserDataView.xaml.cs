@@ -47,6 +47,8 @@ namespace ScenarioGenerator
         private void parameterListView__SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             FileUserDataViewModel.UserData userdata = parameterListView_.SelectedItem as FileUserDataViewModel.UserData;
+            if (userdata == null)
+                return;
 
             // Reloads into the same FileUserData_ object, whose detail view is already shown.
             ViewModel_.FileUserData_.load_parameter_from_file(userdata.FileInfo_);

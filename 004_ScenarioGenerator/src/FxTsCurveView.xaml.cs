@@ -91,10 +91,15 @@ namespace ScenarioGenerator
             {
                 refListBox_.IsEnabled = true;
                 tsDataGrid_.IsEnabled = false;
+                refListBox__SelectionChanged(refListBox_, null);
             }
             else
             {
                 refListBox_.IsEnabled = false;
+                if (ViewModel_ != null)
+                {
+                    tsDataGrid_.ItemsSource = ViewModel_.FxTsCurveData_;
+                }
                 tsDataGrid_.IsEnabled = true;
             }
         }

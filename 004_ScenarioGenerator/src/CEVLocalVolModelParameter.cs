@@ -43,8 +43,11 @@ namespace ScenarioGenerator
 
             // The whole file is parsed in one pass, so malformed JSON throws here before anything
             // except ThisFile_ has changed.
-            StreamReader reader = new StreamReader(file.FullName);
-            var content = reader.ReadToEnd();
+            string content;
+            using (StreamReader reader = new StreamReader(file.FullName))
+            {
+                content = reader.ReadToEnd();
+            }
             var parameter = JObject.Parse(content);
 
             Name_ = (string)parameter["name"];

@@ -38,8 +38,11 @@ namespace ScenarioGenerator
         public override void load_parameter_from_file(FileInfo file)
         {
             ThisFile_ = file;
-            StreamReader reader = new StreamReader(file.FullName);
-            JObject jsonobj = JObject.Parse(reader.ReadToEnd());
+            JObject jsonobj;
+            using (StreamReader reader = new StreamReader(file.FullName))
+            {
+                jsonobj = JObject.Parse(reader.ReadToEnd());
+            }
 
             Name_ = (string)jsonobj["name"];
             JsonData_ = (JObject)jsonobj["data"];

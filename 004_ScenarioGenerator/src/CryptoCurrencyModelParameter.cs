@@ -66,8 +66,11 @@ namespace ScenarioGenerator
         {
             ThisFile_ = file;
 
-            StreamReader reader = new StreamReader(file.FullName);
-            var content = reader.ReadToEnd();
+            string content;
+            using (StreamReader reader = new StreamReader(file.FullName))
+            {
+                content = reader.ReadToEnd();
+            }
             var parameter = JObject.Parse(content);
 
             Name_ = (string)parameter["name"];

@@ -47,8 +47,11 @@ namespace ScenarioGenerator
         {
             ThisFile_ = file;
 
-            StreamReader sr = new StreamReader(file.FullName);
-            JObject json = JObject.Parse(sr.ReadToEnd());
+            JObject json;
+            using (StreamReader sr = new StreamReader(file.FullName))
+            {
+                json = JObject.Parse(sr.ReadToEnd());
+            }
 
             Name_ = (string)json["name"];
 

@@ -46,8 +46,11 @@ namespace ScenarioGenerator
                     throw new System.IO.FileNotFoundException();
                 }
 
-                StreamReader reader = new StreamReader(file_path);
-                JObject _jobject = JObject.Parse(reader.ReadToEnd());
+                JObject _jobject;
+                using (StreamReader reader = new StreamReader(file_path))
+                {
+                    _jobject = JObject.Parse(reader.ReadToEnd());
+                }
 
                 Name_ = (String)_jobject["name"];
                 JsonData_ = (JObject)_jobject["data"];

@@ -144,8 +144,11 @@ namespace ScenarioGenerator
         {
             var info = new ScenarioInfo(Ancestor_);
             var file = new FileInfo(SystemVariable.ScenarioInputTemplatePath_ + "\\scen_template.xen");
-            var sr = new StreamReader(file.FullName);
-            string scenarioText = sr.ReadToEnd();
+            string scenarioText;
+            using (StreamReader sr = new StreamReader(file.FullName))
+            {
+                scenarioText = sr.ReadToEnd();
+            }
             // The template placeholder is replaced with the given name before the text is parsed,
             // so the parsed scenario carries that name.
             info.load_from_scentext(scenarioText.Replace("TESTSCENTEMPLATEID", name));

@@ -40,8 +40,11 @@ namespace ScenarioGenerator
         public override void load_parameter_from_file(FileInfo file)
         {
             ThisFile_ = file;
-            StreamReader r = new StreamReader(file.FullName);
-            var tmp = r.ReadToEnd();
+            string tmp;
+            using (StreamReader r = new StreamReader(file.FullName))
+            {
+                tmp = r.ReadToEnd();
+            }
             JObject json = JObject.Parse(tmp);
             Name_ = (string)json["name"];
             // Cleared before filling so a reload replaces the list. A grid bound to this

@@ -58,6 +58,7 @@ namespace ScenarioGenerator
 
             Name_ = (string)parameter["name"];
             var data = (JObject)parameter["data"];
+            ParameterDataList_.Clear();
             // Rows are appended in the key order of "data". A date key rejected under the current
             // culture, or a missing field, throws and keeps the rows added so far.
             foreach(var item in data)

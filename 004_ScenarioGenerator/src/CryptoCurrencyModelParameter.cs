@@ -75,6 +75,7 @@ namespace ScenarioGenerator
 
             Name_ = (string)parameter["name"];
             var data = (JObject)parameter["data"];
+            ParameterDataList_.Clear();
             // Rows follow the key order of "data". An unparsable date key or a missing field
             // throws and keeps the rows already added.
             foreach (var item in data)

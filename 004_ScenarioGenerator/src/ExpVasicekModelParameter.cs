@@ -57,6 +57,7 @@ namespace ScenarioGenerator
             Name_ = (string)json["name"];
 
             JObject jsonData = (JObject)json["data"];
+            ParameterDataList_.Clear();
 
             foreach (KeyValuePair<string, JToken> pair in jsonData)
             {

@@ -56,6 +56,7 @@ namespace ScenarioGenerator
             Name_ = (string)json["name"];
 
             JObject jsonData = (JObject)json["data"];
+            ParameterDataList_.Clear();
 
             foreach (KeyValuePair<string, JToken> pair in jsonData)
             {

@@ -61,8 +61,9 @@ namespace ScenarioGenerator
         override public void load_parameter_from_file(System.IO.FileInfo file)
         {
             ThisFile_ = file;
-            StreamReader reader = new StreamReader(file.FullName);
-            JObject _jobject = JObject.Parse(reader.ReadToEnd());
+            JObject _jobject;
+            using (StreamReader reader = new StreamReader(file.FullName))
+                _jobject = JObject.Parse(reader.ReadToEnd());
 
             Name_ = (String)_jobject["name"];
             JsonData_ = (JObject)_jobject["data"];
@@ -193,11 +194,13 @@ namespace ScenarioGenerator
         {
             ThisFile_ = file;
             // Load json file.
-            StreamReader reader = new StreamReader(file.FullName);
-            JObject _jobject = JObject.Parse(reader.ReadToEnd());
+            JObject _jobject;
+            using (StreamReader reader = new StreamReader(file.FullName))
+                _jobject = JObject.Parse(reader.ReadToEnd());
 
             Name_ = (String)_jobject["name"];
             JObject list = (JObject)_jobject["data"];
+            ParameterDataList_.Clear();
 
             // Each key is a date whose object holds x0, drift, dividend, sigma and leverage. The
             // JSON name drift fills Rf_.

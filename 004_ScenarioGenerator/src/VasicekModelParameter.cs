@@ -46,6 +46,7 @@ namespace ScenarioGenerator
             }
             Name_ = (string)json["name"];
             var jdata = (JObject)json["data"];
+            ParameterDataList_.Clear();
 
             // Each key of "data" is a reference date. Its object must hold r0, alpha, longterm and
             // sigma, and any missing one throws on the double cast.

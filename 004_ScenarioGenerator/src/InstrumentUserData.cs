@@ -32,8 +32,11 @@ namespace ScenarioGenerator
                 string path = DataDir_.FullName + "\\template" + "\\" + template_name + ".json";
 
                 if (!File.Exists(path)) throw new FileNotFoundException();
-                StreamReader r = new StreamReader(path);
-                var tmp = r.ReadToEnd();
+                string tmp;
+                using (StreamReader r = new StreamReader(path))
+                {
+                    tmp = r.ReadToEnd();
+                }
                 JObject json = JObject.Parse(tmp);
                 Name_ = (string)json["name"];
                 JsonData_ = (JObject)json["data"];

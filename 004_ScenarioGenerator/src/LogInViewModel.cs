@@ -86,12 +86,12 @@ namespace ScenarioGenerator
 
             User_.select_using_email();
 
-            string cipher = XenNetDLL.MxRSA.RSAEncrypt("plain", User_.Modulus_, User_.Exponent_);
+            string cipher = XenNetDLL.MxRSA.RSAEncrypt(pw, User_.Modulus_, User_.Exponent_);
 
             send_json["cipher"] = cipher;
 
 
-            var result = await Task.Run(() => httpClientHelper.SendPost(send_json, url_regist));
+            var result = await Task.Run(() => httpClientHelper.SendPost(send_json, url_login));
 
             Hash_ = (string)result["hash"];
             IsUserValid_ = (bool)result["login_success"];

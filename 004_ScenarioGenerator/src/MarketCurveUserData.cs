@@ -33,8 +33,11 @@ namespace ScenarioGenerator
 
 			string filepath = this.DataDir_.FullName + "\\"+curve_name+".json";
 			
-			StreamReader streamer = new StreamReader(filepath);
-			JObject parser = JObject.Parse(streamer.ReadToEnd());
+			JObject parser;
+			using (StreamReader streamer = new StreamReader(filepath))
+			{
+				parser = JObject.Parse(streamer.ReadToEnd());
+			}
 
 			JObject marketdata = (JObject)parser["data"];
 			// Takes the value of the first property under "data", whatever its key, and reads its

@@ -184,16 +184,16 @@ namespace ScenarioGenerator
 					// and is returned as the untyped section, not as UnKnownSection.
 					break;
 				default:
-					// Unlike the switch key, these names are compared without upper-casing, so
-					// only the exact upper-case spelling is recognised. Any other spelling, or any
-					// other name, becomes UnKnownSection.
+					// Unlike the switch key, the correlation name is compared without upper-casing,
+					// so only its exact upper-case spelling is recognised. Any other spelling of it,
+					// or any other name, becomes UnKnownSection.
 					if (section.SectionName_ == "CORRELATION")
 					{
 						CorrelationInfo corInfo = new CorrelationInfo();
 						corInfo.copy(section);
 						return corInfo;
 					}
-					if (section.SectionName_ == "CALIBRATIONTOOL")
+					if (section.SectionName_.ToUpper() == "CALIBRATIONTOOL")
 					{
 						CalibrationTool calTool = section.type() == "SWAPTION" ? (CalibrationTool)new SwaptionCalibrationTool() : new CapCalibrationTool();
 						calTool.copy(section);

@@ -780,6 +780,7 @@ namespace ScenarioGenerator
         /// </summary>
         public async void generateShocks(String set_name, int gen_order)
         {
+            bool validTestApplied = false;
             try
             {
 
@@ -788,11 +789,12 @@ namespace ScenarioGenerator
                 DateTime ref_date = this.enviromentSection().getReferenceDate();
 
                 // Valid-test settings are applied before the build, so that they become part of
-                // the generated input text. They are removed again only after a successful run.
+                // the generated input text. They are removed again once the run ends.
                 if( isValidTest_ )
                 {
                     foreach( ProcessModel pm in this.processesSection().get_processModel() )
                         pm.set_valid_test();
+                    validTestApplied = true;
                 }
 
                 this.BuildError_ = new BuildError();
@@ -857,9 +859,10 @@ namespace ScenarioGenerator
                     if( isValidTest_ )
                     {
                         // Undoes the set_valid_test changes. If the run throws before this point,
-                        // they remain set on the process models.
+                        // the finally block below removes them.
                         foreach( ProcessModel pm in this.processesSection().get_processModel() )
                             pm.remove_valid_test();
+                        validTestApplied = false;
 
 
                         //
@@ -900,6 +903,14 @@ namespace ScenarioGenerator
             catch (Exception ex)
             {
                 MainWindow.OutputViewModel_.addException( ex );
+            }
+            finally
+            {
+                if( validTestApplied )
+                {
+                    foreach( ProcessModel pm in this.processesSection().get_processModel() )
+                        pm.remove_valid_test();
+                }
             }
         }
 

@@ -481,10 +481,13 @@ namespace ScenarioGenerator
             StringBuilder sb = new StringBuilder();
             foreach (var property in properties)
             {
-                object classType = new Object();
-                property.GetValue(classType);
+                object classType = property.GetValue(this);
 
-                ((IBuildContents)classType).build_contents(buildError);
+                var buildContents = classType as IBuildContents;
+                if (buildContents != null)
+                {
+                    sb.Append(buildContents.build_contents(buildError));
+                }
             }
             return sb.ToString();
         }

@@ -46,6 +46,10 @@
          private void AddButton_Click(object sender, RoutedEventArgs e)
          {
              SelectedShock_ = shockTypeTreeView_.SelectedItem as ProcessShock;
+             if (SelectedShock_ != null)
+             {
+                 SelectedShock_.Name_ = ViewModel_.Name_;
+             }
              ((Window)(Parent)).DialogResult = true;
              ((Window)(Parent)).Close();
          }

@@ -132,8 +132,9 @@ namespace ScenarioGenerator
                     //the overload was called expecting a list of children to be returned, due to pass by reference, the list is filled and returned
                     else
                     {
-                        //add the child found so far to the list
-                        list.Add(child);
+                        //add the child found so far to the list, unless the recursion has already added it
+                        if (ReferenceEquals(v, child))
+                            list.Add(child);
                     }
                 }
             }

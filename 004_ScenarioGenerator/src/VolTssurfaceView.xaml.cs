@@ -90,6 +90,9 @@ namespace ScenarioGenerator
             else
             {
                 refListBox_.IsEnabled = false;
+                refListBox_.SelectedIndex = -1;
+                ViewModel_.VolTsSurface_Ref_ = new VolSurfaceVariable() { Name_ = "None" };
+                volatilityDataGrid_.ItemsSource = ViewModel_.VolTsSurfaceData_;
                 volatilityDataGrid_.IsEnabled = true;
             }
         }

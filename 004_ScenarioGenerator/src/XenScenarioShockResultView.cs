@@ -121,6 +121,10 @@ namespace ScenarioGenerator
 			foreach (var shockGroup in shockGroups)
 			{
 				ScenarioShockResult sr = new ScenarioShockResult();
+				sr.ShockName_ = shockGroup.Key;
+				sr.ReferenceDate_ = refDate;
+				sr.ScenarioID_ = scenarioID;
+				sr.T_Count_ = shockGroup.First().T_COUNT;
 
 				var processGroups =
 					from pr in shockGroup

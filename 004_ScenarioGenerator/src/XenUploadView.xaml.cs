@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using XenCommon;
@@ -46,9 +47,24 @@ namespace ScenarioGenerator
     }
 
 
-    public class XenUploadViewModel : IView
+    public class XenUploadViewModel : IView, INotifyPropertyChanged
     {
-        public string Message_ { get; set; }
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        private string message_;
+        public string Message_
+        {
+            get { return message_; }
+            set
+            {
+                message_ = value;
+                var handler = PropertyChanged;
+                if (handler != null)
+                {
+                    handler(this, new PropertyChangedEventArgs("Message_"));
+                }
+            }
+        }
 
         public XenUploadViewModel()
         {

@@ -97,9 +97,10 @@ namespace ScenarioGenerator
             int j = col.DisplayIndex;
 
             TextBox t = e.EditingElement as TextBox;
-            if (t != null)
+            double value;
+            if (t != null && double.TryParse(t.Text, out value))
             {
-                ViewModel_.CorrData_.Matrix_[j].Data_[i].Value_ = Convert.ToDouble(t.Text);
+                ViewModel_.CorrData_.Matrix_[j].Data_[i].Value_ = value;
             }
 
         }

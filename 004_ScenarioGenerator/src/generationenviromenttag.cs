@@ -428,6 +428,7 @@ namespace ScenarioGenerator
                 ThreadNum_ = ScenarioGeneratorViewModel.SettingViewModel_.GeneralOptionCategory_.ThreadNumForParallel_;
                 MomentMatch_ = true;
                 MaxYear_ = 10;
+                NPerYear_ = 12;
                 Frequency_ = _FrequencyType.Month;
                 FrequencyMonth_ = 1;
                 FrequencyDay_ = 1;

@@ -35,8 +35,11 @@ namespace ScenarioGenerator
         override public void load_parameter_from_file(FileInfo file)
         {
             ThisFile_ = file;
-            var sr = new StreamReader(file.FullName);
-            var json = JObject.Parse(sr.ReadToEnd());
+            JObject json;
+            using (var sr = new StreamReader(file.FullName))
+            {
+                json = JObject.Parse(sr.ReadToEnd());
+            }
             Name_ = (string)json["name"];
             JsonData_ = (JObject)json["data"];
 

@@ -7,10 +7,9 @@ namespace XenNetDLL
     public class TsCurve
     {
         /// <summary>
-        /// Unlike the other wrappers, this one loads the library from a fixed absolute path, not
-        /// through the normal search order.
+        /// Like the other wrappers, this one loads the library through the normal search order.
         /// </summary>
-        [DllImport(@"C:\xenbin\XenDLL.dll", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("XenDLL.dll", CallingConvention = CallingConvention.Cdecl)]
         static extern int _curve_interpolation(string json, StringBuilder sb);
 
         static public JObject curve_interpolation(JObject json)

@@ -19,8 +19,9 @@ namespace XenReportBuilder
 
         public void add_graph(Graph graph)
         {
-            // GraphList_ is never initialised here, so adding before assigning a list throws
-            // NullReferenceException.
+            // GraphList_ is created here on first use if no list has been assigned.
+            if (GraphList_ == null)
+                GraphList_ = new List<Graph>();
             GraphList_.Add(graph);
         }
 

@@ -167,6 +167,13 @@ namespace Tests.Hedge
             Assert.Equal(-240000, cash.CASHFLOW);
             Assert.Equal(htvm.FinanceBook_.getCashID("KRW"), cash.CASH_MAST_ID);
             Assert.Equal(1, new clsHITM_TRADEINFO_TB { TRADE_DT = D(Calc), BOOK_CD = "BOOK1" }.Select().Rows.Count);
+
+            // A deposit in dollars moves dollar cash.
+            var deposit = Ftp_DepositLoanTradeInfo.makeFtp_DepositLoan_tradeInfo(Calc, "USD", 1000000, true, 0.02);
+            htvm.doTrade(deposit);
+            var usd = new clsHITM_CASH_INSTOCK_TB { BOOK_CD = "BOOK1", INSTRUMENT_ID = deposit.DAO_.INSTRUMENT_ID };
+            Assert.Equal(1, usd.SelectOwn());
+            Assert.Equal("USD", usd.CURR);
         }
 
         [Fact]

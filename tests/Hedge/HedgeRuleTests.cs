@@ -21,6 +21,21 @@ namespace Tests.Hedge
         }
 
         [Fact]
+        public void Option_and_swap_position_merges_add_up_the_amounts()
+        {
+            // An option's unit cost is the summed amount over the summed quantity.
+            var option = new IndexOptionPosition { DAO_ = new clsHITM_FP_POSITION_TB { INSTRUMENT_QNT = 10, ACCOUNT_AMT = 200 } };
+            option.cumulatePosition(new IndexOptionPosition { DAO_ = new clsHITM_FP_POSITION_TB { INSTRUMENT_QNT = 10, ACCOUNT_AMT = 400 } });
+            Assert.Equal(30, option.DAO_.ACCOUNT_UNIT, 9);
+
+            // A second trade on a held swap adds to its notional and amounts.
+            var swap = new SwapPosition { DAO_ = new clsHITM_FP_POSITION_TB { INSTRUMENT_QNT = 1, NOTIONAL_AMT = 1000000, ACCOUNT_AMT = 5000 } };
+            swap.cumulatePosition(new SwapPosition { DAO_ = new clsHITM_FP_POSITION_TB { INSTRUMENT_QNT = 1, NOTIONAL_AMT = 500000, ACCOUNT_AMT = 2000 } });
+            Assert.Equal(1500000, swap.DAO_.NOTIONAL_AMT);
+            Assert.Equal(7000, swap.DAO_.ACCOUNT_AMT);
+        }
+
+        [Fact]
         public void Each_booked_deposit_gets_its_own_instrument_id()
         {
             ClearAll();

@@ -89,6 +89,22 @@ namespace Tests.Scenario
             Assert.All(corr.Matrix_, row => Assert.Equal(2, row.Data_.Count));
             Assert.Equal(new[] { 1.0, 0.5 }, corr.Matrix_[0].Data_.Select(c => c.Value_));
             Assert.Equal(new[] { 0.5, 1.0 }, corr.Matrix_[1].Data_.Select(c => c.Value_));
+
+            // A name that matches no row removes nothing.
+            corr.removeProcessModel(pm, "hw");
+            Assert.Equal(new[] { "HW", "FX" }, corr.CorrList_);
+            Assert.All(corr.Matrix_, row => Assert.Equal(2, row.Data_.Count));
+        }
+
+        [Fact]
+        public void A_parameter_file_loaded_again_replaces_the_dates()
+        {
+            string path = System.IO.Path.Combine(ScenarioTestFiles.NewDir("cevconst"), "cev.json");
+            System.IO.File.WriteAllText(path, "{\"name\":\"CEV1\",\"data\":{\"2024-03-29\":{\"x0\":1,\"drift\":0.02,\"dividend\":0,\"sigma\":0.2,\"leverage\":0.5}}}");
+            var cev = new CEVConstModelParameter();
+            cev.load_parameter_from_file(new System.IO.FileInfo(path));
+            cev.load_parameter_from_file(new System.IO.FileInfo(path));
+            Assert.Single(cev.ParameterDataList_);
         }
     }
 }

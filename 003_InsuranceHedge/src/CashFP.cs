@@ -13,20 +13,21 @@ namespace InsuranceHedge
 		public CurrencyCashPosition() { }
 		/// <summary>
 		/// Quantity, notional, accounting amount, evaluation amount and trade profit are summed,
-		/// and the other P/L fields take the trade's value. ACCOUNT_UNIT and EVAL_PRICE divide the
-		/// trade's amount by the new combined quantity. For example, holding 100 plus a trade of 50
-		/// with ACCOUNT_AMT 600 gives a unit of 4.
+		/// and the other P/L fields take the trade's value. ACCOUNT_UNIT divides the summed
+		/// accounting amount, and EVAL_PRICE the trade's evaluation amount, by the new combined
+		/// quantity. For example, holding 100 plus a trade of 50 with a summed ACCOUNT_AMT of 600
+		/// gives a unit of 4.
 		/// </summary>
 		public override void cumulatePosition(Position tradePosition)
 		{
 			this.DAO_.INSTRUMENT_QNT = this.DAO_.INSTRUMENT_QNT + tradePosition.DAO_.INSTRUMENT_QNT;
 			this.DAO_.NOTIONAL_AMT = this.DAO_.NOTIONAL_AMT + tradePosition.DAO_.NOTIONAL_AMT;
 			this.DAO_.ACCOUNT_AMT = this.DAO_.ACCOUNT_AMT + tradePosition.DAO_.ACCOUNT_AMT;
-			this.DAO_.ACCOUNT_UNIT = tradePosition.DAO_.ACCOUNT_AMT / this.DAO_.INSTRUMENT_QNT;
+			this.DAO_.ACCOUNT_UNIT = this.DAO_.ACCOUNT_AMT / this.DAO_.INSTRUMENT_QNT;
 			this.DAO_.ACCOUNT_INDEX = tradePosition.DAO_.ACCOUNT_INDEX;
 			this.DAO_.EVAL_AMT = this.DAO_.EVAL_AMT + tradePosition.DAO_.EVAL_AMT;
 			this.DAO_.EVAL_PRICE = tradePosition.DAO_.EVAL_AMT / this.DAO_.INSTRUMENT_QNT;
-			this.DAO_.EVAL_ACCOUNT_PL = this.DAO_.EVAL_PRICE - this.DAO_.ACCOUNT_AMT;
+			this.DAO_.EVAL_ACCOUNT_PL = this.DAO_.EVAL_AMT - this.DAO_.ACCOUNT_AMT;
 			this.DAO_.TRADE_PROFIT = this.DAO_.TRADE_PROFIT + tradePosition.DAO_.TRADE_PROFIT;
 			this.DAO_.TRADE_LOSS = tradePosition.DAO_.TRADE_LOSS;
 			this.DAO_.TRADE_TOTAL = tradePosition.DAO_.TRADE_TOTAL;
@@ -60,7 +61,7 @@ namespace InsuranceHedge
 				ret.DAO_.ACCOUNT_INDEX = 1; 
 				ret.DAO_.EVAL_AMT = ret.DAO_.EVAL_AMT; 
 				ret.DAO_.EVAL_PRICE = ret.DAO_.EVAL_PRICE; 
-				ret.DAO_.EVAL_ACCOUNT_PL = ret.DAO_.EVAL_PRICE - ret.DAO_.ACCOUNT_AMT;
+				ret.DAO_.EVAL_ACCOUNT_PL = ret.DAO_.EVAL_AMT - ret.DAO_.ACCOUNT_AMT;
 				ret.DAO_.TRADE_PROFIT = ret.DAO_.TRADE_PROFIT; 
 				// Trade loss and trade total are reset for every movement row, so the new day
 				// holds no trade result.
@@ -82,19 +83,19 @@ namespace InsuranceHedge
 	{
 		public Ftp_DepositLoanPosition() { }
 		/// <summary>
-		/// Uses the same accumulation rules as cash. Amounts are summed, and unit and price are
-		/// taken from the trade amount over the combined quantity.
+		/// Uses the same accumulation rules as cash. Amounts are summed; the unit is the summed
+		/// amount, and the price the trade amount, over the combined quantity.
 		/// </summary>
 		public override void cumulatePosition(Position tradePosition)
 		{
 			this.DAO_.INSTRUMENT_QNT = this.DAO_.INSTRUMENT_QNT + tradePosition.DAO_.INSTRUMENT_QNT;
 			this.DAO_.NOTIONAL_AMT = this.DAO_.NOTIONAL_AMT + tradePosition.DAO_.NOTIONAL_AMT;
 			this.DAO_.ACCOUNT_AMT = this.DAO_.ACCOUNT_AMT + tradePosition.DAO_.ACCOUNT_AMT;
-			this.DAO_.ACCOUNT_UNIT = tradePosition.DAO_.ACCOUNT_AMT / this.DAO_.INSTRUMENT_QNT;
+			this.DAO_.ACCOUNT_UNIT = this.DAO_.ACCOUNT_AMT / this.DAO_.INSTRUMENT_QNT;
 			this.DAO_.ACCOUNT_INDEX = tradePosition.DAO_.ACCOUNT_INDEX;
 			this.DAO_.EVAL_AMT = this.DAO_.EVAL_AMT + tradePosition.DAO_.EVAL_AMT;
 			this.DAO_.EVAL_PRICE = tradePosition.DAO_.EVAL_AMT / this.DAO_.INSTRUMENT_QNT;
-			this.DAO_.EVAL_ACCOUNT_PL = this.DAO_.EVAL_PRICE - this.DAO_.ACCOUNT_AMT;
+			this.DAO_.EVAL_ACCOUNT_PL = this.DAO_.EVAL_AMT - this.DAO_.ACCOUNT_AMT;
 			this.DAO_.TRADE_PROFIT = this.DAO_.TRADE_PROFIT + tradePosition.DAO_.TRADE_PROFIT;
 			this.DAO_.TRADE_LOSS = tradePosition.DAO_.TRADE_LOSS;
 			this.DAO_.TRADE_TOTAL = tradePosition.DAO_.TRADE_TOTAL;

@@ -49,12 +49,16 @@ namespace ScenarioGenerator
         {
             ThisFile_ = file;
 
-            StreamReader reader = new StreamReader(file.FullName);
-            var content = reader.ReadToEnd();
+            string content;
+            using (StreamReader reader = new StreamReader(file.FullName))
+            {
+                content = reader.ReadToEnd();
+            }
             var parameter = JObject.Parse(content);
 
             Name_ = (string)parameter["name"];
             var data = (JObject)parameter["data"];
+            ParameterDataList_.Clear();
             // Rows are appended in the key order of "data". A date key rejected under the current
             // culture, or a missing field, throws and keeps the rows added so far.
             foreach(var item in data)

@@ -66,12 +66,16 @@ namespace ScenarioGenerator
         {
             ThisFile_ = file;
 
-            StreamReader reader = new StreamReader(file.FullName);
-            var content = reader.ReadToEnd();
+            string content;
+            using (StreamReader reader = new StreamReader(file.FullName))
+            {
+                content = reader.ReadToEnd();
+            }
             var parameter = JObject.Parse(content);
 
             Name_ = (string)parameter["name"];
             var data = (JObject)parameter["data"];
+            ParameterDataList_.Clear();
             // Rows follow the key order of "data". An unparsable date key or a missing field
             // throws and keeps the rows already added.
             foreach (var item in data)

@@ -46,6 +46,10 @@
          private void AddButton_Click(object sender, RoutedEventArgs e)
          {
              SelectedShock_ = shockTypeTreeView_.SelectedItem as ProcessShock;
+             if (SelectedShock_ != null)
+             {
+                 SelectedShock_.Name_ = ViewModel_.Name_;
+             }
              ((Window)(Parent)).DialogResult = true;
              ((Window)(Parent)).Close();
          }
@@ -58,14 +62,15 @@
  
          private void nameTb__Error(object sender, ValidationErrorEventArgs e)
          {
-             // Any action other than Added, i.e. an error removed, re-enables Add.
+             // Any action other than Added, i.e. an error removed, re-enables Add unless another
+             // error remains.
              if (e.Action == ValidationErrorEventAction.Added)
              {
                  addBtn_.IsEnabled = false;
              }
              else
              {
-                 addBtn_.IsEnabled = true;
+                 addBtn_.IsEnabled = !Validation.GetHasError(nameTb_);
              }
          }
  

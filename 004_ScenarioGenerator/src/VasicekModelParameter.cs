@@ -39,10 +39,14 @@ namespace ScenarioGenerator
         override public void load_parameter_from_file(FileInfo file)
         {
             ThisFile_ = file;
-            var sr = new StreamReader(file.FullName);
-            var json = JObject.Parse(sr.ReadToEnd());
+            JObject json;
+            using (StreamReader sr = new StreamReader(file.FullName))
+            {
+                json = JObject.Parse(sr.ReadToEnd());
+            }
             Name_ = (string)json["name"];
             var jdata = (JObject)json["data"];
+            ParameterDataList_.Clear();
 
             // Each key of "data" is a reference date. Its object must hold r0, alpha, longterm and
             // sigma, and any missing one throws on the double cast.

@@ -9,8 +9,8 @@ using Xunit;
 namespace Tests.Dorte
 {
     /// <summary>
-    /// DorteVia's jobs below its windows: list a repository's results (J1), keep the chosen
-    /// repository in the settings (J2), delete a result (J3). MainViewModel.Settings_ is static, so
+    /// DorteVia's jobs below its windows: list a repository's results, keep the chosen
+    /// repository in the settings, delete a result. MainViewModel.Settings_ is static, so
     /// the tests share this one class and run one after another. The install resets
     /// ProgramPath's static paths, so the classes that install or set them share one collection.
     /// </summary>

@@ -36,7 +36,7 @@ namespace Tests.Hedge
         }
 
         [Fact]
-        public void J1_picker_lists_the_newest_names_and_loads_their_data()
+        public void Picker_lists_the_newest_names_and_loads_their_data()
         {
             Market(Prev, "KOSPI200", 300);
             Market(Calc, "KOSPI200", 310);
@@ -62,7 +62,7 @@ namespace Tests.Hedge
         }
 
         [Fact]
-        public void J1_lastDate_skips_an_empty_table()
+        public void LastDate_skips_an_empty_table()
         {
             var vm = new MarketDataViewModel();
             Assert.Null(vm.lastDate());
@@ -81,7 +81,7 @@ namespace Tests.Hedge
         }
 
         [Fact]
-        public void J3_batch_day_writes_positions_greeks_and_pl()
+        public void Batch_day_writes_positions_greeks_and_pl()
         {
             SwapMarket();
             Master("KR41FUT00789", 410, "BOOK1", Prev, "20251211");
@@ -140,7 +140,7 @@ namespace Tests.Hedge
         }
 
         [Fact]
-        public void J4_booked_option_trade_becomes_position_and_fee_cash_row()
+        public void Booked_option_trade_becomes_position_and_fee_cash_row()
         {
             Book("BOOK1", "ANCESTOR");
             CurrencyCash.CurrencyCashBooking("KRW", "BOOK1", Prev);
@@ -177,14 +177,14 @@ namespace Tests.Hedge
         }
 
         [Fact]
-        public void J4_futures_trade_on_an_unknown_code_is_refused()
+        public void Futures_trade_on_an_unknown_code_is_refused()
         {
             var e = Assert.Throws<Exception>(() => Kospi200FuturesTradeInfo.makeKospi200f_tradeInfo(Calc, "KR4101XXXXXX", 1, 300));
             Assert.StartsWith("availableTradeCD does not exist", e.Message);
         }
 
         [Fact]
-        public void J4T_mock_year_books_a_swap_each_friday_and_carries_the_positions()
+        public void Mock_year_books_a_swap_each_friday_and_carries_the_positions()
         {
             Book("testHedgeBook", "ROOTBOOK");
             CurrencyCash.CurrencyCashBooking("KRW", "testHedgeBook", new DateTime(2014, 1, 2));
@@ -235,7 +235,7 @@ namespace Tests.Hedge
         }
 
         [Fact]
-        public void J5_index_put_and_vanilla_swap_match_closed_forms()
+        public void Index_put_and_vanilla_swap_match_closed_forms()
         {
             SwapMarket();
             Market(Calc, "KOSPI200", 310);
@@ -271,7 +271,7 @@ namespace Tests.Hedge
         }
 
         [Fact]
-        public void J5_J7_vanilla_irs_priced_by_the_replacement_calculator()
+        public void Vanilla_irs_priced_by_the_replacement_calculator()
         {
             SwapMarket();
             // paying fixed
@@ -304,7 +304,7 @@ namespace Tests.Hedge
         }
 
         [Fact]
-        public void J6_book_tree_create_child_and_move_an_instrument()
+        public void Book_tree_create_child_and_move_an_instrument()
         {
             var roots = new System.Collections.ObjectModel.ObservableCollection<IBook>();
             IBook.GetAllBooks(roots);
@@ -330,7 +330,7 @@ namespace Tests.Hedge
         }
 
         [Fact]
-        public void J6_book_list_removal_and_roll_keep_to_their_book()
+        public void Book_list_removal_and_roll_keep_to_their_book()
         {
             IBook.GetAllBooks(new System.Collections.ObjectModel.ObservableCollection<IBook>());
             IBook.CreateBook("ROOTBOOK").addChildBook("CHILD1", Prev, new DateTime(2099, 12, 31));
@@ -354,7 +354,7 @@ namespace Tests.Hedge
         }
 
         [Fact]
-        public void J9_policy_book_evaluates_and_policies_in_force_add_up_their_greeks()
+        public void Policy_book_evaluates_and_policies_in_force_add_up_their_greeks()
         {
             var book = InsuranceBook.CreateBook("INSBOOK1", "Variable annuities");
             book.loadPolicy(Calc);
@@ -385,7 +385,7 @@ namespace Tests.Hedge
         }
 
         [Fact]
-        public void J8_barrier_options_priced_by_the_replacement_calculator_keep_in_out_parity()
+        public void Barrier_options_priced_by_the_replacement_calculator_keep_in_out_parity()
         {
             var exercise = new QL_EuropeanExercise(new DateTime(2026, 9, 9));
             double upOut = BarrierNPV(new QL_UpOutCall(1.2, 0.0, exercise), "CAL3100TEST1");

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests.Hedge
 {
-    /// <summary>J2: the ID helpers that 004 calls when it saves a scenario and records a run.</summary>
+    /// <summary>The ID helpers that 004 calls when it saves a scenario and records a run.</summary>
     [Collection("Database")]
     public class IdHelperTests
     {

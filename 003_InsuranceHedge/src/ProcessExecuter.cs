@@ -20,18 +20,10 @@ namespace InsuranceHedge
             // several arguments.
             startinfo.Arguments = "--"+mode+" "+argument;
 
-            try
+            using (Process exeProcess = Process.Start(startinfo))
             {
-
-                using (Process exeProcess = Process.Start(startinfo))
-                {
-                    // Blocks the calling thread until the calculator exits.
-                    exeProcess.WaitForExit();
-                }
-            }
-            catch
-            {
-                throw;
+                // Blocks the calling thread until the calculator exits.
+                exeProcess.WaitForExit();
             }
 
 

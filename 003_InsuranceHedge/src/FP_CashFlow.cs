@@ -329,9 +329,10 @@ namespace InsuranceHedge
                 forwardRate = curve.forwardRate(startDate, endtDate, dc, Compounding.Compounded, Frequency.Annual, false).rate();
             }
 
-            // The projected or fixed rate is wrapped as a fixed-rate coupon, so the rate is frozen
-            // into the QLNet cash flow when built; a curve change needs a rebuild.
-            CashFlow cf = new FixedRateCoupon(paymentDate, notional, forwardRate, dc, startDate, endtDate, null, null, null);
+            // The coupon rate, gearing times the projected or fixed rate plus spread, is wrapped as
+            // a fixed-rate coupon, so the rate is frozen into the QLNet cash flow when built; a
+            // curve change needs a rebuild.
+            CashFlow cf = new FixedRateCoupon(paymentDate, notional, DAO_.GREARING * forwardRate + DAO_.SPREAD, dc, startDate, endtDate, null, null, null);
 
             return cf;
         }

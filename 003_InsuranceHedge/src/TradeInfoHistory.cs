@@ -38,9 +38,9 @@ namespace InsuranceHedge
         
         public void sorting()
         {
-            // List.Sort uses the default comparer, so it throws InvalidOperationException unless
-            // TradeInfo implements IComparable.
-            history_orderd_list_.Sort();
+            // Trades are ordered by trade date, then by their sequence number of that day.
+            history_orderd_list_.Sort((a, b) => a.DAO_.TRADE_DT != b.DAO_.TRADE_DT
+                ? string.CompareOrdinal(a.DAO_.TRADE_DT, b.DAO_.TRADE_DT) : a.DAO_.TRADE_SEQ.CompareTo(b.DAO_.TRADE_SEQ));
         }
     }
 }

@@ -63,9 +63,9 @@ namespace ScenarioGenerator
         {
 
 
-            if (User_.EmailAddress_ == "test@service.example")
+            if (SystemVariable.TestAccountEmail_ != null && User_.EmailAddress_ == SystemVariable.TestAccountEmail_)
             {
-                if (pw == "TEST_PASSWORD_PLACEHOLDER")
+                if (pw == SystemVariable.TestAccountPassword_)
                 {
                     IsUserValid_ = true;
                     ResponseResult_ = "success";

@@ -41,6 +41,13 @@ namespace ScenarioGenerator
         public static string LastVersionURL_ { get; set; } = ServiceURL_ + "/api/version/";
 
         /// <summary>
+        /// The test account that signs in without the sign-in server: the environment variables
+        /// XEN_TEST_ACCOUNT_EMAIL and XEN_TEST_ACCOUNT_PASSWORD; none when they are not set.
+        /// </summary>
+        public static string TestAccountEmail_ { get; set; } = Environment.GetEnvironmentVariable("XEN_TEST_ACCOUNT_EMAIL");
+        public static string TestAccountPassword_ { get; set; } = Environment.GetEnvironmentVariable("XEN_TEST_ACCOUNT_PASSWORD");
+
+        /// <summary>
         /// Process name of the generation engine (ScenarioGeneratorExe.exe), used to find and stop
         /// running generations.
         /// </summary>

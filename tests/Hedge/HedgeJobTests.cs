@@ -198,8 +198,9 @@ namespace Tests.Hedge
             Assert.NotEmpty(new clsHITM_FP_POSITION_TB { POSITION_DT = "20150106" }.Select().Rows);
         }
 
-        /// <summary>Discounted coupons paid after the date of a booked swap on flat annual zero rate z, past fixings f0, signed by PAY_RECEIVE.</summary>
-        static double ExpectedSwapNPV(string instID, DateTime on, double z, double f0)
+        /// <summary>Discounted coupons paid after the date of a booked swap on flat annual zero rate z, past fixings f0, signed by PAY_RECEIVE;
+        /// a floating coupon pays gearing times its fixing or forward plus spread.</summary>
+        static double ExpectedSwapNPV(string instID, DateTime on, double z, double f0, double gearing = 1, double spread = 0)
         {
             double npv = 0;
             Func<string, DateTime> d8 = ConvertingTool.ToDateTime;
@@ -217,7 +218,7 @@ namespace Tests.Hedge
                 double yf = (d8(c.CALC_END_DT) - d8(c.CALC_START_DT)).TotalDays / 365.0;
                 if (d8(c.CASHFLOW_DT) <= on) continue;
                 double df = Math.Pow(1 + z, -(d8(c.CASHFLOW_DT) - on).TotalDays / 365.0);
-                double rate = d8(c.FIXING_DT) <= on ? f0 : z;
+                double rate = gearing * (d8(c.FIXING_DT) <= on ? f0 : z) + spread;
                 npv += c.PAY_RECEIVE * c.NOTIONAL * rate * yf * df;
             }
             return npv;
@@ -268,6 +269,9 @@ namespace Tests.Hedge
             Assert.Equal("6M", swap.SwapDAO_.COUPON_TENOR);
             // the stored cash flows carry the calculation type of the swap's results
             Assert.Equal(12, new clsHITM_FP_CASHFLOWRESULT_TB { INSTRUMENT_ID = swap.baseDAO_.INSTRUMENT_ID, CALCULATE_TYP = (int)clsHITM_FP_GREEKRESULT_TB.CALCULATE_TYP_Type.FIXED_ACCRUAL }.Select().Rows.Count);
+            // a floating coupon with a gearing and a spread pays gearing * rate + spread
+            foreach (FP_FloatingRateCoupon c in swap.FloatingLegInfo_.FP_CashFlowList_) { c.DAO_.GREARING = 2; c.DAO_.SPREAD = 0.001; }
+            Assert.Equal(ExpectedSwapNPV(swap.baseDAO_.INSTRUMENT_ID, Calc, 0.03, 0.031, 2, 0.001), swap.calculateImpl(Calc, parameter), 1.0);
         }
 
         [Fact]

@@ -36,6 +36,17 @@ namespace Tests.Hedge
         }
 
         [Fact]
+        public void Trade_history_sorts_by_trade_date_then_sequence()
+        {
+            var history = new TradeInfoHistory();
+            foreach (var (date, seq) in new[] { ("20240313", 0), ("20240312", 1), ("20240312", 0) })
+                history.add(TradeInfo.CreateTradeInfo(new clsLORVIVIO_TRADEINFO_TB { TRADE_DT = date, TRADE_SEQ = seq }));
+            history.sorting();
+            Assert.Equal(new[] { "20240312/0", "20240312/1", "20240313/0" },
+                history.History_orderd_list_.ConvertAll(t => t.DAO_.TRADE_DT + "/" + t.DAO_.TRADE_SEQ));
+        }
+
+        [Fact]
         public void Each_booked_deposit_gets_its_own_instrument_id()
         {
             ClearAll();

@@ -157,8 +157,13 @@ namespace ScenarioGenerator
             MainWindow.OutputViewModel_.addOutput("now export....");
 
             // The export button is enabled only after a successful load, so a file is selected;
-            // the combo box selection is not checked here.
+            // an export format may still be unchosen.
             ResultExport export = exportCb_.SelectedItem as ResultExport;
+            if (export == null)
+            {
+                MessageBox.Show("select export");
+                return;
+            }
             export.export(selected_file_info);
             
         }
@@ -175,6 +180,11 @@ namespace ScenarioGenerator
             MainWindow.OutputViewModel_.addOutput("now export as....");
 
             ResultExport export = exportCb_.SelectedItem as ResultExport;
+            if (export == null)
+            {
+                MessageBox.Show("select export");
+                return;
+            }
             export.export_as(selected_file_info);
         }
 

@@ -21,12 +21,17 @@ namespace Tests.Hedge
         }
 
         [Fact]
-        public void Option_and_swap_position_merges_add_up_the_amounts()
+        public void Option_swap_and_cash_position_merges_add_up_the_amounts()
         {
             // An option's unit cost is the summed amount over the summed quantity.
             var option = new IndexOptionPosition { DAO_ = new clsHITM_FP_POSITION_TB { INSTRUMENT_QNT = 10, ACCOUNT_AMT = 200 } };
             option.cumulatePosition(new IndexOptionPosition { DAO_ = new clsHITM_FP_POSITION_TB { INSTRUMENT_QNT = 10, ACCOUNT_AMT = 400 } });
             Assert.Equal(30, option.DAO_.ACCOUNT_UNIT, 9);
+
+            // So is held cash's, once a cash trade joins it.
+            var cash = new CurrencyCashPosition { DAO_ = new clsHITM_FP_POSITION_TB { INSTRUMENT_QNT = 100, ACCOUNT_AMT = 300 } };
+            cash.cumulatePosition(new CurrencyCashPosition { DAO_ = new clsHITM_FP_POSITION_TB { INSTRUMENT_QNT = 50, ACCOUNT_AMT = 300 } });
+            Assert.Equal(4, cash.DAO_.ACCOUNT_UNIT, 9);
 
             // A second trade on a held swap adds to its notional and amounts.
             var swap = new SwapPosition { DAO_ = new clsHITM_FP_POSITION_TB { INSTRUMENT_QNT = 1, NOTIONAL_AMT = 1000000, ACCOUNT_AMT = 5000 } };
